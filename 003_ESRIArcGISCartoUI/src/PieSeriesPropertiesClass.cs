@@ -1,0 +1,129 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using ESRI.ArcGIS;
+using ESRI.ArcGIS.CartoUI;
+using ESRI.ArcGIS.SystemUI;
+using ESRI.ArcGIS.Geometry;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Display;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.CatalogUI;
+using ESRI.ArcGIS.Framework;
+using stdole;
+namespace ESRI.ArcGIS.CartoUI
+{
+    [ClassInterface(ClassInterfaceType.None), Guid("D2EC88BD-06F8-4A72-802B-ED855A6CD8B0")]
+    [ComImport]
+    public class PieSeriesPropertiesClass : PieSeriesProperties, ISeriesProperties, IPieSeriesProperties, IDataSortSeriesProperties, IFeatureLayerSelectionEvents, ISelectionEvents, IDefinitionExpressionEvents
+    {
+        #region Methods
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void FeatureLayerSelectionChanged();
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void SelectionChanged();
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void DefinitionExpressionChanged(
+            [In, MarshalAs(UnmanagedType.IUnknown)] object pSource);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void AddSortingField(
+            [In, MarshalAs(UnmanagedType.BStr)] string strField, 
+            [In] bool bAscending, 
+            [In, Out] ref int idx);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void GetSortingField(
+            [In] int idx, 
+            [MarshalAs(UnmanagedType.BStr)] out string strField, 
+            [In, Out] ref bool bAscending);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void RemoveSortingField([In] int idx);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void SetField(
+            [In] int idx, 
+            [In, MarshalAs(UnmanagedType.BStr)] string FieldName);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern string GetField([In] int idx);
+        #endregion
+
+        #region Properties
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern bool IsChanged{get;}
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern bool IsReady{get;}
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern string Name{set;[return: MarshalAs(UnmanagedType.BStr)]get;}
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern string UniqueName{[return: MarshalAs(UnmanagedType.BStr)]get;}
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern string Type{[return: MarshalAs(UnmanagedType.BStr)]get;}
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern object SourceData{set;[return: MarshalAs(UnmanagedType.Struct)]get;}
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern string WhereClause
+        {
+            set;
+            [return: MarshalAs(UnmanagedType.BStr)]
+            get;
+        }
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern string LabelField
+        {
+            set;
+            [return: MarshalAs(UnmanagedType.BStr)]
+            get;
+        }
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern int MaxField{get;}
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern bool get_FieldOptional([In] int idx);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern esriGraphColorType ColorType{set;get;}
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern int CustomColor
+        {
+            set;
+            [return: ComAliasName("ESRI.ArcGIS.esriSystem.OLE_COLOR")]
+            get;
+        }
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern int get_Color([In] int OID);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void set_Color(
+            [In] int OID, 
+            [In, ComAliasName("ESRI.ArcGIS.esriSystem.OLE_COLOR")] int pColor);
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern string ColorPalette
+        {
+            set;
+            [return: MarshalAs(UnmanagedType.BStr)]
+            get;
+        }
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern bool InLegend{set;get;}
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern bool Marks{set;get;}
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern IDataGraphTPenProperties PenProperties{[return: MarshalAs(UnmanagedType.Interface)]
+        get;}
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern string ValueFormat
+        {
+            set;
+            [return: MarshalAs(UnmanagedType.BStr)]
+            get;
+        }
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern int HorizontalAxis{set;get;}
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern int VerticalAxis{set;get;}
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern int ExplodeBiggestSlice{set;get;}
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern int TotalPieAngle{set;get;}
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern int RotatePie{set;get;}
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern int SortingFieldsCount{get;}
+        #endregion
+    }
+}

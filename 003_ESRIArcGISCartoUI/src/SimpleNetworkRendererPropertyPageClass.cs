@@ -1,0 +1,58 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.esriSystem;
+using ESRI.ArcGIS.Framework;
+
+namespace ESRI.ArcGIS.CartoUI
+{
+	[ComImport]
+	[Guid("f454286d-acec-42b0-871b-c8c3489871a5")]
+	[ClassInterface(ClassInterfaceType.None)]
+	public class SimpleNetworkRendererPropertyPageClass : SimpleNetworkRendererPropertyPage, IPropertyPage, IPropertyPageContext, INetworkRendererPropertyPage
+	{
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void SetPageSite([In][MarshalAs(UnmanagedType.Interface)] IPropertyPageSite pPageSite);
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void Activate([In][ComAliasName("ESRI.ArcGIS.Framework.wireHWND")] ref _RemotableHandle hWndParent, [In] ref tagRECT pRect, [In] int bModal);
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void Deactivate();
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void GetPageInfo(out tagPROPPAGEINFO pPageInfo);
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void SetObjects([In] uint cObjects, [In][MarshalAs(UnmanagedType.IUnknown)] ref object ppUnk);
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void Show([In] uint nCmdShow);
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void Move([In] ref tagRECT pRect);
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void IsPageDirty();
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void Apply();
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void Help([In][MarshalAs(UnmanagedType.LPWStr)] string pszHelpDir);
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void TranslateAccelerator([In] ref tagMSG pMsg);
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern int get_Priority();
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern bool Applies([In][MarshalAs(UnmanagedType.Struct)] object unkArray);
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		[return: MarshalAs(UnmanagedType.Struct)]
+		public virtual extern object CreateCompatibleObject([In][MarshalAs(UnmanagedType.Struct)] object kind);
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void QueryObject([In][MarshalAs(UnmanagedType.Struct)] object theObject);
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		[return: MarshalAs(UnmanagedType.BStr)]
+		public virtual extern string GetHelpFile([In] int controlID);
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern int GetHelpId([In] int controlID);
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void Cancel();
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern bool get_AppliesTo([In] esriNetworkRendererType rendererType);
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public virtual extern void CanEdit([In][MarshalAs(UnmanagedType.Interface)] INetworkRenderer obj, [In][Out] ref bool result);
+	}
+}
