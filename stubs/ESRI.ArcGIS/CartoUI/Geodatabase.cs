@@ -1,0 +1,9 @@
+// Stand-in for the host's object library: ESRI.ArcGIS.Geodatabase, the types 003_ESRIArcGISCartoUI names.
+namespace ESRI.ArcGIS.Geodatabase
+{
+    public partial interface IFeatureClass { }
+    public partial interface IFeatureDataset { }
+    public partial interface IFeatureWorkspace { }
+    public partial interface ITable { }
+    public partial interface IWorkspaceEditEvents { }
+}
