@@ -195,6 +195,13 @@ namespace ESRI.ArcGIS.CartoUI
 		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 		[SpecialName]
 		extern int ESRI.ArcGIS.Framework.IComPropertyPage.get_HelpContextID([In] int controlID);
+		extern string ESRI.ArcGIS.Framework.IComPropertyPage2.Title {[MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set;}
+		extern int ESRI.ArcGIS.Framework.IComPropertyPage2.Priority {[MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set;}
+		extern int ESRI.ArcGIS.Framework.IComPropertyPage2.Width {[MethodImpl(MethodImplOptions.InternalCall)] get;}
+		extern int ESRI.ArcGIS.Framework.IComPropertyPage2.Height {[MethodImpl(MethodImplOptions.InternalCall)] get;}
+		extern ESRI.ArcGIS.Framework.IComPropertyPageSite ESRI.ArcGIS.Framework.IComPropertyPage2.PageSite {[MethodImpl(MethodImplOptions.InternalCall)] set;}
+		extern bool ESRI.ArcGIS.Framework.IComPropertyPage2.IsPageDirty {[MethodImpl(MethodImplOptions.InternalCall)] get;}
+		extern string ESRI.ArcGIS.Framework.IComPropertyPage2.HelpFile {[MethodImpl(MethodImplOptions.InternalCall)] get;}
 
 		[return: ComAliasName("ESRI.ArcGIS.esriSystem.OLE_HANDLE")]
 		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]

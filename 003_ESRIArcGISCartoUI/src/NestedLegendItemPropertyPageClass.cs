@@ -201,6 +201,13 @@ namespace ESRI.ArcGIS.CartoUI
 
     [MethodImpl(MethodImplOptions.InternalCall)]
     extern int IComPropertyPage.get_HelpContextID([In] int controlID);
+    extern string IComPropertyPage2.Title {[MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set;}
+    extern int IComPropertyPage2.Priority {[MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set;}
+    extern int IComPropertyPage2.Width {[MethodImpl(MethodImplOptions.InternalCall)] get;}
+    extern int IComPropertyPage2.Height {[MethodImpl(MethodImplOptions.InternalCall)] get;}
+    extern IComPropertyPageSite IComPropertyPage2.PageSite {[MethodImpl(MethodImplOptions.InternalCall)] set;}
+    extern bool IComPropertyPage2.IsPageDirty {[MethodImpl(MethodImplOptions.InternalCall)] get;}
+    extern string IComPropertyPage2.HelpFile {[MethodImpl(MethodImplOptions.InternalCall)] get;}
 
     [MethodImpl(MethodImplOptions.InternalCall)]
     [return: ComAliasName("ESRI.ArcGIS.esriSystem.OLE_HANDLE")]

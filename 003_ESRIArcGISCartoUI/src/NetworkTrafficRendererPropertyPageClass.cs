@@ -51,6 +51,7 @@ namespace ESRI.ArcGIS.CartoUI
 
     [MethodImpl(MethodImplOptions.InternalCall)]
     public virtual extern int get_Priority();
+    extern int IPropertyPageContext.Priority {[MethodImpl(MethodImplOptions.InternalCall)] get;}
 
     [MethodImpl(MethodImplOptions.InternalCall)]
     public virtual extern bool Applies([In][MarshalAs(UnmanagedType.Struct)] object unkArray);

@@ -46,39 +46,28 @@ namespace ESRI.ArcGIS.CartoUI
         #endregion
 
         #region Properties
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern bool IsChanged{get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern bool IsReady{get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern string Name{set;[return: MarshalAs(UnmanagedType.BStr)]get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern string UniqueName{[return: MarshalAs(UnmanagedType.BStr)]get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern string Type{[return: MarshalAs(UnmanagedType.BStr)]get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern object SourceData{set;[return: MarshalAs(UnmanagedType.Struct)]get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern string WhereClause
         {
             set;
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
         }
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern string LabelField
         {
             set;
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
         }
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern int MaxField{get;}
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern bool get_FieldOptional([In] int idx);
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern esriGraphColorType ColorType{set;get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern int CustomColor
         {
             set;
@@ -91,38 +80,27 @@ namespace ESRI.ArcGIS.CartoUI
         public virtual extern void set_Color(
             [In] int OID, 
             [In, ComAliasName("ESRI.ArcGIS.esriSystem.OLE_COLOR")] int pColor);
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern string ColorPalette
         {
             set;
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
         }
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern bool InLegend{set;get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern bool Marks{set;get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern IDataGraphTPenProperties PenProperties{[return: MarshalAs(UnmanagedType.Interface)]
         get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern string ValueFormat
         {
             set;
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
         }
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern int HorizontalAxis{set;get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern int VerticalAxis{set;get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern int ExplodeBiggestSlice{set;get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern int TotalPieAngle{set;get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern int RotatePie{set;get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern int SortingFieldsCount{get;}
         #endregion
     }

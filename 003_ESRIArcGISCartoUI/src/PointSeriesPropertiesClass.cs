@@ -28,33 +28,24 @@ namespace ESRI.ArcGIS.CartoUI
         #endregion
 
         #region Properties
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern bool IsChanged{get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern bool IsReady{get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern string Name{set;[return: MarshalAs(UnmanagedType.BStr)]get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern string UniqueName{[return: MarshalAs(UnmanagedType.BStr)]get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern string Type{[return: MarshalAs(UnmanagedType.BStr)]get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern object SourceData{set;[return: MarshalAs(UnmanagedType.Struct)]get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern string WhereClause
         {
             set;
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
         }
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern string LabelField
         {
             set;
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
         }
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern int MaxField{get;}
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void SetField(
@@ -64,9 +55,7 @@ namespace ESRI.ArcGIS.CartoUI
         public virtual extern string GetField([In] int idx);
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern bool get_FieldOptional([In] int idx);
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern esriGraphColorType ColorType{set;get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern int CustomColor
         {
             set;
@@ -79,32 +68,24 @@ namespace ESRI.ArcGIS.CartoUI
         public virtual extern void set_Color(
             [In] int OID, 
             [In, ComAliasName("ESRI.ArcGIS.esriSystem.OLE_COLOR")] int pColor);
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern string ColorPalette
         {
             set;
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
         }
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern bool InLegend{set;get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern bool Marks{set;get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern IDataGraphTPenProperties PenProperties{[return: MarshalAs(UnmanagedType.Interface)]
         get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern string ValueFormat
         {
             set;
             [return: MarshalAs(UnmanagedType.BStr)]
             get;
         }
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern int HorizontalAxis{set;get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern int VerticalAxis{set;get;}
-        [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern IDataGraphTSymbolProperties SymbolProperties{[return: MarshalAs(UnmanagedType.Interface)]
         get;}
         #endregion

@@ -36,6 +36,7 @@ namespace ESRI.ArcGIS.CartoUI
 		public virtual extern void TranslateAccelerator([In] ref tagMSG pMsg);
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern int get_Priority();
+		extern int IPropertyPageContext.Priority {[MethodImpl(MethodImplOptions.InternalCall)] get;}
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern bool Applies([In][MarshalAs(UnmanagedType.Struct)] object unkArray);
 		[MethodImpl(MethodImplOptions.InternalCall)]

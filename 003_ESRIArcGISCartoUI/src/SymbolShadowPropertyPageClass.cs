@@ -194,6 +194,14 @@ namespace ESRI.ArcGIS.CartoUI
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[SpecialName]
 		extern int ESRI.ArcGIS.Framework.IComPropertyPage2.get_HelpContextID([In] int controlID);
+		extern string ESRI.ArcGIS.Framework.IComPropertyPage.Title {[MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set;}
+		extern int ESRI.ArcGIS.Framework.IComPropertyPage.Priority {[MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set;}
+		extern int ESRI.ArcGIS.Framework.IComPropertyPage.Width {[MethodImpl(MethodImplOptions.InternalCall)] get;}
+		extern int ESRI.ArcGIS.Framework.IComPropertyPage.Height {[MethodImpl(MethodImplOptions.InternalCall)] get;}
+		extern ESRI.ArcGIS.Framework.IComPropertyPageSite ESRI.ArcGIS.Framework.IComPropertyPage.PageSite {[MethodImpl(MethodImplOptions.InternalCall)] set;}
+		extern bool ESRI.ArcGIS.Framework.IComPropertyPage.IsPageDirty {[MethodImpl(MethodImplOptions.InternalCall)] get;}
+		extern string ESRI.ArcGIS.Framework.IComPropertyPage.HelpFile {[MethodImpl(MethodImplOptions.InternalCall)] get;}
+		extern int ESRI.ArcGIS.Framework.IPropertyPageContext.Priority {[MethodImpl(MethodImplOptions.InternalCall)] get;}
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: ComAliasName("ESRI.ArcGIS.esriSystem.OLE_HANDLE")]

@@ -1,0 +1,66 @@
+// CartoUI types that the other files of 003 name but none declares: the coclass interface of each XClass,
+// and IMapGridSelector, IIdentifyDialogProps, IDataGraphTEvents_Event (members left out: no caller needs them).
+namespace ESRI.ArcGIS.CartoUI
+{
+    public interface AreaSeriesProperties { }
+    public interface BackgroundSelector { }
+    public interface BarSeriesProperties { }
+    public interface BarSizeDialog { }
+    public interface BoxPlotSeriesProperties { }
+    public interface CFAssociationsPage { }
+    public interface CovAnnoLevelPropertyPage { }
+    public interface CoverageAnnotationLayerFactory { }
+    public interface CreateHyperlinkMacroDialog { }
+    public interface CustomOverlayGridFactory { }
+    public interface DataGraphTScatterPlotMatrix { }
+    public interface DataGraphTSymbolProperties { }
+    public interface DataGraphTVerticalAxisProperties { }
+    public interface DataHistogram { }
+    public interface DataSamplingPropertyPage { }
+    public interface DatumChecker { }
+    public interface DefaultFeatureLayerSymbology { }
+    public interface FunctionSeriesProperties { }
+    public interface GeneralLayerPropPage { }
+    public interface GxBrowserFactory { }
+    public interface HistogramSeriesProperties { }
+    public interface HorizontalLegendItemPropertyPage { }
+    public interface IDataGraphTEvents_Event { }
+    public interface IIdentifyDialogProps { }
+    public interface IMapGridSelector { }
+    public interface IdentifyDialog { }
+    public interface IndexGridFactory { }
+    public interface LabelEngineChecker { }
+    public interface LabelManagerDialog { }
+    public interface LabelPriorityRankingDialog { }
+    public interface LabelScaleRangeDialog { }
+    public interface LabelStylePropertyPage { }
+    public interface LabelStyleSelector { }
+    public interface LabelWeightRankingDialog { }
+    public interface LineSeriesProperties { }
+    public interface MapGridSelector { }
+    public interface MapGridStyleGalleryClass { }
+    public interface MapGridSystemPropertyPage { }
+    public interface MapGridWizard { }
+    public interface MarkerRotationDialog { }
+    public interface MarkerSizeDialog { }
+    public interface MeasuredGridFactory { }
+    public interface MgrsGridFactory { }
+    public interface MgrsGridPropertyPage { }
+    public interface NestedLegendItemPropertyPage { }
+    public interface NetworkDirtyAreaRendererPropertyPage { }
+    public interface NetworkTrafficRendererPropertyPage { }
+    public interface NewGeoTransformationDialog { }
+    public interface PieSeriesProperties { }
+    public interface PieSizeDialog { }
+    public interface PointSeriesProperties { }
+    public interface ScaleTextPropertyPage { }
+    public interface ScaleTextSelector { }
+    public interface ScaleTracker { }
+    public interface ScatterPlotMatrixSeriesProperties { }
+    public interface ShadowSelector { }
+    public interface SimpleNetworkRendererPropertyPage { }
+    public interface SymbolLevelDialog { }
+    public interface SymbolLevelsDialog { }
+    public interface SymbolShadowPropertyPage { }
+    public interface TableHistogram { }
+}
