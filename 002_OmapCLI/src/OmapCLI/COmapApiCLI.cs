@@ -1067,13 +1067,12 @@ namespace OmapCLI
                 tagOApiMapSign.lng = *(double*)(p + 16);
                 tagOApiMapSign.iAltitude = *(int*)(p + 24);
                 tagOApiMapSign.strName = cast_strUtf8_to_String((sbyte*)(p + 28));
-                // The comment pointer is stored as a 32-bit value and cast back to a pointer. This
-                // only holds in a 32-bit process. A zero value leaves pstrComment unset, not set
-                // to an empty string.
-                uint num = (uint)(*(int*)(p + 128));
-                if (num != 0U)
+                // The comment pointer is pointer-sized. A null pointer leaves pstrComment unset,
+                // not set to an empty string.
+                sbyte* num = *(sbyte**)(p + 128);
+                if (num != null)
                 {
-                    tagOApiMapSign.pstrComment = cast_strUtf8_to_String((sbyte*)num);
+                    tagOApiMapSign.pstrComment = cast_strUtf8_to_String(num);
                 }
                 tagOApiMapSign.bEditMode = *(p + 136);
                 tagOApiMapSign.iOverlayIdx = *(p + 137);
@@ -1276,10 +1275,9 @@ namespace OmapCLI
                 if (*(int*)((byte*)pReq + 68) >= 0 || *(int*)((byte*)pReq + 68) == -102)
                 {
                     // The payload starts 192 bytes past the request header. Its address is written
-                    // back into the native struct at offset 80 as a 32-bit int, so this write
-                    // assumes a 32-bit process; on 64-bit the pointer would be truncated.
+                    // back into the native struct's pointer field at offset 80.
                     byte* ptr = (byte*)pReq + 192;
-                    *(int*)((byte*)pReq + 80) = (int)ptr;
+                    *(byte**)((byte*)pReq + 80) = ptr;
                     // The length field at offset 88 must be positive before the buffer is walked.
                     // Zero or a negative value leaves the tree callbacks untouched.
                     if (*(int*)((byte*)pReq + 88) > 0)

@@ -100,11 +100,10 @@ namespace OmapCLI
     public delegate void SetOmapBtnEventHander(int iBtnStatus);
 
     /// <summary>
-    /// The first three parameters have native window-procedure form: window handle, message id and
-    /// a 32-bit wParam. lParam is a signed 32-bit int, so it cannot hold a full pointer in a 64-bit
-    /// process.
+    /// Native window-procedure form: window handle, message id, and pointer-sized wParam and
+    /// lParam.
     /// </summary>
-    internal unsafe delegate int WndProc(HWND__* hWnd, uint msg, uint wParam, int lParam);
+    internal unsafe delegate int WndProc(HWND__* hWnd, uint msg, UIntPtr wParam, IntPtr lParam);
 
     #endregion
 
