@@ -1,4 +1,4 @@
-// Stand-in for the host's object library: ESRI.ArcGIS.esriSystem (UID, property set, memory blob stream and the
+// Stand-in for the host's object library: ESRI.ArcGIS.esriSystem (UID, property set, memory blob stream, clone and the
 // interfaces the add-in implements or receives), held in memory (members the add-in calls).
 using System;
 using System.Collections.Generic;
@@ -70,6 +70,7 @@ namespace ESRI.ArcGIS.esriSystem
         void Write(object value);
     }
 
+    public partial interface IClone { IClone Clone(); }
     public partial interface IPersistVariant { }
     public partial interface ITrackCancel { bool Continue(); }
     public partial interface IName { }
