@@ -1,18 +1,11 @@
 // Stand-in for the host's object library: ESRI.ArcGIS.Display screen display, display transformation, rubber
 // bands and display filters (members the add-in calls; the host program feeds the user's drag into the display).
 using System;
+using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geometry;
 
 namespace ESRI.ArcGIS.Display
 {
-    public partial struct tagRECT
-    {
-        public int left;
-        public int top;
-        public int right;
-        public int bottom;
-    }
-
     public partial interface IDisplay
     {
         int hDC { get; }

@@ -1,4 +1,4 @@
-// Stand-in for the host's object library: ESRI.ArcGIS.esriSystem (UID, property set, memory blob stream, clone and the
+// Stand-in for the host's object library: ESRI.ArcGIS.esriSystem (UID, property set, memory blob stream, clone, rectangle and the
 // interfaces the add-in implements or receives), held in memory (members the add-in calls).
 using System;
 using System.Collections.Generic;
@@ -68,6 +68,14 @@ namespace ESRI.ArcGIS.esriSystem
     {
         object Read();
         void Write(object value);
+    }
+
+    public partial struct tagRECT
+    {
+        public int left;
+        public int top;
+        public int right;
+        public int bottom;
     }
 
     public partial interface IClone { IClone Clone(); }
