@@ -188,8 +188,8 @@ namespace ESRI.ArcGIS.Geometry
 
         private IParameter Find(string name) => Parameters.FirstOrDefault(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase));
 
-        private double Get(string name) =>
-            (Find(name) ?? throw new InvalidOperationException($"Projection {Projection?.Name} has no parameter {name}.")).Value;
+        // A parameter the projection does not take reads as its default (see ProjectionClass).
+        private double Get(string name) => Find(name)?.Value ?? ProjectionClass.DefaultValue(name);
 
         private void Set(string name, double value)
         {
@@ -245,8 +245,9 @@ namespace ESRI.ArcGIS.Geometry
 
         public string Name { get; }
 
-        public IParameter[] GetDefaultParameters() =>
-            m_parameterNames.Select(n => (IParameter)new ParameterClass(n, n.IndexOf("scale", StringComparison.OrdinalIgnoreCase) >= 0 ? 1 : 0)).ToArray();
+        public IParameter[] GetDefaultParameters() => m_parameterNames.Select(n => (IParameter)new ParameterClass(n, DefaultValue(n))).ToArray();
+
+        internal static double DefaultValue(string parameterName) => parameterName.IndexOf("scale", StringComparison.OrdinalIgnoreCase) >= 0 ? 1 : 0;
     }
 
     internal partial class ParameterClass : IParameter
