@@ -23,7 +23,6 @@ using ESRI.ArcGIS.ADF.COMSupport;
 using ESRI.ArcGIS.ADF.CATIDs;
 using System;
 using System.Collections.Generic;
-using OmapApiCLI.Classes;
 using VelveNix.Map;
 using VelveNix.Utils;
 

@@ -8,7 +8,7 @@ using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Display;
 using System.Drawing;
 using ESRI.ArcGIS.Geodatabase;
-using OmapApiCLI;
+using ESRI.ArcGIS.Editor;
 using VelveNix.Utils;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Desktop.AddIns;
@@ -104,6 +104,14 @@ namespace VelveNix
         public static IDocumentEvents_Event Events
         {
             get { s_docEvent = Document as IDocumentEvents_Event; return s_docEvent; }
+        }
+
+        /// <summary>
+        /// Gets the application's editor extension.
+        /// </summary>
+        public static IEditor Editor
+        {
+            get { return Application != null ? Application.FindExtensionByName("ESRI Object Editor") as IEditor : null; }
         }
     }
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]

@@ -249,7 +249,7 @@ namespace VelveNix.Map
                     {
                         // One batched call for every new request. Each result arrives later
                         // through GetOmapMapFile.
-                        Map.OmapOperation.GetOmapMapFile(pMapFiles.ToArray());
+                        OmapOperation.GetOmapMapFile(pMapFiles.ToArray());
                     }
                 }
                 if (listMapLoaded.Count > 0)
@@ -365,7 +365,7 @@ namespace VelveNix.Map
             }
             if (pMapFilesReget.Count > 0)
             {
-                Map.OmapOperation.GetOmapMapFile(pMapFilesReget.ToArray());
+                OmapOperation.GetOmapMapFile(pMapFilesReget.ToArray());
                 pMapFilesReget.Clear();
             }
         }

@@ -95,7 +95,7 @@ namespace VelveNix.Toolbar
                         {
                             // A failure while creating the fields is logged as an error here and
                             // not rethrown, so the outer handler does not log it a second time.
-                            FieldUtil.InitAllLayersDrarazoFields();
+                            FieldUtil.InitAllLayersOmapFields();
                             MapUtil.LogMessage("初始化成功！请重新开始操作！");
                         }
                         catch (Exception ex)

@@ -43,7 +43,7 @@ namespace VelveNix.Toolbar
                 return;
             }
 
-            OmapMapType eMapType = (OmapMapType)(int)item.Tag;
+            EOmapMapType eMapType = (EOmapMapType)(int)item.Tag;
 
             // The extent is captured before the update and restored after it, so switching base
             // maps keeps the same view area.

@@ -12,7 +12,6 @@ using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.DataSourcesGDB;
-using NurbsAddins.Utils;
 
 namespace VelveNix.Utils
 {

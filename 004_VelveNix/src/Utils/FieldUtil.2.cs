@@ -1168,11 +1168,11 @@ namespace VelveNix.Utils
         }
         public static void SetOmapObjNameAndComment(OmapCLI.tagOApiObjTree tagObj, IFeature feature, List<NodeField> listNameField, List<NodeField> listCommentField)
         {
-            // The name comes from GetFeatureName, while the comment comes from
-            // GetCommentFromFeature, not from GetFeatureComment above. Both are written into
-            // whichever sub-object iObjType selects, and an unlisted type leaves tagObj unchanged.
+            // The name comes from GetFeatureName and the comment from GetFeatureComment. Both are
+            // written into whichever sub-object iObjType selects, and an unlisted type leaves
+            // tagObj unchanged.
             string strName = GetFeatureName(feature, listNameField);
-            string strComment = GetCommentFromFeature(feature, listCommentField);
+            string strComment = GetFeatureComment(feature, listCommentField);
             switch (tagObj.iObjType)
             {
                 case OApiDef.MAPOBJ_SIGN:

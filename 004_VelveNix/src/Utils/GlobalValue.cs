@@ -12,8 +12,6 @@ using OmapCLI;
 
 using VelveNix;
 using VelveNix.Map;
-using VelveNix.Feature;
-using VelveNix.Poi;
 using System.IO;
 
 namespace VelveNix.Utils
@@ -22,6 +20,7 @@ namespace VelveNix.Utils
 	{
 		public static UInt32 idObj = 0;
 		public static int iBlobSize = 65536;
+		public const int NullHeightPcsde = 65536;	//altitude of a track point that starts a new path
 
 		private static string strTempDir = null;
 

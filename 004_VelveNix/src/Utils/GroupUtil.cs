@@ -11,7 +11,7 @@ namespace VelveNix.Utils{
             objSrh.idParent = idParent;
             objSrh.iObjType = (int)OmapCLI.OAPI_OBJ_TYPE.OAPI_OBJ_GROUP;
             objSrh.strSrhTxt = strName;
-            return Utils.OmapOperation.SrhOmapObject(objSrh);
+            return OmapOperation.SrhOmapObject(objSrh);
         }
         public static OmapCLI.tagOApiObjTree CreateGroup(string strName,int nChild,uint idObj = 0,uint idParent = 0) {
             OmapCLI.tagOApiObjTree objTree = new OmapCLI.tagOApiObjTree();

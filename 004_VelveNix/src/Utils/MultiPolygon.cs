@@ -5,7 +5,6 @@
 using System.Collections.Generic;
   
   
-using VelveNix.Const;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.esriSystem;
 

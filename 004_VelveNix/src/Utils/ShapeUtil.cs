@@ -525,7 +525,7 @@ namespace VelveNix.Utils
             bool needNew = false;
             // needNew comes back through ref from the group lookup and tells CreateLayer whether
             // the group still has to be created.
-            var pGroup = GroupUtil.GetGroupLayer((uint)GroupType.AREA, ref needNew, false);
+            var pGroup = GroupUtil.GetGroupLayer((int)GroupType.AREA, ref needNew, false);
             pLayer = null;
             for (int i = 0; i < pInvalidShape.Count; ++i)
             {
@@ -540,7 +540,7 @@ namespace VelveNix.Utils
                     {
                         continue;
                     }
-                    pLayer = LayerUtil.CreateLayer((uint)GroupType.AREA, pGroup, needNew, folderName, pInvalidShape[i].idObj, false);
+                    pLayer = LayerUtil.CreateLayer((int)GroupType.AREA, pGroup, needNew, folderName, pInvalidShape[i].idObj, false);
                     // A null layer means creation failed. When FeatureUtil's folder-name flag is
                     // false the folder is recorded as invalid, so later shapes in that folder are
                     // skipped by the check above.

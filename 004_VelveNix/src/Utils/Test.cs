@@ -17,7 +17,6 @@ using ESRI.ArcGIS.DataSourcesRaster;
 using OmapCLI;
 using VelveNix.Utils;
 using ESRI.ArcGIS.Desktop.AddIns;
-using VelveNix.Commands;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Catalog;
 
