@@ -1,5 +1,5 @@
 /*
- * Defines a custom ArcMap layer that hands tile drawing to a DrarazoTileHelper and otherwise
+ * Defines a custom ArcMap layer that hands tile drawing to an OmapTileHelper and otherwise
  * answers the layer, display and persistence interfaces that ArcMap queries. During the geography
  * draw phase it records the display's clip envelope as its area of interest and lets the helper
  * update the current level by reference. Its extent is a copy of the envelope given at
@@ -21,9 +21,9 @@ using VelveNix.Utils;
 namespace VelveNix.Map
 {
     /// <summary>
-    /// Custom map layer that draws Drarazo tiles.
+    /// Custom map layer that draws Omap tiles.
     /// </summary>
-    class DrarazoMapLayer : ILayer, ILayerPosition, IGeoDataset, IPersistVariant, ILayer2, IMapLevel, ILayerDrawingProperties, IDisplayAdmin2, ISymbolLevels, ILayerEffects
+    class OmapMapLayer : ILayer, ILayerPosition, IGeoDataset, IPersistVariant, ILayer2, IMapLevel, ILayerDrawingProperties, IDisplayAdmin2, ISymbolLevels, ILayerEffects
     {
         #region Class Constant Member Variables
         /// <summary>
@@ -56,7 +56,7 @@ namespace VelveNix.Map
         /// Static, so every instance shares one helper, and constructing any new layer replaces the
         /// helper used by all existing ones.
         /// </summary>
-        public static DrarazoTileHelper _drarazoHelper;
+        public static OmapTileHelper _omapHelper;
         private double _layerWeight = 101; // Draw Order.   
         /// <summary>
         /// The DisplayFilter setter casts to ITransparencyDisplayFilter, so assigning any other
@@ -71,10 +71,10 @@ namespace VelveNix.Map
         /// The map is captured once here from MapUtil.GetIMap. env becomes the layer's fixed extent
         /// and must not be null, because Extent reads its coordinates.
         /// </summary>
-        public DrarazoMapLayer(DrarazoTileHelper mapHelper, IEnvelope env)
+        public OmapMapLayer(OmapTileHelper mapHelper, IEnvelope env)
         {
             _application = ArcMap.Application;
-            _drarazoHelper = mapHelper;
+            _omapHelper = mapHelper;
             _map = MapUtil.GetIMap();
             _defaultenvelope = env;
             _displayFilter = new TransparencyDisplayFilterClass();
@@ -105,7 +105,7 @@ namespace VelveNix.Map
                             _envelope = clipbound;
                             // The helper receives the level by reference and may change it;
                             // CurrentLevel then reports that value.
-                            _drarazoHelper.Draw(trackCancel, ref _currentLevel, display);
+                            _omapHelper.Draw(trackCancel, ref _currentLevel, display);
                         }
 
                     }
@@ -135,7 +135,7 @@ namespace VelveNix.Map
 
         public string get_TipText(double x, double y, double tolerance)
         {
-            return "Drarazo";
+            return "Omap";
         }
 
         public double MaximumScale

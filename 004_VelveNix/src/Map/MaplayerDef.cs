@@ -23,6 +23,10 @@ namespace VelveNix.Map
         public static double[] googlePixleY = null;
 
         public static IPoint pMapCenter;              //GIS联网地图绘制的几何中心
+        /// <summary>
+        /// Shift, in map units, from where Omap drew a tile to where it is placed; set in DlgSetMapOffset.
+        /// </summary>
+        public static double dOffsetX = 0, dOffsetY = 0;
         public static int iPriority = 0;
 
         public static double min(double a, double b)

@@ -92,8 +92,9 @@ namespace VelveNix.Map
             // Swaps the last four characters, the image extension, for ".pgw"; a name shorter than
             // four characters throws.
             string strPgw = pMapFile.strFile.Substring(0, pMapFile.strFile.Length - 4) + ".pgw";
-            lines[4] = pMapFile.x_lng1; //X of upper left pixel
-            lines[5] = pMapFile.y_lat2; ; //Y of upper left pixel
+            // The tile is placed shifted by the map offset the user set.
+            lines[4] = pMapFile.x_lng1 + MaplayerDef.dOffsetX; //X of upper left pixel
+            lines[5] = pMapFile.y_lat2 + MaplayerDef.dOffsetY; //Y of upper left pixel
             FileInfo f = new FileInfo(strPgw);
 
             // CreateText replaces any existing file. Numbers are written in the current culture,

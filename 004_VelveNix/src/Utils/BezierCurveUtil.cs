@@ -8,6 +8,7 @@ using ESRI.ArcGIS.Geometry;
 using System.CodeDom;
 using System.Collections.Generic;
 using System.Linq;
+using NurbsCLI.NURBS;
 
 namespace VelveNix.Utils
 {

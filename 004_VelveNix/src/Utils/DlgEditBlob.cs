@@ -6,13 +6,33 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geodatabase;
 namespace VelveNix.Utils
 {
     public partial class DlgEditBlob : Form
     {
         private IFeature m_pFeature = null;
-        
+
+        /// <summary>
+        /// Shows the feature's current O_Blob text, read back with the ANSI encoding SetFeatureFieldBlob stores it in.
+        /// </summary>
+        public DlgEditBlob(IFeature pFeature)
+        {
+            InitializeComponent();
+            m_pFeature = pFeature;
+            IMemoryBlobStreamVariant pBlob = FieldUtil.GetFieldValue(pFeature, "O_Blob") as IMemoryBlobStreamVariant;
+            if (pBlob != null)
+            {
+                object bytes;
+                pBlob.ExportToVariant(out bytes);
+                if (bytes is byte[] b)
+                {
+                    textBlob.Text = System.Text.Encoding.Default.GetString(b);
+                }
+            }
+        }
+
         private void textBlob_TextChanged(object sender, EventArgs e)
         {
 
