@@ -33,10 +33,10 @@ namespace VelveNix
         {
             switch (eType)
             {
-                case OmapCLI.eEventHanderType.eHT_WINDOW_TOP:
+                case OmapCLI.eEventHanderType.eBringWindowsToTop:
                     OmapOperation.BringWindowsToTop();
                     break;
-                case OmapCLI.eEventHanderType.eHT_GET_OMAP_DATA://按下了“打开奥维”按钮
+                case OmapCLI.eEventHanderType.eOmapBtnCliked://按下了“打开奥维”按钮
                     {
                         try
                         {
@@ -439,7 +439,7 @@ namespace VelveNix
             OmapCLI.eEventHanderType eTpye)
         {
             // Progress reports are handled only for the object-tree event type.
-            if (eTpye != OmapCLI.eEventHanderType.eHT_GET_OMAP_OBJECT_TREE)
+            if (eTpye != OmapCLI.eEventHanderType.eDecodeObjTree)
                 return;
 
             StringBuilder mText = new StringBuilder();

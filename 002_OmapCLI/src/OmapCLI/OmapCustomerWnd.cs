@@ -86,6 +86,7 @@ namespace OmapCLI
             // Replaces the default caption set by the field initializer; the parameterless
             // constructor keeps that default.
             _caption = caption;
+            g_omapCli ??= new COmapApiCLI();
         }
 
         /// <summary>
@@ -99,6 +100,7 @@ namespace OmapCLI
         /// </summary>
         public OmapWndCLI()
         {
+            g_omapCli ??= new COmapApiCLI();
         }
 
         /// <summary>
@@ -106,6 +108,31 @@ namespace OmapCLI
         /// per object.
         /// </summary>
         private static GCHandle _windowProcHandle;
+
+        /// <summary>
+        /// Registers the window procedure with Omap; the app id and Omap's version come back.
+        /// </summary>
+        unsafe public void Create()
+        {
+            WndProc proc = new WndProc(WindowProc);
+            _windowProcHandle = GCHandle.Alloc(proc);
+            int iOmapVer = 0;
+            _iAppID = OmapStandIn.OmapApi.omapApi_Register((IntPtr)_hWnd, Marshal.GetFunctionPointerForDelegate(proc), &iOmapVer);
+            _iOmapVer = iOmapVer;
+        }
+
+        /// <summary>
+        /// Receives Omap's replies and notifications (WM_COPYDATA) and has g_omapCli decode them.
+        /// </summary>
+        unsafe private int WindowProc(HWND__* hWnd, uint msg, UIntPtr wParam, IntPtr lParam)
+        {
+            if (msg == OmapStandIn.OmapCmd.WM_COPYDATA && g_omapCli != null)
+            {
+                COPYDATASTRUCT* cds = (COPYDATASTRUCT*)lParam;
+                g_omapCli.OnCopyData((int)cds->dwData, cds->lpData, cds->cbData);
+            }
+            return 0;
+        }
 
         /// <summary>
         /// 用于执行与释放或重置非托管资源关联的应用程序定义的任务
