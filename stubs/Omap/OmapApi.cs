@@ -310,9 +310,9 @@ namespace OmapStandIn
             return iRet < 0 ? iRet : a.Length;
         }
 
+        /// <summary>The stand-in has no internal test functions to switch.</summary>
         public static void omapApi_SetOmapInternalApi(int bEnable)
         {
-            OmapProgram.s_internalApi = bEnable != 0;
         }
 
         /// <summary>The stand-in serves no web socket or tile service: all off.</summary>

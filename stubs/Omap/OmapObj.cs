@@ -44,17 +44,7 @@ namespace OmapStandIn
         /// <summary>
         /// The coordinate type byte of the record (0/1 lat/lng, 2/3 plane), or -1 when the object has no points.
         /// </summary>
-        internal int RealLl
-        {
-            get => iType == SIGN ? rec[138] : iType == TRACK || iType == SHAPE ? rec[100] : -1;
-            set
-            {
-                if (RealLl >= 0)
-                {
-                    rec[iType == SIGN ? 138 : 100] = (byte)value;
-                }
-            }
-        }
+        internal int RealLl => iType == SIGN ? rec[138] : iType == TRACK || iType == SHAPE ? rec[100] : -1;
 
         /// <summary>A copy whose points went through f and whose coordinate type is bRealLl.</summary>
         internal byte[] Converted(Func<double, double, double[]> f, int bRealLl)

@@ -27,7 +27,6 @@ namespace OmapStandIn
         public static string ButtonTip;
         internal static bool s_followObj;
         internal static int s_followViewMs;
-        internal static bool s_internalApi;
         public static double ViewLng = 116.4, ViewLat = 39.9;
         public static int ViewLevel = 12, MapType = 1;
         /// <summary>Temporary sign (lat, lng), or null.</summary>
