@@ -149,7 +149,7 @@ namespace ESRI.ArcGIS.Carto
         IEnvelope Extent { get; set; }
         IEnvelope FullExtent { get; set; }
         IScreenDisplay ScreenDisplay { get; }
-        Display.tagRECT ExportFrame { get; }
+        tagRECT ExportFrame { get; }
         void Refresh();
         void PartialRefresh(esriViewDrawPhase phase, object Data, IEnvelope envelope);
     }
