@@ -19,6 +19,7 @@ using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.ArcMapUI;
+using VelveNix.Utils;
 
 namespace VelveNix
 {

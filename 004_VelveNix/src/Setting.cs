@@ -5,6 +5,7 @@
 using System;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Desktop.AddIns;
+using VelveNix.Utils;
 
 namespace VelveNix
 {

@@ -74,11 +74,11 @@ namespace VelveNix.Utils
         }
 
         /// <summary>
-        /// The document's title without its file extension, e.g. "Roads" for Roads.mxd.
+        /// The name of the map (the data frame).
         /// </summary>
         public static string GetMapTitle()
         {
-            return Path.GetFileNameWithoutExtension(ArcMap.Application.Document.Title);
+            return GetIMap().Name;
         }
 
         /// <summary>
