@@ -19,6 +19,12 @@ namespace ESRI.ArcGIS.Carto
         private readonly ScreenDisplay _display = new ScreenDisplay();
         private IEnvelope _fullExtent;
 
+        public MapClass()
+        {
+            // The size of the map window until the host program sets it.
+            _display.DisplayTransformation.DeviceFrame = new tagRECT { right = 800, bottom = 600 };
+        }
+
         public event IActiveViewEvents_ItemAddedEventHandler ItemAdded;
         public event IActiveViewEvents_ItemDeletedEventHandler ItemDeleted;
 

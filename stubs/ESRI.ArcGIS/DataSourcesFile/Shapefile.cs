@@ -163,7 +163,6 @@ namespace ESRI.ArcGIS.DataSourcesFile
                 : cls.ShapeType == esriGeometryType.esriGeometryPolyline ? ShapeType.PolyLine : ShapeType.Polygon;
             ShapefileWriterOptions options = new ShapefileWriterOptions(type, fields.Select(DbfFieldOf).ToArray())
             {
-                Projection = _projections[cls],
                 Encoding = _encodings[cls] ?? Encoding.UTF8,
             };
             using (ShapefileWriter writer = Shapefile.OpenWrite(ShpPath(cls), options))
@@ -183,6 +182,8 @@ namespace ESRI.ArcGIS.DataSourcesFile
                     writer.Write();
                 }
             }
+            if (_projections[cls] != null)
+                File.WriteAllText(Path.ChangeExtension(ShpPath(cls), ".prj"), _projections[cls]);
         }
     }
 }
