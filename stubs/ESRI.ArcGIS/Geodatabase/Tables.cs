@@ -18,6 +18,7 @@ namespace ESRI.ArcGIS.Geodatabase
     {
         internal readonly List<MemoryFeatureClass> Classes = new List<MemoryFeatureClass>();
         private Dictionary<MemoryFeatureClass, SortedDictionary<int, object[]>> _saved;
+        private readonly HashSet<MemoryFeatureClass> _changed = new HashSet<MemoryFeatureClass>();
         private bool _operation;
 
         /// <summary>A feature stored (created or changed) or deleted; the editor listens.</summary>
@@ -84,7 +85,8 @@ namespace ESRI.ArcGIS.Geodatabase
             _saved = null;
             _operation = false;
             if (saveEdits)
-                Classes.ForEach(SaveClass);
+                _changed.ToList().ForEach(SaveClass);
+            _changed.Clear();
         }
 
         public void StartEditOperation()
@@ -102,7 +104,9 @@ namespace ESRI.ArcGIS.Geodatabase
 
         internal void Changed(MemoryFeatureClass cls, IObject row, bool created, bool deleted)
         {
-            if (!Editing)
+            if (Editing)
+                _changed.Add(cls);
+            else
                 SaveClass(cls);
             if (Edited != null)
                 Edited(row, created, deleted);
