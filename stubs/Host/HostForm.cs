@@ -1,0 +1,201 @@
+// Stand-in for the desktop GIS host program: its main window. The add-in's toolbar, the layer list, the attribute
+// table of the chosen layer (its selected rows are the map's feature selection), a map area that passes a dragged
+// rectangle to the current tool, and the status bar. Features are not drawn.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Desktop.AddIns;
+using ESRI.ArcGIS.Geodatabase;
+using ESRI.ArcGIS.Geometry;
+
+namespace Host
+{
+    public sealed class HostForm : Form
+    {
+        private readonly HostSession _session;
+        private readonly ToolStrip _toolbar = new ToolStrip();
+        private readonly ListBox _layers = new ListBox { Dock = DockStyle.Fill, DisplayMember = "Name" };
+        private readonly DataGridView _table = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect };
+        private readonly Panel _mapArea = new Panel { Dock = DockStyle.Fill, BackColor = Color.White, BorderStyle = BorderStyle.FixedSingle };
+        private readonly ToolStripStatusLabel _status = new ToolStripStatusLabel();
+        private readonly Dictionary<ToolStripItem, AddInItem> _commands = new Dictionary<ToolStripItem, AddInItem>();
+        private readonly Timer _update = new Timer { Interval = 500 };
+        private Point? _dragStart;
+        private Rectangle _drag;
+
+        public HostForm(string folder)
+        {
+            _session = HostSession.Open(folder);
+            Text = "Host - " + _session.Map.Name;
+            Size = new Size(1000, 650);
+
+            Button remove = new Button { Text = "Remove layer", Dock = DockStyle.Bottom };
+            remove.Click += delegate { if (_layers.SelectedItem != null) _session.Map.DeleteLayer((ILayer)_layers.SelectedItem); };
+            _layers.SelectedIndexChanged += delegate { FillTable(); };
+            _table.SelectionChanged += delegate { SelectFeatures(); };
+            _mapArea.MouseDown += MapMouseDown;
+            _mapArea.MouseMove += MapMouseMove;
+            _mapArea.MouseUp += MapMouseUp;
+            _mapArea.Paint += delegate (object s, PaintEventArgs e) { if (_dragStart != null) e.Graphics.DrawRectangle(Pens.DarkRed, _drag); };
+
+            SplitContainer left = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
+            left.Panel1.Controls.Add(_layers);
+            left.Panel1.Controls.Add(remove);
+            left.Panel2.Controls.Add(_table);
+            SplitContainer main = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 380 };
+            main.Panel1.Controls.Add(left);
+            main.Panel2.Controls.Add(_mapArea);
+            StatusStrip statusStrip = new StatusStrip();
+            statusStrip.Items.Add(_status);
+            Controls.Add(main);
+            Controls.Add(_toolbar);
+            Controls.Add(statusStrip);
+
+            foreach (AddInToolbar toolbar in _session.AddIns.Toolbars)
+                foreach (AddInItem item in toolbar.Items)
+                    _toolbar.Items.Add(CreateCommand(item));
+            _update.Tick += delegate { UpdateState(); };
+            _update.Start();
+            UpdateState();
+        }
+
+        private ToolStripItem CreateCommand(AddInItem item)
+        {
+            ToolStripItem command;
+            if (item is AddInMultiItem)
+            {
+                AddInMultiItem multiItem = (AddInMultiItem)item;
+                ToolStripDropDownButton menu = new ToolStripDropDownButton(item.Caption);
+                menu.DropDownItems.Add(new ToolStripMenuItem());
+                menu.DropDownOpening += delegate { FillMenu(menu, multiItem); };
+                command = menu;
+            }
+            else
+            {
+                command = new ToolStripButton(item.Caption);
+                command.Click += delegate { ClickCommand(item); };
+            }
+            command.ToolTipText = item.Tooltip;
+            _commands.Add(command, item);
+            return command;
+        }
+
+        private void ClickCommand(AddInItem item)
+        {
+            if (item is AddInButton)
+                ((AddInButton)item).Click();
+            else if (item is AddInTool)
+                _session.Application.CurrentTool = _session.Application.CurrentTool == item ? null : (ESRI.ArcGIS.Framework.ICommandItem)item;
+        }
+
+        private static void FillMenu(ToolStripDropDownButton menu, AddInMultiItem multiItem)
+        {
+            menu.DropDownItems.Clear();
+            int count = multiItem.Popup();
+            for (int i = 0; i < count; i++)
+            {
+                if (multiItem.ItemBeginGroup(i) && i > 0)
+                    menu.DropDownItems.Add(new ToolStripSeparator());
+                int index = i;
+                ToolStripMenuItem entry = new ToolStripMenuItem(multiItem.ItemCaption(i)) { Checked = multiItem.ItemChecked(i), Enabled = multiItem.ItemEnabled(i), ToolTipText = multiItem.ItemMessage(i) };
+                entry.Click += delegate { multiItem.Click(index); };
+                menu.DropDownItems.Add(entry);
+            }
+        }
+
+        /// <summary>
+        /// What the host does while idle: asks each command whether it is enabled, shows the current tool checked,
+        /// the status bar text and the map's layers
+        /// </summary>
+        private void UpdateState()
+        {
+            foreach (KeyValuePair<ToolStripItem, AddInItem> command in _commands)
+            {
+                if (command.Value is AddInButton)
+                    command.Key.Enabled = ((AddInButton)command.Value).Enabled;
+                else if (command.Value is AddInTool)
+                {
+                    command.Key.Enabled = ((AddInTool)command.Value).Enabled;
+                    ((ToolStripButton)command.Key).Checked = _session.Application.CurrentTool == command.Value;
+                }
+            }
+            _status.Text = _session.Application.StatusBar.get_Message(0);
+            List<ILayer> layers = new List<ILayer>();
+            for (int i = 0; i < _session.Map.LayerCount; i++)
+                layers.Add(_session.Map.get_Layer(i));
+            if (layers.Count != _layers.Items.Count || layers.Exists(l => !_layers.Items.Contains(l)))
+            {
+                _layers.Items.Clear();
+                _layers.Items.AddRange(layers.ToArray());
+            }
+        }
+
+        private void FillTable()
+        {
+            _table.Columns.Clear();
+            IFeatureLayer layer = _layers.SelectedItem as IFeatureLayer;
+            if (layer == null || layer.FeatureClass == null)
+                return;
+            IFields fields = layer.FeatureClass.Fields;
+            for (int i = 0; i < fields.FieldCount; i++)
+                _table.Columns.Add(fields.get_Field(i).Name, fields.get_Field(i).Name);
+            IFeatureCursor cursor = layer.Search(null, false);
+            for (IFeature feature = cursor.NextFeature(); feature != null; feature = cursor.NextFeature())
+            {
+                object[] values = new object[fields.FieldCount];
+                for (int i = 0; i < values.Length; i++)
+                    values[i] = fields.get_Field(i).Type == esriFieldType.esriFieldTypeGeometry ? feature.Shape.GeometryType.ToString() : feature.get_Value(i);
+                _table.Rows[_table.Rows.Add(values)].Tag = feature;
+            }
+            _table.ClearSelection();
+        }
+
+        private void SelectFeatures()
+        {
+            ILayer layer = _layers.SelectedItem as ILayer;
+            _session.Map.ClearSelection();
+            foreach (DataGridViewRow row in _table.SelectedRows)
+                _session.Map.SelectFeature(layer, (IFeature)row.Tag);
+        }
+
+        private void MapMouseDown(object sender, MouseEventArgs e)
+        {
+            if (_session.Application.CurrentTool is AddInTool && e.Button == MouseButtons.Left)
+                _dragStart = e.Location;
+        }
+
+        private void MapMouseMove(object sender, MouseEventArgs e)
+        {
+            if (_dragStart == null)
+                return;
+            Point start = _dragStart.Value;
+            _drag = Rectangle.FromLTRB(Math.Min(start.X, e.X), Math.Min(start.Y, e.Y), Math.Max(start.X, e.X), Math.Max(start.Y, e.Y));
+            _mapArea.Invalidate();
+        }
+
+        /// <summary>
+        /// The end of a drag: the rectangle, in map coordinates, is what the rubber band of the display returns; then
+        /// the tool gets the mouse press that asked for it, and the release
+        /// </summary>
+        private void MapMouseUp(object sender, MouseEventArgs e)
+        {
+            if (_dragStart == null)
+                return;
+            MapMouseMove(sender, e);
+            Point start = _dragStart.Value;
+            _dragStart = null;
+            _mapArea.Invalidate();
+            AddInTool tool = (AddInTool)_session.Application.CurrentTool;
+            IEnvelope extent = _session.ActiveView.FullExtent;
+            double scale = Math.Min(_mapArea.ClientSize.Width / extent.Width, _mapArea.ClientSize.Height / extent.Height);
+            IEnvelope dragged = new EnvelopeClass();
+            if (_drag.Width > 0 && _drag.Height > 0)
+                dragged.PutCoords(extent.XMin + _drag.Left / scale, extent.YMax - _drag.Bottom / scale, extent.XMin + _drag.Right / scale, extent.YMax - _drag.Top / scale);
+            _session.ActiveView.ScreenDisplay.TrackedEnvelope = dragged;
+            tool.MouseDown(1, 0, start.X, start.Y);
+            tool.MouseUp(1, 0, e.X, e.Y);
+        }
+    }
+}
