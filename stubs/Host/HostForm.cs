@@ -7,6 +7,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Desktop.AddIns;
+using ESRI.ArcGIS.Display;
+using ESRI.ArcGIS.Framework;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 
@@ -35,6 +37,7 @@ namespace Host
             remove.Click += delegate { if (_layers.SelectedItem != null) _session.Map.DeleteLayer((ILayer)_layers.SelectedItem); };
             _layers.SelectedIndexChanged += delegate { FillTable(); };
             _table.SelectionChanged += delegate { SelectFeatures(); };
+            _mapArea.Resize += delegate { FitDisplay(); };
             _mapArea.MouseDown += MapMouseDown;
             _mapArea.MouseMove += MapMouseMove;
             _mapArea.MouseUp += MapMouseUp;
@@ -58,6 +61,7 @@ namespace Host
                     _toolbar.Items.Add(CreateCommand(item));
             _update.Tick += delegate { UpdateState(); };
             _update.Start();
+            FitDisplay();
             UpdateState();
         }
 
@@ -75,19 +79,21 @@ namespace Host
             else
             {
                 command = new ToolStripButton(item.Caption);
-                command.Click += delegate { ClickCommand(item); };
+                if (item is AddInTool)
+                    command.Tag = new ToolCommandItem((AddInTool)item);
+                command.Click += delegate { ClickCommand(command); };
             }
             command.ToolTipText = item.Tooltip;
             _commands.Add(command, item);
             return command;
         }
 
-        private void ClickCommand(AddInItem item)
+        private void ClickCommand(ToolStripItem command)
         {
-            if (item is AddInButton)
-                ((AddInButton)item).Click();
-            else if (item is AddInTool)
-                _session.Application.CurrentTool = _session.Application.CurrentTool == item ? null : (ESRI.ArcGIS.Framework.ICommandItem)item;
+            if (command.Tag is ICommandItem)
+                _session.Application.CurrentTool = _session.Application.CurrentTool == command.Tag ? null : (ICommandItem)command.Tag;
+            else
+                ((AddInButton)_commands[command]).Click();
         }
 
         private static void FillMenu(ToolStripDropDownButton menu, AddInMultiItem multiItem)
@@ -118,7 +124,7 @@ namespace Host
                 else if (command.Value is AddInTool)
                 {
                     command.Key.Enabled = ((AddInTool)command.Value).Enabled;
-                    ((ToolStripButton)command.Key).Checked = _session.Application.CurrentTool == command.Value;
+                    ((ToolStripButton)command.Key).Checked = _session.Application.CurrentTool == command.Key.Tag;
                 }
             }
             _status.Text = _session.Application.StatusBar.get_Message(0);
@@ -160,9 +166,19 @@ namespace Host
                 _session.Map.SelectFeature(layer, (IFeature)row.Tag);
         }
 
+        /// <summary>
+        /// The display shows the map's full extent in the map area
+        /// </summary>
+        private void FitDisplay()
+        {
+            IDisplayTransformation transformation = _session.ActiveView.ScreenDisplay.DisplayTransformation;
+            transformation.DeviceFrame = new tagRECT { right = Math.Max(1, _mapArea.ClientSize.Width), bottom = Math.Max(1, _mapArea.ClientSize.Height) };
+            transformation.VisibleBounds = _session.ActiveView.FullExtent;
+        }
+
         private void MapMouseDown(object sender, MouseEventArgs e)
         {
-            if (_session.Application.CurrentTool is AddInTool && e.Button == MouseButtons.Left)
+            if (_session.Application.CurrentTool is ToolCommandItem && e.Button == MouseButtons.Left)
                 _dragStart = e.Location;
         }
 
@@ -187,15 +203,29 @@ namespace Host
             Point start = _dragStart.Value;
             _dragStart = null;
             _mapArea.Invalidate();
-            AddInTool tool = (AddInTool)_session.Application.CurrentTool;
-            IEnvelope extent = _session.ActiveView.FullExtent;
-            double scale = Math.Min(_mapArea.ClientSize.Width / extent.Width, _mapArea.ClientSize.Height / extent.Height);
-            IEnvelope dragged = new EnvelopeClass();
+            ScreenDisplay display = (ScreenDisplay)_session.ActiveView.ScreenDisplay;
+            display.LastDrag = null;
             if (_drag.Width > 0 && _drag.Height > 0)
-                dragged.PutCoords(extent.XMin + _drag.Left / scale, extent.YMax - _drag.Bottom / scale, extent.XMin + _drag.Right / scale, extent.YMax - _drag.Top / scale);
-            _session.ActiveView.ScreenDisplay.TrackedEnvelope = dragged;
+            {
+                IPoint min = display.DisplayTransformation.ToMapPoint(_drag.Left, _drag.Bottom), max = display.DisplayTransformation.ToMapPoint(_drag.Right, _drag.Top);
+                display.LastDrag = new EnvelopeClass { XMin = min.X, YMin = min.Y, XMax = max.X, YMax = max.Y };
+            }
+            AddInTool tool = ((ToolCommandItem)_session.Application.CurrentTool).Tool;
             tool.MouseDown(1, 0, start.X, start.Y);
             tool.MouseUp(1, 0, e.X, e.Y);
         }
+    }
+
+    /// <summary>
+    /// The host's command item of an add-in tool: what the application holds as its current tool
+    /// </summary>
+    public sealed class ToolCommandItem : ICommandItem
+    {
+        public ToolCommandItem(AddInTool tool)
+        {
+            Tool = tool;
+        }
+
+        public AddInTool Tool { get; private set; }
     }
 }

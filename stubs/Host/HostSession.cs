@@ -23,6 +23,8 @@ namespace Host
 
         public AddInHost AddIns { get; private set; }
 
+        public IActiveView ActiveView { get { return ((IMxDocument)Application.Document).ActiveView; } }
+
         public static HostSession Open(string folder)
         {
             HostSession session = new HostSession();
