@@ -1,6 +1,6 @@
 // Stand-in for the desktop GIS host program: its main window. The add-in's toolbar, the layer list, the attribute
 // table of the chosen layer (its selected rows are the map's feature selection), a map area that passes a dragged
-// rectangle to the current tool, and the status bar. Features are not drawn.
+// rectangle to the current tool, and the status bar. Features are not drawn. The Omap stand-in's window opens beside it.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -12,6 +12,7 @@ using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Framework;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
+using OmapStandIn;
 
 namespace Host
 {
@@ -63,6 +64,7 @@ namespace Host
             _update.Tick += delegate { UpdateState(); };
             _update.Start();
             FitDisplay();
+            Shown += delegate { OmapWindow.Open().Location = new Point(Right, Top); };
             UpdateState();
         }
 
