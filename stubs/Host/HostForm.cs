@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Desktop.AddIns;
 using ESRI.ArcGIS.Display;
@@ -37,7 +38,11 @@ namespace Host
 
             Button remove = new Button { Text = "Remove layer", Dock = DockStyle.Bottom };
             remove.Click += delegate { if (_layers.SelectedItem != null) _session.Map.DeleteLayer((ILayer)_layers.SelectedItem); };
-            _layers.SelectedIndexChanged += delegate { FillTable(); };
+            _layers.SelectedIndexChanged += delegate
+            {
+                ((IMxDocument)_session.Application.Document).CurrentContentsView.SelectedItem = _layers.SelectedItem;
+                FillTable();
+            };
             _table.SelectionChanged += delegate { SelectFeatures(); };
             _mapArea.Resize += delegate { FitDisplay(); };
             _mapArea.MouseDown += MapMouseDown;
