@@ -36,7 +36,7 @@ namespace Host
             Text = "Host - " + _session.Map.Name;
             Size = new Size(1000, 650);
 
-            Button remove = new Button { Text = "Remove layer", Dock = DockStyle.Bottom };
+            System.Windows.Forms.Button remove = new System.Windows.Forms.Button { Text = "Remove layer", Dock = DockStyle.Bottom };
             remove.Click += delegate { if (_layers.SelectedItem != null) _session.Map.DeleteLayer((ILayer)_layers.SelectedItem); };
             _layers.SelectedIndexChanged += delegate
             {
@@ -54,7 +54,7 @@ namespace Host
             left.Panel1.Controls.Add(_layers);
             left.Panel1.Controls.Add(remove);
             left.Panel2.Controls.Add(_table);
-            SplitContainer main = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 380 };
+            SplitContainer main = new SplitContainer { Dock = DockStyle.Fill };
             main.Panel1.Controls.Add(left);
             main.Panel2.Controls.Add(_mapArea);
             StatusStrip statusStrip = new StatusStrip();
@@ -62,6 +62,7 @@ namespace Host
             Controls.Add(main);
             Controls.Add(_toolbar);
             Controls.Add(statusStrip);
+            main.SplitterDistance = 380;
 
             foreach (AddInToolbar toolbar in _session.AddIns.Toolbars)
                 foreach (AddInItem item in toolbar.Items)
@@ -161,7 +162,9 @@ namespace Host
                 object[] values = new object[fields.FieldCount];
                 for (int i = 0; i < values.Length; i++)
                     values[i] = fields.get_Field(i).Type == esriFieldType.esriFieldTypeGeometry ? feature.Shape.GeometryType.ToString() : feature.get_Value(i);
-                _table.Rows[_table.Rows.Add(values)].Tag = feature;
+                DataGridViewRow row = new DataGridViewRow { Tag = feature };
+                row.CreateCells(_table, values);
+                _table.Rows.Add(row);
             }
             _table.ClearSelection();
         }
