@@ -1,0 +1,56 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Host;
+
+namespace JobTests
+{
+    /// <summary>
+    /// Starts the host stand-in on a fresh copy of its sample shapefiles, as Host.exe does, and answers the modal
+    /// dialogs a job opens (the answer runs inside the dialog's modal loop).
+    /// </summary>
+    static class Job
+    {
+        public static HostSession Start()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "VelveNixJob" + Guid.NewGuid().ToString("N").Substring(0, 8), "sample");
+            Directory.CreateDirectory(folder);
+            foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample")))
+                File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+            return HostSession.Open(folder);
+        }
+
+        /// <summary>Answers the next shown dialog of type T</summary>
+        public static void Answer<T>(Action<T> answer) where T : Form
+        {
+            When(f => f is T, f => answer((T)f));
+        }
+
+        /// <summary>Closes the next message box with the given result and hands its text to the caller</summary>
+        public static void AnswerMessage(DialogResult result, Action<string> text = null)
+        {
+            When(f => f.GetType().Name == "MessageBoxForm", f =>
+            {
+                text?.Invoke((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                f.DialogResult = result;
+            });
+        }
+
+        static void When(Func<Form, bool> match, Action<Form> act)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal && match(f));
+                if (form == null)
+                    return;
+                timer.Stop();
+                timer.Dispose();
+                act(form);
+            };
+            timer.Start();
+        }
+    }
+}
