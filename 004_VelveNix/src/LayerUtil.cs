@@ -538,13 +538,13 @@ namespace VelveNix
 
             // ObjectClassID is -1 for a class not registered in a geodatabase, such as a
             // shapefile. Those layers get an id that MathUtil.Md5Func hashes from the workspace
-            // path GetLayerPath returns, not from the file name. Non-feature layers give 0.
+            // path GetLayerPath returns and the class name. Non-feature layers give 0.
             int fcId = ifeaLayer.FeatureClass.ObjectClassID;
 
             if (fcId != -1) return fcId;
 
             //如果是数据库里图层没有ID,使用图层路径做MD5
-            string path = GetLayerPath(layer);
+            string path = GetLayerPath(layer) + "\\" + ((IDataset)ifeaLayer.FeatureClass).Name;
             return MathUtil.Md5Func(path);
         }
 
