@@ -482,7 +482,7 @@ namespace VelveNix
                     // The database is placed beside the last workspace seen, so "D:\proj\base.gdb"
                     // becomes "D:\proj\OmapDatabase.gdb". If GetWorkspace2 gives null, the call
                     // returns null and the cache stays empty, so the next call scans again.
-                    int iPos = strMdbPath.LastIndexOf('\\');
+                    int iPos = strMdbPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                     if (iPos > 0)
                     {
                         strMdbPath = strMdbPath.Substring(0, iPos + 1) + "OmapDatabase.gdb";

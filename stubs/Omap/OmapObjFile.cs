@@ -6,7 +6,9 @@
 //   end
 //   sign <name>: <lng>,<lat>[,<alt>] [#RRGGBB]
 //   track <name>: <lng>,<lat>[,<alt>] <lng>,<lat>[,<alt>] ... [#RRGGBB]    (2 points or more)
-//   shape <name>: <lng>,<lat> <lng>,<lat> <lng>,<lat> ... [#RRGGBB]        (3 points or more, one ring)
+//   curve <name>: <lng>,<lat>[,<alt>] ... [#RRGGBB]    a track drawn as a Bezier curve over its control points (4 or more)
+//   shape <name>: <lng>,<lat>[,<alt>] <lng>,<lat>[,<alt>] ... [#RRGGBB]    (3 points or more; a point with altitude
+//                 65536 starts another ring)
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -71,6 +73,10 @@ namespace OmapStandIn
                     {
                         items.Add(Tuple.Create(OmapObj.TRACK, TrackRecord(name, pts, clr ?? 0xFF0000u, false, 0), parent));
                     }
+                    else if (kw[0] == "curve" && pts.Length >= 4)
+                    {
+                        items.Add(Tuple.Create(OmapObj.TRACK, TrackRecord(name, pts, clr ?? 0xFF0000u, false, 0, 10), parent));
+                    }
                     else if (kw[0] == "shape" && pts.Length >= 3)
                     {
                         items.Add(Tuple.Create(OmapObj.SHAPE, ShapeRecord(name, pts, clr ?? 0x00C000u), parent));
@@ -113,9 +119,9 @@ namespace OmapStandIn
             return pts.SelectMany(p => Bytes(new PointRec { lng = p[0], lat = p[1], iAltitude = p.Length > 2 ? (int)p[2] : iAltitude })).ToArray();
         }
 
-        internal static byte[] TrackRecord(string name, double[][] pts, uint clr, bool bClose, int iAltitude)
+        internal static byte[] TrackRecord(string name, double[][] pts, uint clr, bool bClose, int iAltitude, int iShowType = 5)
         {
-            TrackRec t = new TrackRec { bRealLl = 1, bClose = (byte)(bClose ? 1 : 0), nMtp = pts.Length, iShowType = 5, iLineWidth = 2, dwLineClr = clr };
+            TrackRec t = new TrackRec { bRealLl = 1, bClose = (byte)(bClose ? 1 : 0), nMtp = pts.Length, iShowType = iShowType, iLineWidth = 2, dwLineClr = clr };
             Utf8(t.strName, 100, name);
             return Bytes(t).Concat(Points(pts, iAltitude)).ToArray();
         }
