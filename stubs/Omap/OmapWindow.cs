@@ -93,8 +93,8 @@ namespace OmapStandIn
             _filling = false;
             _btnPlugin.Visible = OmapProgram.ButtonTip != null;
             _btnPlugin.Text = OmapProgram.ButtonTip;
-            _status.Text = string.Format(CultureInfo.InvariantCulture, "{0} objects | centre {1:F5}, {2:F5} | level {3} | map {4}",
-                OmapProgram.Objs.Count, OmapProgram.ViewLng, OmapProgram.ViewLat, OmapProgram.ViewLevel, OmapProgram.MapType);
+            _status.Text = string.Format(CultureInfo.InvariantCulture, "{0} objects | centre {1:F5}, {2:F5} | level {3} | map {4} | {5}",
+                OmapProgram.Objs.Count, OmapProgram.ViewLng, OmapProgram.ViewLat, OmapProgram.ViewLevel, OmapProgram.MapType, OmapProgram.Projection);
         }
 
         private static void Add(TreeNodeCollection nodes, OmapObj o)

@@ -19,6 +19,8 @@ namespace JobTests
             Directory.CreateDirectory(folder);
             foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample")))
                 File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+            // The add-in keeps the first application it was given (one per process in the host); each test has its own.
+            Type.GetType("VelveNix.ArcMap, VelveNix").GetField("s_app", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             return HostSession.Open(folder);
         }
 
