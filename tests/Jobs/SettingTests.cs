@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Geometry;
 using Host;
@@ -27,7 +26,7 @@ namespace JobTests
         {
             Job.Answer<DlgSetting>(d =>
             {
-                ((System.Windows.Forms.Button)d.Controls[button]).PerformClick();
+                ((Button)d.Controls[button]).PerformClick();
                 d.Close();
             });
             ((AddInButton)session.AddIns.Items["Welbebex_VelveNix_Setting"]).Click();
@@ -41,7 +40,7 @@ namespace JobTests
             {
                 OmapProjection(false);
                 string tip = null;
-                Job.Answer<DlgCoordTips>(t => { tip = t.Controls.Find("label_OmapCoord", true)[0].Text; ((System.Windows.Forms.Button)t.Controls.Find("btnOK", true)[0]).PerformClick(); });
+                Job.Answer<DlgCoordTips>(t => { tip = t.Controls.Find("label_OmapCoord", true)[0].Text; ((Button)t.Controls.Find("btnOK", true)[0]).PerformClick(); });
                 Press(session, "btnSetCoord");
                 Assert.Equal("奥维坐标系类型为：经纬度坐标", tip);
                 Assert.Equal("type 4, CM 117, FE 500000, FN 0, k 1, a 6378137, 1/f 298.257222101", OmapProgram.Projection);
