@@ -21,6 +21,8 @@ namespace JobTests
                 File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
             // The add-in keeps the first application it was given (one per process in the host); each test has its own.
             Type.GetType("VelveNix.ArcMap, VelveNix").GetField("s_app", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            // The 002 library tests put their own handlers on the one Omap connection; the add-in's are put back.
+            Type.GetType("VelveNix.OmapOperation, VelveNix").TypeInitializer.Invoke(null, null);
             return HostSession.Open(folder);
         }
 
