@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.DataSourcesGDB;
+using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using Host;
@@ -56,7 +57,7 @@ namespace JobTests
         }
 
         /// <summary>Each feature went to the group as one object of the type, named after NAME, at the feature's
-        /// vertices (map coordinates, which Omap keeps as lat/lng), and holds that object's id in O_Id.</summary>
+        /// vertices (map coordinates, which Omap keeps as lat/lng), with NAME as comment, and holds that object's id in O_Id.</summary>
         static void AssertSent(IFeatureLayer layer, OmapObj group, int iType)
         {
             IFeature[] features = Features(layer);
@@ -69,6 +70,7 @@ namespace JobTests
                 IPoint[] vertices = points == null ? new[] { (IPoint)features[i].Shape } : Enumerable.Range(0, points.PointCount).Select(points.get_Point).ToArray();
                 Assert.Equal(iType, o.iType);
                 Assert.Equal(features[i].get_Value(features[i].Fields.FindField("NAME")) + " ", o.Name);
+                Assert.Equal(features[i].get_Value(features[i].Fields.FindField("NAME")) + ";\n", o.Comment);
                 Assert.Equal(Rounded(vertices.Select(v => OmapProgram.ToLl(2, v.X, v.Y))), Rounded(o.Points));
                 Assert.Equal(o.id, Convert.ToUInt32(features[i].get_Value(features[i].Fields.FindField("O_Id"))));
             }
@@ -100,6 +102,8 @@ namespace JobTests
                 AssertSent(Layer(session, "Wells"), title.children[0], OmapObj.SIGN);
                 AssertSent(Layer(session, "Parcels"), title.children[1], OmapObj.SHAPE);
                 Assert.Equal(-1, Layer(session, "Roads").FeatureClass.FindField("O_Id"));
+                IFillSymbol fill = (IFillSymbol)((ISimpleRenderer)((IGeoFeatureLayer)Layer(session, "Parcels")).Renderer).Symbol;
+                Assert.All(title.children[1].children, o => Assert.Equal((uint)fill.Color.RGB, o.Color));
             }
             finally
             {
