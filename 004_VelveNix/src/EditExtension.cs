@@ -16,6 +16,18 @@ namespace VelveNix
             Utils.DlgWindowsCmd.initTimer();            
         }
 
+        protected override void OnStartup()
+        {
+            Events.OnRedo += Events_OnRedo;
+            Events.OnUndo += Events_OnUndo;
+            Events.OnDeleteFeature += Events_OnDeleteFeature;
+            Events.OnChangeFeature += Events_OnChangeFeature;
+            Events.OnCreateFeature += Events_OnCreateFeature;
+            Events.OnStopEditing += OnStopEditing;
+            onCurrentTaskChangedHandler = new IEditEvents_OnCurrentTaskChangedEventHandler(Editor_OnCurrentTaskChanged);
+            Events.OnCurrentTaskChanged += onCurrentTaskChangedHandler;
+        }
+
         private IEditEvents_Event Events
         {
             get { return ArcMap.Editor as IEditEvents_Event; }

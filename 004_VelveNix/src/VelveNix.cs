@@ -192,6 +192,14 @@ namespace VelveNix
             DlgWindowsCmd.initTimer();
         }
 
+        protected override void OnStartup()
+        {
+            ArcMap.Events.OnContextMenu += Events_OnContext;
+            IActiveViewEvents_Event layerEvents = ArcMap.Document.FocusMap as IActiveViewEvents_Event;
+            layerEvents.ItemAdded += LayerEvents_ItemAdded;
+            layerEvents.ItemDeleted += LayerEvents_ItemDeleted;
+        }
+
         private bool Events_OnContext(int x, int y)
         {
             DlgWindowsCmd.initTimer();
