@@ -17,8 +17,6 @@ namespace JobTests
         {
             string folder = Path.Combine(Path.GetTempPath(), "VelveNixJob" + Guid.NewGuid().ToString("N").Substring(0, 8), "sample");
             Directory.CreateDirectory(folder);
-            // 004 keeps the application it saw first (ArcMap.Application); each job starts a new one.
-            typeof(VelveNix.extension).Assembly.GetType("VelveNix.ArcMap").GetField("s_app", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample")))
                 File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
             // The add-in keeps the first application it was given (one per process in the host); each test has its own.
