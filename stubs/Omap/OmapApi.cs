@@ -196,11 +196,20 @@ namespace OmapStandIn
         /// <summary>
         /// Contours of the box: its terrain is one hill filling the box, ContourPeak metres high at the centre and 0 at
         /// the edge, so the contour at iElevValue is an ellipse scaled by sqrt(1 - e/peak). Answers the request header
-        /// (iRet = number of polygons) followed by an object buffer of closed tracks, in the box's coordinates.
+        /// (iRet = number of polygons) followed by an object buffer of closed tracks, in the box's coordinates. Without
+        /// loaded elevation files for the whole box it answers -7 (no elevation) with the data check in iCheckResult,
+        /// and loads the files when they cover the box.
         /// </summary>
         public static int omapApi_GetOmapContour(void* pReq)
         {
             ReqContour r = *(ReqContour*)pReq;
+            r.iCheckResult = OmapProgram.DemCheck(r.bRealLl, r.x_lng1, r.y_lat1, r.x_lng2, r.y_lat2);
+            if (r.iCheckResult != 1 || !OmapProgram.DemLoaded)
+            {
+                OmapProgram.DemLoaded |= r.iCheckResult == 1;
+                r.iRet = -7;
+                return OmapProgram.Send(OmapCmd.GET_CONTOUR, r);
+            }
             List<OmapObj> polys = new List<OmapObj>();
             if (r.iElevValue > 0 && r.iElevValue < ContourPeak)
             {
@@ -211,7 +220,6 @@ namespace OmapStandIn
             }
             byte[] payload = OmapProgram.ObjBuffer(polys, (x, y) => new[] { x, y }, r.bRealLl);
             r.iRet = polys.Count;
-            r.iCheckResult = 1;
             r.nData = payload.Length;
             return OmapProgram.Send(OmapCmd.GET_CONTOUR, OmapProgram.Bytes(r).Concat(payload).ToArray());
         }

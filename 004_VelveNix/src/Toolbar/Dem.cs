@@ -76,6 +76,12 @@ namespace VelveNix.Toolbar
             Enabled = ArcMap.Application != null;
         }
 
+        // The tool in use before this one, which every exit of OnMouseDown puts back.
+        protected override void OnActivate()
+        {
+            extension.currentTool = ArcMap.Application.CurrentTool;
+        }
+
         protected override void OnMouseUp(MouseEventArgs arg)
         {
         }

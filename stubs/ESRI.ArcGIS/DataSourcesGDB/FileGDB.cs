@@ -42,10 +42,10 @@ namespace ESRI.ArcGIS.DataSourcesGDB
     {
         internal FileGDBWorkspace(string path) : base(path) { }
 
-        /// <summary>Class names start with a letter (any script) and hold letters, digits and underscores, up to 160 characters.</summary>
+        /// <summary>Class names hold letters (any script), digits and underscores, up to 160 characters, and start with no digit.</summary>
         internal override MemoryFeatureClass NewClass(string name, FieldsClass fields, string shapeFieldName)
         {
-            if (!Regex.IsMatch(name, @"^\p{L}[\p{L}\p{N}_]{0,159}$"))
+            if (!Regex.IsMatch(name, @"^[\p{L}_][\p{L}\p{N}_]{0,159}$"))
                 throw new COMException("Invalid feature class name: " + name);
             return base.NewClass(name, fields, shapeFieldName);
         }
