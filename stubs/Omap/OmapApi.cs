@@ -231,9 +231,11 @@ namespace OmapStandIn
                 {
                     string strFile = Str(f.strFile);
                     Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(strFile)));
+                    // Written through a file stream, which maps the plug-in's Windows path as the other file calls do.
                     using (Bitmap bmp = OmapProgram.Render(f.width, f.height, f.x_lng1, f.y_lat1, f.x_lng2, f.y_lat2, f.bRealLl, f.iMapType))
+                    using (FileStream file = File.Create(strFile))
                     {
-                        bmp.Save(strFile, f.bImageType == 1 ? ImageFormat.Jpeg : ImageFormat.Png);
+                        bmp.Save(file, f.bImageType == 1 ? ImageFormat.Jpeg : ImageFormat.Png);
                     }
                     f.bFile = 1;
                 }

@@ -57,6 +57,7 @@ namespace VelveNix.Utils
                 pLayer.Visible = true;
                 OnLineMapMenu.pOmapLayer = pLayer;
                 pMap.AddLayer(pLayer);
+                pMap.MoveLayer(pLayer, pMap.LayerCount - 1);
             }
             return mapId;
         }

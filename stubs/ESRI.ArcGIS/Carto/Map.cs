@@ -181,11 +181,16 @@ namespace ESRI.ArcGIS.Carto
             }
         }
 
-        public void Refresh() { _display.Invalidate(Extent, true, (short)esriScreenCache.esriNoScreenCache); }
+        public void Refresh()
+        {
+            _display.Invalidate(Extent, true, (short)esriScreenCache.esriNoScreenCache);
+            DrawLayers();
+        }
 
         public void PartialRefresh(esriViewDrawPhase phase, object Data, IEnvelope envelope)
         {
             _display.Invalidate(envelope ?? Extent, true, (short)esriScreenCache.esriNoScreenCache);
+            DrawLayers();
         }
 
         public void AddElement(IElement Element, int zorder) { _elements.Add(Element); }
