@@ -482,7 +482,7 @@ namespace VelveNix
                     // The database is placed beside the last workspace seen, so "D:\proj\base.gdb"
                     // becomes "D:\proj\OmapDatabase.gdb". If GetWorkspace2 gives null, the call
                     // returns null and the cache stays empty, so the next call scans again.
-                    int iPos = strMdbPath.LastIndexOf('\\');
+                    int iPos = strMdbPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                     if (iPos > 0)
                     {
                         strMdbPath = strMdbPath.Substring(0, iPos + 1) + "OmapDatabase.gdb";
@@ -538,13 +538,13 @@ namespace VelveNix
 
             // ObjectClassID is -1 for a class not registered in a geodatabase, such as a
             // shapefile. Those layers get an id that MathUtil.Md5Func hashes from the workspace
-            // path GetLayerPath returns, not from the file name. Non-feature layers give 0.
+            // path GetLayerPath returns and the class name. Non-feature layers give 0.
             int fcId = ifeaLayer.FeatureClass.ObjectClassID;
 
             if (fcId != -1) return fcId;
 
             //如果是数据库里图层没有ID,使用图层路径做MD5
-            string path = GetLayerPath(layer);
+            string path = GetLayerPath(layer) + "\\" + ((IDataset)ifeaLayer.FeatureClass).Name;
             return MathUtil.Md5Func(path);
         }
 
