@@ -1,4 +1,1 @@
-// Lets the tests reach the add-in's internal classes.
-using System.Runtime.CompilerServices;
-
-[assembly: InternalsVisibleTo("VelveNix.Tests")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("VelveNix.Tests")]
