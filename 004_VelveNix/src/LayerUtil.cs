@@ -108,13 +108,13 @@ namespace VelveNix
         /// <returns></returns>
         public static string GetLayerPath(ILayer layer)
         {
-            // The result is the workspace's path joined with the dataset name, so each shapefile of
-            // a folder has its own path. A layer that is not a feature layer makes dataset null and
-            // the property access throws.
+            // The result is the workspace's path, which for a shapefile is the folder that holds
+            // it, not the file. A layer that is not a feature layer makes dataset null and the
+            // property access throws.
             IFeatureLayer featLyr = layer as IFeatureLayer;
 
             IDataset dataset = featLyr as IDataset;
-            return System.IO.Path.Combine(dataset.Workspace.PathName, dataset.Name);
+            return dataset.Workspace.PathName;
         }
 
         public static IFeatureLayer GetShapefileFeature(string strFilePath)
@@ -537,8 +537,8 @@ namespace VelveNix
                 return 0;
 
             // ObjectClassID is -1 for a class not registered in a geodatabase, such as a
-            // shapefile. Those layers get an id that MathUtil.Md5Func hashes from the file path
-            // GetLayerPath returns. Non-feature layers give 0.
+            // shapefile. Those layers get an id that MathUtil.Md5Func hashes from the workspace
+            // path GetLayerPath returns, not from the file name. Non-feature layers give 0.
             int fcId = ifeaLayer.FeatureClass.ObjectClassID;
 
             if (fcId != -1) return fcId;

@@ -19,9 +19,6 @@ namespace JobTests
             Directory.CreateDirectory(folder);
             foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample")))
                 File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
-            // The add-in keeps the first session's application (one per process in the real host): forget it.
-            Type arcMap = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType("VelveNix.ArcMap")).FirstOrDefault(t => t != null);
-            arcMap?.GetField("s_app", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             return HostSession.Open(folder);
         }
 
