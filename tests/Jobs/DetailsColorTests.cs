@@ -113,6 +113,8 @@ namespace JobTests
                 EditBlob(session, "<\"gis_Attribute\">{\"NAME\":\"Lot 7\",\"Owner\":\"Li\"}");
                 Assert.Equal("Lot 7", layer.FeatureClass.GetFeature(1).get_Value(layer.FeatureClass.FindField("NAME")));
                 Assert.Equal("<\"gis_Attribute\">{\"NAME\":\"_ExistInTable\",\"Owner\":\"Li\"}", Blob(layer));
+                EditBlob(session, "<?welbebex_ct name=\"welbebex_shp\">{\"NAME\":\"Lot 8\"}");
+                Assert.Equal("Lot 8", layer.FeatureClass.GetFeature(1).get_Value(layer.FeatureClass.FindField("NAME")));
             }
             finally
             {

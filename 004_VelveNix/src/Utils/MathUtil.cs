@@ -17,7 +17,7 @@ namespace VelveNix.Utils{
     class MathUtil{
         static NurbsCLI.CadMath cadInstance = new NurbsCLI.CadMath();
         public static string strCtName = "<?welbebex_ct name=\"welbebex_shp\">";
-        static int iCtNameLen = 30;
+        static int iCtNameLen = 34;
         public static string strAttrName = "<\"gis_Attribute\">";
         static int iAttrNamelen = 17;
         public static NurbsCLI.CadMath GetCadInstance() {
