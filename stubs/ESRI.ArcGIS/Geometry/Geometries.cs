@@ -3,32 +3,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ESRI.ArcGIS.esriSystem;
 
 namespace ESRI.ArcGIS.Geometry
 {
-    public abstract partial class GeometryBase : IGeometry, IGeometry2, IClone
+    public abstract partial class GeometryBase : IGeometry, IGeometry2
     {
         public abstract esriGeometryType GeometryType { get; }
         public abstract bool IsEmpty { get; }
         public ISpatialReference SpatialReference { get; set; }
-
-        /// <summary>Points that bound the geometry (curves sampled).</summary>
-        internal abstract IEnumerable<WKSPoint> Outline();
-
-        public IEnvelope Envelope
-        {
-            get
-            {
-                var env = new EnvelopeClass { SpatialReference = SpatialReference };
-                foreach (WKSPoint p in Outline().Where(p => !double.IsNaN(p.X) && !double.IsNaN(p.Y)))
-                    env.Union(new EnvelopeClass { XMin = p.X, XMax = p.X, YMin = p.Y, YMax = p.Y });
-                return env;
-            }
-        }
-
-        /// <summary>A deep copy (parts and segments are copied too).</summary>
-        public virtual IClone Clone() => (IClone)MemberwiseClone();
 
         public virtual void ProjectEx(ISpatialReference newReferenceSystem, esriTransformDirection direction,
             IGeoTransformation transformation, bool bAngularDensify, double maxSegmentLength, double maxDeviation)
@@ -54,7 +36,6 @@ namespace ESRI.ArcGIS.Geometry
             Y = y;
         }
 
-        internal override IEnumerable<WKSPoint> Outline() { yield return new WKSPoint { X = X, Y = Y }; }
         internal static PointClass At(double x, double y, ISpatialReference sr) => new PointClass { X = x, Y = y, SpatialReference = sr };
     }
 
@@ -66,17 +47,6 @@ namespace ESRI.ArcGIS.Geometry
         public double YMax { get; set; } = double.NaN;
         public override esriGeometryType GeometryType => esriGeometryType.esriGeometryEnvelope;
         public override bool IsEmpty => double.IsNaN(XMin) || double.IsNaN(XMax) || double.IsNaN(YMin) || double.IsNaN(YMax);
-        internal override IEnumerable<WKSPoint> Outline() => new[] { new WKSPoint { X = XMin, Y = YMin }, new WKSPoint { X = XMax, Y = YMax } };
-
-        public void Union(IEnvelope inEnvelope)
-        {
-            if (inEnvelope.IsEmpty) return;
-            bool empty = IsEmpty;
-            XMin = empty ? inEnvelope.XMin : Math.Min(XMin, inEnvelope.XMin);
-            YMin = empty ? inEnvelope.YMin : Math.Min(YMin, inEnvelope.YMin);
-            XMax = empty ? inEnvelope.XMax : Math.Max(XMax, inEnvelope.XMax);
-            YMax = empty ? inEnvelope.YMax : Math.Max(YMax, inEnvelope.YMax);
-        }
 
         // Setting a size keeps the minimum edge where it is set, otherwise the maximum edge.
         public double Width
@@ -95,19 +65,11 @@ namespace ESRI.ArcGIS.Geometry
     /// <summary>A path: a chain of segments; a path built from points alone holds line segments between them.</summary>
     public partial class PathClass : GeometryBase, IPath, ISegmentCollection, IPointCollection, IPointCollection4
     {
-        internal List<SegmentBase> Segs = new List<SegmentBase>();
+        internal readonly List<SegmentBase> Segs = new List<SegmentBase>();
         private PointClass m_start; // the only vertex while the path has no segment
 
         public override esriGeometryType GeometryType => esriGeometryType.esriGeometryPath;
         public override bool IsEmpty => PointCount == 0;
-        internal override IEnumerable<WKSPoint> Outline() => Densify();
-
-        public override IClone Clone()
-        {
-            var copy = (PathClass)base.Clone();
-            copy.Segs = Segs.Select(x => (SegmentBase)x.Clone()).ToList();
-            return copy;
-        }
         public int SegmentCount => Segs.Count;
         public ISegment get_Segment(int i) => Segs[i];
         public IReadOnlyList<ISegment> Segment => Segs;
@@ -148,7 +110,7 @@ namespace ESRI.ArcGIS.Geometry
         {
             var pts = new List<WKSPoint>();
             foreach (SegmentBase s in Segs) s.Sample(pts);
-            if (Segs.Count > 0 && pts.Count > 0)
+            if (Segs.Count > 0)
             {
                 IPoint end = Segs[Segs.Count - 1].ToPoint;
                 if (end.X != pts[0].X || end.Y != pts[0].Y) pts.Add(new WKSPoint { X = end.X, Y = end.Y });
@@ -192,18 +154,10 @@ namespace ESRI.ArcGIS.Geometry
     /// <summary>Polyline and polygon: parts (paths or rings), seen also as one run of segments and of vertices.</summary>
     public abstract partial class PolycurveBase : GeometryBase, IGeometryCollection, ISegmentCollection, IPointCollection, IPointCollection4
     {
-        internal List<PathClass> Parts = new List<PathClass>();
+        internal readonly List<PathClass> Parts = new List<PathClass>();
         protected abstract PathClass NewPart();
 
         public override bool IsEmpty => PointCount == 0;
-        internal override IEnumerable<WKSPoint> Outline() => Parts.SelectMany(p => p.Densify());
-
-        public override IClone Clone()
-        {
-            var copy = (PolycurveBase)base.Clone();
-            copy.Parts = Parts.Select(p => (PathClass)p.Clone()).ToList();
-            return copy;
-        }
         public int GeometryCount => Parts.Count;
         public IGeometry get_Geometry(int i) => Parts[i];
         public IReadOnlyList<IGeometry> Geometry => Parts;
@@ -268,17 +222,9 @@ namespace ESRI.ArcGIS.Geometry
 
     public partial class Multipoint : GeometryBase, IPointCollection, IPointCollection4
     {
-        private List<WKSPoint> m_points = new List<WKSPoint>();
+        private readonly List<WKSPoint> m_points = new List<WKSPoint>();
         public override esriGeometryType GeometryType => esriGeometryType.esriGeometryMultipoint;
         public override bool IsEmpty => m_points.Count == 0;
-        internal override IEnumerable<WKSPoint> Outline() => m_points;
-
-        public override IClone Clone()
-        {
-            var copy = (Multipoint)base.Clone();
-            copy.m_points = new List<WKSPoint>(m_points);
-            return copy;
-        }
         public int PointCount => m_points.Count;
         public IPoint get_Point(int i) => PointClass.At(m_points[i].X, m_points[i].Y, SpatialReference);
         public void AddPoint(IPoint inPoint, ref object before, ref object after) => m_points.Add(new WKSPoint { X = inPoint.X, Y = inPoint.Y });
@@ -286,18 +232,10 @@ namespace ESRI.ArcGIS.Geometry
 
     internal partial class GeometryBagClass : GeometryBase, IGeometryBag, IGeometryCollection
     {
-        private List<IGeometry> m_items;
+        private readonly List<IGeometry> m_items;
         public GeometryBagClass(IEnumerable<IGeometry> items) { m_items = items.ToList(); }
         public override esriGeometryType GeometryType => esriGeometryType.esriGeometryBag;
         public override bool IsEmpty => m_items.Count == 0;
-        internal override IEnumerable<WKSPoint> Outline() => m_items.SelectMany(g => ((GeometryBase)g).Outline());
-
-        public override IClone Clone()
-        {
-            var copy = (GeometryBagClass)base.Clone();
-            copy.m_items = m_items.Select(g => (IGeometry)((IClone)g).Clone()).ToList();
-            return copy;
-        }
         public int GeometryCount => m_items.Count;
         public IGeometry get_Geometry(int i) => m_items[i];
         public IReadOnlyList<IGeometry> Geometry => m_items;

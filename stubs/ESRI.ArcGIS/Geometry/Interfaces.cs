@@ -8,7 +8,6 @@ namespace ESRI.ArcGIS.Geometry
         esriGeometryType GeometryType { get; }
         bool IsEmpty { get; }
         ISpatialReference SpatialReference { get; set; }
-        IEnvelope Envelope { get; }
     }
 
     public partial interface IGeometry2 : IGeometry
@@ -37,7 +36,6 @@ namespace ESRI.ArcGIS.Geometry
         double YMax { get; set; }
         double Width { get; set; }
         double Height { get; set; }
-        void Union(IEnvelope inEnvelope);
     }
 
     public partial interface ISegment : IGeometry

@@ -14,15 +14,6 @@ namespace ESRI.ArcGIS.Geometry
         public abstract void ReverseOrientation();
 
         public override bool IsEmpty { get { Eval(0, out double x, out double y); return double.IsNaN(x) || double.IsNaN(y); } }
-
-        internal override IEnumerable<WKSPoint> Outline()
-        {
-            var points = new List<WKSPoint>();
-            Sample(points);
-            Eval(1, out double x, out double y);
-            points.Add(new WKSPoint { X = x, Y = y });
-            return points;
-        }
         public IPoint FromPoint => PointAt(0);
         public IPoint ToPoint => PointAt(1);
 
@@ -231,8 +222,8 @@ namespace ESRI.ArcGIS.Geometry
     /// <summary>Cubic Bezier curve: from point, two control points, to point.</summary>
     public partial class BezierCurveClass : SegmentBase, IBezierCurve, IBezierCurveGEN
     {
-        private double[] m_x = { double.NaN, double.NaN, double.NaN, double.NaN };
-        private double[] m_y = { double.NaN, double.NaN, double.NaN, double.NaN };
+        private readonly double[] m_x = { double.NaN, double.NaN, double.NaN, double.NaN };
+        private readonly double[] m_y = { double.NaN, double.NaN, double.NaN, double.NaN };
 
         public override esriGeometryType GeometryType => esriGeometryType.esriGeometryBezier3Curve;
 
@@ -243,14 +234,6 @@ namespace ESRI.ArcGIS.Geometry
         }
 
         public void QueryCoord(int index, IPoint outPoint) => outPoint.PutCoords(m_x[index], m_y[index]);
-
-        public override esriSystem.IClone Clone()
-        {
-            var copy = (BezierCurveClass)base.Clone();
-            copy.m_x = (double[])m_x.Clone();
-            copy.m_y = (double[])m_y.Clone();
-            return copy;
-        }
 
         internal override void Eval(double t, out double x, out double y)
         {

@@ -1,4 +1,4 @@
-// Stand-in for the host's object library: ESRI.ArcGIS.esriSystem (UID, property set, memory blob stream, clone, rectangle and the
+// Stand-in for the host's object library: ESRI.ArcGIS.esriSystem (UID, property set, memory blob stream, rectangle and the
 // interfaces the add-in implements or receives), held in memory (members the add-in calls).
 using System;
 using System.Collections.Generic;
@@ -78,7 +78,6 @@ namespace ESRI.ArcGIS.esriSystem
         public int bottom;
     }
 
-    public partial interface IClone { IClone Clone(); }
     public partial interface IPersistVariant { }
     public partial interface ITrackCancel { bool Continue(); }
     public partial interface IName { }
