@@ -23,7 +23,6 @@ namespace ESRI.ArcGIS.Geometry
         double FalseEasting { get; }
         double FalseNorthing { get; }
         double ScaleFactor { get; }
-        double LatitudeOfOrigin { get; }
         double get_CentralMeridian(bool inDegrees);
     }
 
@@ -32,7 +31,7 @@ namespace ESRI.ArcGIS.Geometry
         new double FalseEasting { get; set; }
         new double FalseNorthing { get; set; }
         new double ScaleFactor { get; set; }
-        new double LatitudeOfOrigin { get; set; }
+        double LatitudeOfOrigin { get; set; }
         void set_CentralMeridian(bool inDegrees, double value);
     }
 

@@ -41,7 +41,6 @@ namespace ESRI.ArcGIS.esriSystem
 
     public partial interface IMemoryBlobStreamVariant
     {
-        void ImportFromVariant(object fromBuffer);
         void ExportToVariant(out object toBuffer);
     }
 
@@ -60,7 +59,6 @@ namespace ESRI.ArcGIS.esriSystem
             m_data = data;
         }
 
-        public void ImportFromVariant(object fromBuffer) => m_data = (byte[])((byte[])fromBuffer).Clone();
         public void ExportToVariant(out object toBuffer) => toBuffer = m_data.Clone();
     }
 
