@@ -1,4 +1,4 @@
-// Stand-in for the host's object library: ESRI.ArcGIS.esriSystem (UID, property set, memory blob stream, clone, rectangle and the
+// Stand-in for the host's object library: ESRI.ArcGIS.esriSystem (UID, property set, memory blob stream, rectangle and the
 // interfaces the add-in implements or receives), held in memory (members the add-in calls).
 using System;
 using System.Collections.Generic;
@@ -41,7 +41,6 @@ namespace ESRI.ArcGIS.esriSystem
 
     public partial interface IMemoryBlobStreamVariant
     {
-        void ImportFromVariant(object fromBuffer);
         void ExportToVariant(out object toBuffer);
     }
 
@@ -60,7 +59,6 @@ namespace ESRI.ArcGIS.esriSystem
             m_data = data;
         }
 
-        public void ImportFromVariant(object fromBuffer) => m_data = (byte[])((byte[])fromBuffer).Clone();
         public void ExportToVariant(out object toBuffer) => toBuffer = m_data.Clone();
     }
 
@@ -78,7 +76,6 @@ namespace ESRI.ArcGIS.esriSystem
         public int bottom;
     }
 
-    public partial interface IClone { IClone Clone(); }
     public partial interface IPersistVariant { }
     public partial interface ITrackCancel { bool Continue(); }
     public partial interface IName { }
