@@ -34,7 +34,7 @@ namespace Host
         {
             _session = HostSession.Open(folder);
             Text = "Host - " + _session.Map.Name;
-            Size = new Size(1000, 650);
+            Size = new Size(900, 620);
 
             System.Windows.Forms.Button remove = new System.Windows.Forms.Button { Text = "Remove layer", Dock = DockStyle.Bottom };
             remove.Click += delegate { if (_layers.SelectedItem != null) _session.Map.DeleteLayer((ILayer)_layers.SelectedItem); };
@@ -57,7 +57,7 @@ namespace Host
             SplitContainer main = new SplitContainer { Dock = DockStyle.Fill };
             main.Panel1.Controls.Add(left);
             main.Panel2.Controls.Add(_mapArea);
-            StatusStrip statusStrip = new StatusStrip();
+            StatusStrip statusStrip = new StatusStrip { MinimumSize = new Size(0, 22) };
             statusStrip.Items.Add(_status);
             Controls.Add(main);
             Controls.Add(_toolbar);
