@@ -136,7 +136,7 @@ namespace Host
                     ((ToolStripButton)command.Key).Checked = _session.Application.CurrentTool == command.Key.Tag;
                 }
             }
-            _status.Text = _session.Application.StatusBar.get_Message(0);
+            _status.Text = _session.Application.StatusBar.get_Message(0).Replace("\r", "").Replace('\n', ' ');
             List<ILayer> layers = new List<ILayer>();
             for (int i = 0; i < _session.Map.LayerCount; i++)
                 layers.Add(_session.Map.get_Layer(i));

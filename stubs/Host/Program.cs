@@ -12,6 +12,8 @@ namespace Host
         {
             string folder = args.Length > 0 ? args[0] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample");
             Application.EnableVisualStyles();
+            // An add-in's error is shown and the program goes on
+            Application.ThreadException += delegate (object sender, System.Threading.ThreadExceptionEventArgs e) { MessageBox.Show(e.Exception.ToString(), "Host"); };
             Application.Run(new HostForm(folder));
         }
     }
