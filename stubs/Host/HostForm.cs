@@ -144,6 +144,7 @@ namespace Host
             {
                 _layers.Items.Clear();
                 _layers.Items.AddRange(layers.ToArray());
+                FillTable();
             }
         }
 
