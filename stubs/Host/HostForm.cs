@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Carto;
@@ -21,7 +22,8 @@ namespace Host
     {
         private readonly HostSession _session;
         private readonly ToolStrip _toolbar = new ToolStrip();
-        private readonly ListBox _layers = new ListBox { Dock = DockStyle.Fill, DisplayMember = "Name" };
+        private readonly TreeView _layers = new TreeView { Dock = DockStyle.Fill, HideSelection = false };
+        private List<ILayer> _shownLayers = new List<ILayer>();
         private readonly DataGridView _table = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect };
         private readonly Panel _mapArea = new Panel { Dock = DockStyle.Fill, BackColor = Color.White, BorderStyle = BorderStyle.FixedSingle };
         private readonly ToolStripStatusLabel _status = new ToolStripStatusLabel();
@@ -37,10 +39,10 @@ namespace Host
             Size = new Size(900, 620);
 
             System.Windows.Forms.Button remove = new System.Windows.Forms.Button { Text = "Remove layer", Dock = DockStyle.Bottom };
-            remove.Click += delegate { if (_layers.SelectedItem != null) _session.Map.DeleteLayer((ILayer)_layers.SelectedItem); };
-            _layers.SelectedIndexChanged += delegate
+            remove.Click += delegate { if (SelectedLayer != null) _session.Map.DeleteLayer(SelectedLayer); };
+            _layers.AfterSelect += delegate
             {
-                ((IMxDocument)_session.Application.Document).CurrentContentsView.SelectedItem = _layers.SelectedItem;
+                ((IMxDocument)_session.Application.Document).CurrentContentsView.SelectedItem = SelectedLayer;
                 FillTable();
             };
             _table.SelectionChanged += delegate { SelectFeatures(); };
@@ -138,20 +140,38 @@ namespace Host
             }
             _status.Text = _session.Application.StatusBar.get_Message(0).Replace("\r", "").Replace('\n', ' ');
             List<ILayer> layers = new List<ILayer>();
+            List<TreeNode> nodes = new List<TreeNode>();
             for (int i = 0; i < _session.Map.LayerCount; i++)
-                layers.Add(_session.Map.get_Layer(i));
-            if (layers.Count != _layers.Items.Count || layers.Exists(l => !_layers.Items.Contains(l)))
+                nodes.Add(LayerNode(_session.Map.get_Layer(i), layers));
+            if (!layers.SequenceEqual(_shownLayers))
             {
-                _layers.Items.Clear();
-                _layers.Items.AddRange(layers.ToArray());
+                _shownLayers = layers;
+                _layers.Nodes.Clear();
+                _layers.Nodes.AddRange(nodes.ToArray());
+                _layers.ExpandAll();
                 FillTable();
             }
         }
 
+        /// <summary>
+        /// The layer's node in the layer list, with a node for each layer of a group
+        /// </summary>
+        private static TreeNode LayerNode(ILayer layer, List<ILayer> layers)
+        {
+            layers.Add(layer);
+            TreeNode node = new TreeNode(layer.Name) { Tag = layer };
+            ICompositeLayer group = layer as ICompositeLayer;
+            for (int i = 0; group != null && i < group.Count; i++)
+                node.Nodes.Add(LayerNode(group.get_Layer(i), layers));
+            return node;
+        }
+
+        private ILayer SelectedLayer { get { return _layers.SelectedNode == null ? null : (ILayer)_layers.SelectedNode.Tag; } }
+
         private void FillTable()
         {
             _table.Columns.Clear();
-            IFeatureLayer layer = _layers.SelectedItem as IFeatureLayer;
+            IFeatureLayer layer = SelectedLayer as IFeatureLayer;
             if (layer == null || layer.FeatureClass == null)
                 return;
             IFields fields = layer.FeatureClass.Fields;
@@ -172,7 +192,7 @@ namespace Host
 
         private void SelectFeatures()
         {
-            ILayer layer = _layers.SelectedItem as ILayer;
+            ILayer layer = SelectedLayer;
             _session.Map.ClearSelection();
             foreach (DataGridViewRow row in _table.SelectedRows)
                 _session.Map.SelectFeature(layer, (IFeature)row.Tag);
