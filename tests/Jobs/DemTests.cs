@@ -72,7 +72,11 @@ namespace JobTests
             {
                 IFeatureCursor cursor = layer.FeatureClass.Search(null, false);
                 for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
-                    polygons.Add(f.Shape.Envelope);
+                {
+                    IPointCollection points = (IPointCollection)f.Shape;
+                    List<IPoint> p = Enumerable.Range(0, points.PointCount).Select(i => points.get_Point(i)).ToList();
+                    polygons.Add(new EnvelopeClass { XMin = p.Min(q => q.X), XMax = p.Max(q => q.X), YMin = p.Min(q => q.Y), YMax = p.Max(q => q.Y) });
+                }
             }
             return polygons;
         }
