@@ -83,7 +83,7 @@ namespace Host
             {
                 AddInMultiItem multiItem = (AddInMultiItem)item;
                 ToolStripDropDownButton menu = new ToolStripDropDownButton(item.Caption);
-                menu.DropDownItems.Add(new ToolStripMenuItem());
+                menu.DropDownItems.Add(new ToolStripMenuItem()); // an empty drop-down would not open; the popup fills it
                 menu.DropDownOpening += delegate { FillMenu(menu, multiItem); };
                 command = menu;
             }
