@@ -101,8 +101,15 @@ namespace Host
 
         private void ClickCommand(ToolStripItem command)
         {
-            if (command.Tag is ICommandItem)
-                _session.Application.CurrentTool = _session.Application.CurrentTool == command.Tag ? null : (ICommandItem)command.Tag;
+            if (command.Tag is ToolCommandItem)
+            {
+                ToolCommandItem tool = (ToolCommandItem)command.Tag;
+                if (_session.Application.CurrentTool == tool)
+                    tool.Tool.Deactivate();
+                else
+                    tool.Tool.Activate();
+                _session.Application.CurrentTool = _session.Application.CurrentTool == tool ? null : tool;
+            }
             else
                 ((AddInButton)_commands[command]).Click();
         }
