@@ -219,6 +219,8 @@ namespace Host
         {
             if (_session.Application.CurrentTool is ToolCommandItem && e.Button == MouseButtons.Left)
                 _dragStart = e.Location;
+            else if (e.Button == MouseButtons.Right)
+                ((MxDocumentClass)_session.Application.Document).ContextMenu(e.X, e.Y);
         }
 
         private void MapMouseMove(object sender, MouseEventArgs e)
