@@ -93,8 +93,7 @@ namespace JobTests
         [Fact]
         public void A_dragged_rectangle_brings_the_contour_polygons_of_the_box_into_the_Dem_layer()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 OmapProgram.DemFiles = null;
                 OmapProgram.DemLoaded = true;
@@ -106,35 +105,25 @@ namespace JobTests
                 Assert.True(HasContour(DemPolygons(session.Map), 500));
                 Assert.StartsWith("获取高程成功", session.Application.StatusBar.get_Message(0));
                 Assert.Same(Previous, session.Application.CurrentTool);
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void A_click_without_a_drag_asks_nothing_and_puts_back_the_previous_tool()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 tagOmapReqContourCli before = Request();
                 Drag(session, null);
                 Assert.Same(before, Request());
                 Assert.Same(Previous, session.Application.CurrentTool);
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void Cancel_in_the_contour_dialog_sends_nothing_and_puts_back_the_previous_tool()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 tagOmapReqContourCli before = Request();
                 Contour(500, 15, false);
@@ -142,50 +131,42 @@ namespace JobTests
                 Assert.Same(before, Request());
                 Assert.Empty(DemPolygons(session.Map));
                 Assert.Same(Previous, session.Application.CurrentTool);
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void Without_elevation_files_for_the_box_the_user_is_told_to_download_them()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
-                OmapProgram.DemFiles = new[] { 100.0, 20, 101, 21 };
-                string text = null;
-                Contour(500, 15);
-                Job.AnswerMessage(DialogResult.OK, t => text = t);
-                Drag(session, Box);
-                Assert.Contains("没有高程数据", text);
-                Assert.Empty(DemPolygons(session.Map));
-            }
-            finally
-            {
-                OmapProgram.DemFiles = null;
-                session.AddIns.Dispose();
-            }
+                try
+                {
+                    OmapProgram.DemFiles = new[] { 100.0, 20, 101, 21 };
+                    string text = null;
+                    Contour(500, 15);
+                    Job.AnswerMessage(DialogResult.OK, t => text = t);
+                    Drag(session, Box);
+                    Assert.Contains("没有高程数据", text);
+                    Assert.Empty(DemPolygons(session.Map));
+                }
+                finally
+                {
+                    OmapProgram.DemFiles = null;
+                }
+            });
         }
 
         [Fact]
         public void Elevation_files_not_yet_loaded_give_minus_7_and_the_add_in_asks_again()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 OmapProgram.DemFiles = null;
                 OmapProgram.DemLoaded = false;
                 Contour(300, 15);
                 Drag(session, Box);
                 Assert.True(HasContour(DemPolygons(session.Map), 300));
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
     }
 }

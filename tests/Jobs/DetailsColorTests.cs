@@ -84,8 +84,7 @@ namespace JobTests
         [Fact]
         public void Details_adds_the_fields_then_stores_the_edited_text_and_shows_it_again()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 IFeatureLayer layer = AddGdbLayer(session, false);
                 Job.AnswerMessage(DialogResult.Yes);
@@ -96,18 +95,13 @@ namespace JobTests
                 EditBlob(session, "地块说明 note");
                 Assert.Equal("地块说明 note", Blob(layer));
                 Assert.Equal("地块说明 note", EditBlob(session, null));
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void Details_copies_json_keys_that_match_columns_into_them()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 IFeatureLayer layer = AddGdbLayer(session, true);
                 EditBlob(session, "<\"gis_Attribute\">{\"NAME\":\"Lot 7\",\"Owner\":\"Li\"}");
@@ -115,34 +109,24 @@ namespace JobTests
                 Assert.Equal("<\"gis_Attribute\">{\"NAME\":\"_ExistInTable\",\"Owner\":\"Li\"}", Blob(layer));
                 EditBlob(session, "<?welbebex_ct name=\"welbebex_shp\">{\"NAME\":\"Lot 8\"}");
                 Assert.Equal("Lot 8", layer.FeatureClass.GetFeature(1).get_Value(layer.FeatureClass.FindField("NAME")));
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void Details_cuts_text_longer_than_65535_characters()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 IFeatureLayer layer = AddGdbLayer(session, true);
                 EditBlob(session, new string('a', 70000));
                 Assert.Equal(65535, Blob(layer).Length);
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void Details_refuses_a_shapefile_feature()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 IFeatureLayer parcels = (IFeatureLayer)session.Map.get_Layer(2);
                 session.Map.SelectFeature(parcels, parcels.FeatureClass.GetFeature(0));
@@ -151,11 +135,7 @@ namespace JobTests
                 Click(session, "Details");
                 Assert.Equal("SHP文件不支持创建Blob数据。", message);
                 Assert.Equal(-1, parcels.FeatureClass.FindField("O_Blob"));
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         /// <summary>Clicks Color, ticks the named layer and presses OK.</summary>
@@ -177,8 +157,7 @@ namespace JobTests
         [Fact]
         public void Color_writes_the_renderer_colours_into_the_polygon_layer()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 IGeoFeatureLayer parcels = (IGeoFeatureLayer)session.Map.get_Layer(2);
                 ISimpleFillSymbol fill = new SimpleFillSymbolClass { Color = new RgbColorClass { Red = 255, Green = 128 } };
@@ -188,18 +167,13 @@ namespace JobTests
                 Assert.Equal(0xFF0000, Value(parcels, 0, "O_LClr"));
                 Assert.Equal(0x0080FF, Value(parcels, 0, "O_AClr"));
                 Assert.NotEqual(-1, ((IFeatureLayer)session.Map.get_Layer(0)).FeatureClass.FindField("O_Id"));
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void Color_takes_a_unique_value_renderer_colour_per_value()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 IGeoFeatureLayer parcels = (IGeoFeatureLayer)session.Map.get_Layer(2);
                 UniqueValueRendererClass renderer = new UniqueValueRendererClass { FieldCount = 1 };
@@ -211,11 +185,7 @@ namespace JobTests
                 AddColor(session, "Parcels");
                 Assert.Equal(10, Value(parcels, 0, "O_AClr"));
                 Assert.Equal(20 << 8, Value(parcels, 1, "O_AClr"));
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
     }
 }

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Editor;
-using Host;
 using VelveNix;
 using VelveNix.Utils;
 using Xunit;
@@ -14,8 +13,7 @@ namespace JobTests
         [Fact]
         public void A_layer_deleted_from_the_map_drops_its_ids()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 ILayer roads = Enumerable.Range(0, session.Map.LayerCount).Select(session.Map.get_Layer).First(l => l.Name == "Roads");
                 int idLayer = LayerUtil.GetLayerId(roads);
@@ -25,18 +23,13 @@ namespace JobTests
                 session.Map.DeleteLayer(roads);
 
                 Assert.Equal(-1, ids.GetGisId(idLayer, 5001));
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void The_edit_extension_shows_the_new_current_task()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 string shown = null;
                 Job.AnswerMessage(DialogResult.OK, t => shown = t);
@@ -44,11 +37,7 @@ namespace JobTests
                 ((IEditor)session.Application.FindExtensionByName("ESRI Object Editor")).CurrentTask = new EditTaskClass("Create Features");
 
                 Assert.Equal("Create Features", shown);
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
     }
 }

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
-using Host;
 using OmapCLI;
 using OmapStandIn;
 using VelveNix.Utils;
@@ -75,8 +74,7 @@ namespace JobTests
         [Fact]
         public void Pressing_the_button_imports_the_selected_objects_as_features_of_new_layers()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 OmapProgram.ButtonTip = null;
                 List<OmapObj> folders = Import("folder Survey\nsign Well A: 116.395,39.905\ntrack Path: 116.390,39.900 116.400,39.905 #00FFFF\nend\n" +
@@ -100,18 +98,13 @@ namespace JobTests
                 Assert.Equal(1, ((IGeometryCollection)field.Shape).GeometryCount);
                 Assert.Equal("OmapDatabase.gdb", Path.GetFileName(((IDataset)paths.FeatureClass).Workspace.PathName));
                 Assert.True(((IFeatureLayer)map.get_Layer(3)).FeatureClass.FindField("O_Id") >= 0);
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void An_object_imported_again_replaces_its_feature()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 Import("folder Again\nsign Tower: 116.40,39.91\nend\n");
                 int oid = Features(Layer(session.Map, "Again", "Sign")).Single().OID;
@@ -119,18 +112,13 @@ namespace JobTests
                 Press();
 
                 Assert.NotEqual(oid, Features(Layer(session.Map, "Again", "Sign")).Single().OID);
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void A_folder_whose_name_is_no_valid_class_name_gets_no_layer_and_is_listed()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 string message = null;
                 Job.AnswerMessage(DialogResult.OK, text => message = text);
@@ -140,18 +128,13 @@ namespace JobTests
                 Assert.Null(Layer(session.Map, "1st-floor", "Sign"));
                 Assert.Single(Features(Layer(session.Map, "Floor", "Sign")));
                 Assert.EndsWith("1st-floor;\n", message);
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void A_shape_point_at_altitude_65536_starts_a_second_ring()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 Import("folder Rings\nshape Yard: 116.400,39.900 116.403,39.900 116.403,39.903 116.400,39.903 " +
                     "116.405,39.900,65536 116.408,39.900 116.408,39.903 116.405,39.903\nend\n");
@@ -159,28 +142,19 @@ namespace JobTests
                 IGeometryCollection rings = (IGeometryCollection)Features(Layer(session.Map, "Rings", "Shape")).Single().Shape;
                 Assert.Equal(2, rings.GeometryCount);
                 Assert.Equal(new[] { 5, 5 }, Enumerable.Range(0, 2).Select(i => ((IPointCollection)rings.get_Geometry(i)).PointCount));
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void A_curved_track_is_sampled_through_its_control_points()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 Import("folder Curves\ncurve Canal: 116.390,39.910 116.393,39.915 116.397,39.908 116.400,39.914 116.404,39.910\nend\n");
 
                 IPointCollection line = (IPointCollection)Features(Layer(session.Map, "Curves", "Track")).Single().Shape;
                 Assert.True(line.PointCount > 5, line.PointCount + " points");
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
     }
 }

@@ -13,7 +13,21 @@ namespace JobTests
     /// </summary>
     static class Job
     {
-        public static HostSession Start()
+        /// <summary>Runs the test on a started host; the add-in's items are disposed after it</summary>
+        public static void Run(Action<HostSession> test)
+        {
+            HostSession session = Start();
+            try
+            {
+                test(session);
+            }
+            finally
+            {
+                session.AddIns.Dispose();
+            }
+        }
+
+        static HostSession Start()
         {
             string folder = Path.Combine(Path.GetTempPath(), "VelveNixJob" + Guid.NewGuid().ToString("N").Substring(0, 8), "sample");
             Directory.CreateDirectory(folder);

@@ -22,22 +22,24 @@ namespace JobTests
         static readonly string Cache = Path.Combine(Path.GetTempPath(), "VelveNix", "OmapMapDate");
 
         /// <summary>
-        /// The host on the sample map with no base map chosen yet, Omap in the map's coordinate system (as the settings
+        /// Runs the test on the host on the sample map with no base map chosen yet, Omap in the map's coordinate system (as the settings
         /// dialog sets it) and an empty tile cache. The view shows 1600 m on 800 pixels: level 16 at the sample's latitude.
         /// </summary>
-        static HostSession Start()
+        static void Run(System.Action<HostSession> test)
         {
-            HostSession session = Job.Start();
-            OmapOperation.SetSysCoordProj(MapUtil.GetPrj());
-            OnLineMapMenu.enumOmapMapType = 999;
-            OnLineMapMenu.pOmapLayer = null;
-            OmapMapLayer._omapHelper = null;
-            MaplayerDef.googlePixleY = null;
-            foreach (string name in new[] { "_activeView", "_layerSpatialReference" })
-                typeof(OmapTileHelper).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            if (Directory.Exists(Cache))
-                Directory.Delete(Cache, true);
-            return session;
+            Job.Run(session =>
+            {
+                OmapOperation.SetSysCoordProj(MapUtil.GetPrj());
+                OnLineMapMenu.enumOmapMapType = 999;
+                OnLineMapMenu.pOmapLayer = null;
+                OmapMapLayer._omapHelper = null;
+                MaplayerDef.googlePixleY = null;
+                foreach (string name in new[] { "_activeView", "_layerSpatialReference" })
+                    typeof(OmapTileHelper).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                if (Directory.Exists(Cache))
+                    Directory.Delete(Cache, true);
+                test(session);
+            });
         }
 
         static AddInMultiItem Menu(HostSession session)
@@ -77,8 +79,7 @@ namespace JobTests
         [Fact]
         public void Choosing_a_default_map_puts_its_tiles_from_Omap_under_the_layers()
         {
-            HostSession session = Start();
-            try
+            Run(session =>
             {
                 AddInMultiItem menu = Menu(session);
                 int count = menu.Popup();
@@ -99,52 +100,37 @@ namespace JobTests
                 Assert.Equal(49, Drawn().Count(r => r.Valid));
                 menu.Popup();
                 Assert.True(menu.ItemChecked(1));
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void No_map_removes_the_base_map_layer()
         {
-            HostSession session = Start();
-            try
+            Run(session =>
             {
                 ChooseStreetMap(session);
                 Menu(session).Click(0);
                 Assert.Equal(3, session.Map.LayerCount);
                 Assert.Null(OnLineMapMenu.pOmapLayer);
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void The_level_follows_the_ground_size_of_a_screen_pixel()
         {
-            HostSession session = Start();
-            try
+            Run(session =>
             {
                 ChooseStreetMap(session);
                 Show(session, 0, 0.5);
                 Assert.Equal(49, Tiles(session, 17).Length);
                 Assert.Equal("17", ((OmapMapLayer)OnLineMapMenu.pOmapLayer).CurrentLevel);
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void Levels_outside_5_to_20_are_not_loaded_and_the_next_tick_says_so()
         {
-            HostSession session = Start();
-            try
+            Run(session =>
             {
                 ChooseStreetMap(session);
                 Show(session, 0, 4096);
@@ -155,36 +141,26 @@ namespace JobTests
                 Assert.Empty(Tiles(session, 21));
                 OmapMapLayer._omapHelper.UpdateViewOnTimer();
                 Assert.Equal("级别太高(21级)，不加载底图！", session.Application.StatusBar.get_Message(0));
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void Past_100_tile_rasters_those_far_off_the_view_are_dropped()
         {
-            HostSession session = Start();
-            try
+            Run(session =>
             {
                 ChooseStreetMap(session);
                 Show(session, 20000, 1);
                 Assert.Equal(98, Drawn().Count);
                 Show(session, 20000, 1);
                 Assert.Equal(49, Drawn().Count);
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void A_tile_Omap_ignored_is_asked_again_on_the_next_tick()
         {
-            HostSession session = Start();
-            try
+            Run(session =>
             {
                 ChooseStreetMap(session);
                 string tile = Tiles(session, 16)[0];
@@ -199,11 +175,7 @@ namespace JobTests
                 Assert.False(File.Exists(tile));
                 OmapMapLayer._omapHelper.UpdateViewOnTimer();
                 Assert.True(File.Exists(tile));
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
     }
 }

@@ -85,8 +85,7 @@ namespace JobTests
         [Fact]
         public void Send_puts_the_ticked_layers_under_the_map_title_in_Omap_and_writes_Omaps_ids_back()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 EmptyOmap(false);
                 Job.Answer<DlgCoordTips>(d => ((Button)d.Controls.Find("btnOK", true)[0]).PerformClick());
@@ -104,35 +103,25 @@ namespace JobTests
                 Assert.Equal(-1, Layer(session, "Roads").FeatureClass.FindField("O_Id"));
                 IFillSymbol fill = (IFillSymbol)((ISimpleRenderer)((IGeoFeatureLayer)Layer(session, "Parcels")).Renderer).Symbol;
                 Assert.All(title.children[1].children, o => Assert.Equal((uint)fill.Color.RGB, o.Color));
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void Cancel_in_the_layer_dialog_sends_nothing()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 EmptyOmap(true);
                 Send(session, false, "Wells");
                 Assert.Empty(OmapProgram.Roots);
                 Assert.Equal(-1, Layer(session, "Wells").FeatureClass.FindField("O_Id"));
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void OK_with_no_layer_ticked_says_so_and_sends_nothing()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 EmptyOmap(true);
                 string text = null;
@@ -140,18 +129,13 @@ namespace JobTests
                 Send(session, true);
                 Assert.Equal("您没有选择图层！", text);
                 Assert.Empty(OmapProgram.Roots);
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void Features_of_a_geometry_Omap_has_no_object_for_are_skipped()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 EmptyOmap(true);
                 FieldsClass fields = new FieldsClass();
@@ -178,29 +162,20 @@ namespace JobTests
                 Assert.Empty(title.children[0].children);
                 Assert.Equal(4, title.children[1].children.Count);
                 Assert.Equal(-1, patches.FindField("O_Id"));
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void Cancel_when_Omaps_projection_differs_sends_nothing_and_keeps_Omaps_projection()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 EmptyOmap(false);
                 Job.Answer<DlgCoordTips>(d => ((Button)d.Controls.Find("btnCancel", true)[0]).PerformClick());
                 ((AddInButton)session.AddIns.Items["Welbebex_VelveNix_Send"]).Click();
                 Assert.Empty(OmapProgram.Roots);
                 Assert.StartsWith("type 2,", OmapProgram.Projection);
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
     }
 }

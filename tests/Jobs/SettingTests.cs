@@ -35,8 +35,7 @@ namespace JobTests
         [Fact]
         public void SetCoordinateSystem_sends_the_maps_projection_to_Omap()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 OmapProjection(false);
                 string tip = null;
@@ -44,36 +43,26 @@ namespace JobTests
                 Press(session, "btnSetCoord");
                 Assert.Equal("奥维坐标系类型为：经纬度坐标", tip);
                 Assert.Equal("type 4, CM 117, FE 500000, FN 0, k 1, a 6378137, 1/f 298.257222101", OmapProgram.Projection);
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void SetCoordinateSystem_when_both_match_only_says_so()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 OmapProjection(true);
                 string text = null;
                 Job.AnswerMessage(DialogResult.OK, t => text = t);
                 Press(session, "btnSetCoord");
                 Assert.Equal("当前[ArcMap]和[Omap]的坐标系一致，无需再设置。", text);
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void MoveOmap_centres_Omap_on_the_view_at_the_level_of_the_scale()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 OmapProjection(true);
                 session.Map.MapScale = 5000;
@@ -83,11 +72,7 @@ namespace JobTests
                 Assert.Equal(16, OmapProgram.ViewLevel);
                 Assert.Equal((view.XMin + view.XMax) / 2, centre[0], 3);
                 Assert.Equal((view.YMin + view.YMax) / 2, centre[1], 3);
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Theory]
@@ -95,25 +80,19 @@ namespace JobTests
         [InlineData(1210, 18)]
         public void MoveOmap_level_drops_by_one_per_halving_of_the_scale_down_to_600(double scale, int level)
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 OmapProjection(true);
                 session.Map.MapScale = scale;
                 Press(session, "btnSetOmapPosition");
                 Assert.Equal(level, OmapProgram.ViewLevel);
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
 
         [Fact]
         public void MoveOmap_refuses_a_Web_Mercator_map()
         {
-            HostSession session = Job.Start();
-            try
+            Job.Run(session =>
             {
                 OmapProjection(true);
                 OmapProgram.ViewLevel = 3;
@@ -123,11 +102,7 @@ namespace JobTests
                 Press(session, "btnSetOmapPosition");
                 Assert.Equal("当前坐标为Web墨卡托，不支持该操作", text);
                 Assert.Equal(3, OmapProgram.ViewLevel);
-            }
-            finally
-            {
-                session.AddIns.Dispose();
-            }
+            });
         }
     }
 }
