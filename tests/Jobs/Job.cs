@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Host;
+using OmapCLI;
 
 namespace JobTests
 {
@@ -38,6 +39,15 @@ namespace JobTests
             // The 002 library tests put their own handlers on the one Omap connection; the add-in's are put back.
             Type.GetType("VelveNix.OmapOperation, VelveNix").TypeInitializer.Invoke(null, null);
             return HostSession.Open(folder);
+        }
+
+        /// <summary>Gives the Omap stand-in a system projection: latitude/longitude, or the sample's GK CM 117E.</summary>
+        public static void OmapProjection(bool gk117)
+        {
+            new OmapWndCLI();
+            OmapWndCLI.g_omapCli.SetSysCoordProj(gk117
+                ? new tagPrj { iCoordType = 4, dCentralMeridian = 117, dFalseEasting = 500000, dScaleFactor = 1, dSemimajorAxis = 6378137, dInverseFlattening = 298.257222101, dSemiminorAxis = 6378137 * (1 - 1 / 298.257222101) }
+                : new tagPrj { iCoordType = 2, dSemimajorAxis = 6378137, dInverseFlattening = 298.257223563 });
         }
 
         /// <summary>Answers the next shown dialog of type T</summary>

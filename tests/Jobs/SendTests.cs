@@ -25,9 +25,7 @@ namespace JobTests
         {
             uint[] ids = OmapProgram.Roots.Select(o => o.id).ToArray();
             OmapWndCLI.g_omapCli.DelOmapObject(ids, ids.Length, false, true);
-            OmapWndCLI.g_omapCli.SetSysCoordProj(gk117
-                ? new tagPrj { iCoordType = 4, dCentralMeridian = 117, dFalseEasting = 500000, dScaleFactor = 1, dSemimajorAxis = 6378137, dInverseFlattening = 298.257222101, dSemiminorAxis = 6378137 * (1 - 1 / 298.257222101) }
-                : new tagPrj { iCoordType = 2, dSemimajorAxis = 6378137, dInverseFlattening = 298.257223563 });
+            Job.OmapProjection(gk117);
         }
 
         /// <summary>Clicks Send; the layer dialog gets the named layers ticked and OK or Cancel.</summary>

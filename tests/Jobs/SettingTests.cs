@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using ESRI.ArcGIS.Geometry;
 using Host;
-using OmapCLI;
 using OmapStandIn;
 using VelveNix.Utils;
 using Xunit;
@@ -12,15 +11,6 @@ namespace JobTests
     /// <summary>The settings dialog (Setting button): its coordinate-system and move-Omap buttons against the Omap stand-in.</summary>
     public class SettingTests
     {
-        /// <summary>Gives the Omap stand-in a system projection: latitude/longitude, or the sample's GK CM 117E.</summary>
-        static void OmapProjection(bool gk117)
-        {
-            new OmapWndCLI();
-            OmapWndCLI.g_omapCli.SetSysCoordProj(gk117
-                ? new tagPrj { iCoordType = 4, dCentralMeridian = 117, dFalseEasting = 500000, dScaleFactor = 1, dSemimajorAxis = 6378137, dInverseFlattening = 298.257222101, dSemiminorAxis = 6378137 * (1 - 1 / 298.257222101) }
-                : new tagPrj { iCoordType = 2, dSemimajorAxis = 6378137, dInverseFlattening = 298.257223563 });
-        }
-
         /// <summary>Opens the settings dialog and presses one of its buttons; the dialog is closed if it stays open.</summary>
         static void Press(HostSession session, string button)
         {
@@ -37,7 +27,7 @@ namespace JobTests
         {
             Job.Run(session =>
             {
-                OmapProjection(false);
+                Job.OmapProjection(false);
                 string tip = null;
                 Job.Answer<DlgCoordTips>(t => { tip = t.Controls.Find("label_OmapCoord", true)[0].Text; ((Button)t.Controls.Find("btnOK", true)[0]).PerformClick(); });
                 Press(session, "btnSetCoord");
@@ -51,7 +41,7 @@ namespace JobTests
         {
             Job.Run(session =>
             {
-                OmapProjection(true);
+                Job.OmapProjection(true);
                 string text = null;
                 Job.AnswerMessage(DialogResult.OK, t => text = t);
                 Press(session, "btnSetCoord");
@@ -64,7 +54,7 @@ namespace JobTests
         {
             Job.Run(session =>
             {
-                OmapProjection(true);
+                Job.OmapProjection(true);
                 session.Map.MapScale = 5000;
                 IEnvelope view = session.ActiveView.Extent;
                 Press(session, "btnSetOmapPosition");
@@ -82,7 +72,7 @@ namespace JobTests
         {
             Job.Run(session =>
             {
-                OmapProjection(true);
+                Job.OmapProjection(true);
                 session.Map.MapScale = scale;
                 Press(session, "btnSetOmapPosition");
                 Assert.Equal(level, OmapProgram.ViewLevel);
@@ -94,7 +84,7 @@ namespace JobTests
         {
             Job.Run(session =>
             {
-                OmapProjection(true);
+                Job.OmapProjection(true);
                 OmapProgram.ViewLevel = 3;
                 session.Map.SpatialReference = SpatialReferences.FromPrj("PROJCS[\"WGS_1984_Web_Mercator_Auxiliary_Sphere\",GEOGCS[\"GCS_WGS_1984\",DATUM[\"D_WGS_1984\",SPHEROID[\"WGS_1984\",6378137,298.257223563]],PRIMEM[\"Greenwich\",0],UNIT[\"Degree\",0.0174532925199433]],PROJECTION[\"Mercator_Auxiliary_Sphere\"],PARAMETER[\"False_Easting\",0],UNIT[\"Meter\",1]]");
                 string text = null;
