@@ -65,19 +65,15 @@ namespace JobTests
         /// <summary>Envelopes of the features in the _Dem layers of the map's "title_Omap_Dem" group.</summary>
         static List<IEnvelope> DemPolygons(IMap map)
         {
-            ICompositeLayer group = Enumerable.Range(0, map.LayerCount).Select(i => map.get_Layer(i)).OfType<ICompositeLayer>()
-                .SingleOrDefault(g => ((ILayer)g).Name == map.Name + "_Omap_Dem");
+            ICompositeLayer group = Job.Group(map, "Dem");
             List<IEnvelope> polygons = new List<IEnvelope>();
             foreach (IFeatureLayer layer in Enumerable.Range(0, group == null ? 0 : group.Count).Select(i => group.get_Layer(i)).OfType<IFeatureLayer>().Where(l => l.Name.EndsWith("_Dem")))
-            {
-                IFeatureCursor cursor = layer.FeatureClass.Search(null, false);
-                for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
+                foreach (IFeature f in Job.Features(layer))
                 {
                     IPointCollection points = (IPointCollection)f.Shape;
                     List<IPoint> p = Enumerable.Range(0, points.PointCount).Select(i => points.get_Point(i)).ToList();
                     polygons.Add(new EnvelopeClass { XMin = p.Min(q => q.X), XMax = p.Max(q => q.X), YMin = p.Min(q => q.Y), YMax = p.Max(q => q.Y) });
                 }
-            }
             return polygons;
         }
 

@@ -43,27 +43,12 @@ namespace JobTests
             OmapProgram.ClickButton();
         }
 
-        static ICompositeLayer Group(IMap map, string suffix)
-        {
-            return Enumerable.Range(0, map.LayerCount).Select(i => map.get_Layer(i)).OfType<ICompositeLayer>()
-                .SingleOrDefault(g => ((ILayer)g).Name == map.Name + "_Omap_" + suffix);
-        }
-
         /// <summary>The feature layer of folder_wkid_suffix under the group of its kind, or null.</summary>
         static IFeatureLayer Layer(IMap map, string folder, string suffix)
         {
-            ICompositeLayer group = Group(map, suffix);
+            ICompositeLayer group = Job.Group(map, suffix);
             string name = folder + "_" + map.SpatialReference.FactoryCode + "_" + suffix;
             return Enumerable.Range(0, group == null ? 0 : group.Count).Select(i => group.get_Layer(i)).OfType<IFeatureLayer>().SingleOrDefault(l => l.Name == name);
-        }
-
-        static List<IFeature> Features(IFeatureLayer layer)
-        {
-            List<IFeature> features = new List<IFeature>();
-            IFeatureCursor cursor = layer.FeatureClass.Search(null, false);
-            for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
-                features.Add(f);
-            return features;
         }
 
         static object Value(IFeature feature, string field)
@@ -83,17 +68,17 @@ namespace JobTests
 
                 Assert.Equal("导入对象完毕。", session.Application.StatusBar.get_Message(0));
                 Assert.Equal(new[] { "Shape", "Track", "Sign" }.Select(s => map.Name + "_Omap_" + s), Enumerable.Range(0, 3).Select(i => map.get_Layer(i).Name));
-                IFeature well = Features(Layer(map, "Survey", "Sign")).Single();
+                IFeature well = Job.Features(Layer(map, "Survey", "Sign")).Single();
                 Assert.Equal(folders[0].children[0].id, Convert.ToUInt32(Value(well, "O_Id")));
                 Assert.Equal("Well A", Value(well, "O_Name"));
                 Assert.Equal(448265.0, ((IPoint)well.Shape).X, 0);
                 Assert.Equal(4419156.1, ((IPoint)well.Shape).Y, 0);
                 IFeatureLayer paths = Layer(map, "Survey", "Track");
-                Assert.Equal(2, ((IPointCollection)Features(paths).Single().Shape).PointCount);
+                Assert.Equal(2, ((IPointCollection)Job.Features(paths).Single().Shape).PointCount);
                 IUniqueValueRenderer renderer = (IUniqueValueRenderer)((IGeoFeatureLayer)paths).Renderer;
                 Assert.Equal("O_LClr", renderer.get_Field(0));
                 Assert.Contains("16776960", Enumerable.Range(0, renderer.ValueCount).Select(renderer.get_Value));
-                IFeature field = Features(Layer(map, "Plan", "Shape")).Single();
+                IFeature field = Job.Features(Layer(map, "Plan", "Shape")).Single();
                 Assert.Equal(16711935, Convert.ToInt32(Value(field, "O_AClr")));
                 Assert.Equal(1, ((IGeometryCollection)field.Shape).GeometryCount);
                 Assert.Equal("OmapDatabase.gdb", Path.GetFileName(((IDataset)paths.FeatureClass).Workspace.PathName));
@@ -107,11 +92,11 @@ namespace JobTests
             Job.Run(session =>
             {
                 Import("folder Again\nsign Tower: 116.40,39.91\nend\n");
-                int oid = Features(Layer(session.Map, "Again", "Sign")).Single().OID;
+                int oid = Job.Features(Layer(session.Map, "Again", "Sign")).Single().OID;
 
                 Press();
 
-                Assert.NotEqual(oid, Features(Layer(session.Map, "Again", "Sign")).Single().OID);
+                Assert.NotEqual(oid, Job.Features(Layer(session.Map, "Again", "Sign")).Single().OID);
             });
         }
 
@@ -126,7 +111,7 @@ namespace JobTests
                 Import("folder 1st-floor\nsign Gate: 116.40,39.91\nend\nfolder Floor\nsign Door: 116.40,39.91\nend\n");
 
                 Assert.Null(Layer(session.Map, "1st-floor", "Sign"));
-                Assert.Single(Features(Layer(session.Map, "Floor", "Sign")));
+                Assert.Single(Job.Features(Layer(session.Map, "Floor", "Sign")));
                 Assert.EndsWith("1st-floor;\n", message);
             });
         }
@@ -139,7 +124,7 @@ namespace JobTests
                 Import("folder Rings\nshape Yard: 116.400,39.900 116.403,39.900 116.403,39.903 116.400,39.903 " +
                     "116.405,39.900,65536 116.408,39.900 116.408,39.903 116.405,39.903\nend\n");
 
-                IGeometryCollection rings = (IGeometryCollection)Features(Layer(session.Map, "Rings", "Shape")).Single().Shape;
+                IGeometryCollection rings = (IGeometryCollection)Job.Features(Layer(session.Map, "Rings", "Shape")).Single().Shape;
                 Assert.Equal(2, rings.GeometryCount);
                 Assert.Equal(new[] { 5, 5 }, Enumerable.Range(0, 2).Select(i => ((IPointCollection)rings.get_Geometry(i)).PointCount));
             });
@@ -152,7 +137,7 @@ namespace JobTests
             {
                 Import("folder Curves\ncurve Canal: 116.390,39.910 116.393,39.915 116.397,39.908 116.400,39.914 116.404,39.910\nend\n");
 
-                IPointCollection line = (IPointCollection)Features(Layer(session.Map, "Curves", "Track")).Single().Shape;
+                IPointCollection line = (IPointCollection)Job.Features(Layer(session.Map, "Curves", "Track")).Single().Shape;
                 Assert.True(line.PointCount > 5, line.PointCount + " points");
             });
         }

@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Geodatabase;
 using Host;
 using OmapCLI;
 
@@ -48,6 +51,22 @@ namespace JobTests
             OmapWndCLI.g_omapCli.SetSysCoordProj(gk117
                 ? new tagPrj { iCoordType = 4, dCentralMeridian = 117, dFalseEasting = 500000, dScaleFactor = 1, dSemimajorAxis = 6378137, dInverseFlattening = 298.257222101, dSemiminorAxis = 6378137 * (1 - 1 / 298.257222101) }
                 : new tagPrj { iCoordType = 2, dSemimajorAxis = 6378137, dInverseFlattening = 298.257223563 });
+        }
+
+        /// <summary>The map's group of the layers the add-in makes from Omap's objects of one kind (title_Omap_suffix), or null</summary>
+        public static ICompositeLayer Group(IMap map, string suffix)
+        {
+            return Enumerable.Range(0, map.LayerCount).Select(i => map.get_Layer(i)).OfType<ICompositeLayer>()
+                .SingleOrDefault(g => ((ILayer)g).Name == map.Name + "_Omap_" + suffix);
+        }
+
+        public static List<IFeature> Features(IFeatureLayer layer)
+        {
+            List<IFeature> features = new List<IFeature>();
+            IFeatureCursor cursor = layer.FeatureClass.Search(null, false);
+            for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
+                features.Add(f);
+            return features;
         }
 
         /// <summary>Answers the next shown dialog of type T</summary>

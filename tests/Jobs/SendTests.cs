@@ -45,23 +45,14 @@ namespace JobTests
             return (IFeatureLayer)Enumerable.Range(0, session.Map.LayerCount).Select(i => session.Map.get_Layer(i)).Single(l => l.Name == name);
         }
 
-        static IFeature[] Features(IFeatureLayer layer)
-        {
-            System.Collections.Generic.List<IFeature> features = new System.Collections.Generic.List<IFeature>();
-            IFeatureCursor cursor = layer.FeatureClass.Search(null, false);
-            for (IFeature f = cursor.NextFeature(); f != null; f = cursor.NextFeature())
-                features.Add(f);
-            return features.ToArray();
-        }
-
         /// <summary>Each feature went to the group as one object of the type, named after NAME, at the feature's
         /// vertices (map coordinates, which Omap keeps as lat/lng), with NAME as comment, and holds that object's id in O_Id.</summary>
         static void AssertSent(IFeatureLayer layer, OmapObj group, int iType)
         {
-            IFeature[] features = Features(layer);
+            System.Collections.Generic.List<IFeature> features = Job.Features(layer);
             Assert.Equal(layer.Name, group.Name);
-            Assert.Equal(features.Length, group.children.Count);
-            for (int i = 0; i < features.Length; i++)
+            Assert.Equal(features.Count, group.children.Count);
+            for (int i = 0; i < features.Count; i++)
             {
                 OmapObj o = group.children[i];
                 IPointCollection points = features[i].Shape as IPointCollection;
