@@ -105,10 +105,15 @@ namespace Host
             {
                 ToolCommandItem tool = (ToolCommandItem)command.Tag;
                 if (_session.Application.CurrentTool == tool)
+                {
                     tool.Tool.Deactivate();
+                    _session.Application.CurrentTool = null;
+                }
                 else
+                {
                     tool.Tool.Activate();
-                _session.Application.CurrentTool = _session.Application.CurrentTool == tool ? null : tool;
+                    _session.Application.CurrentTool = tool;
+                }
             }
             else
                 ((AddInButton)_commands[command]).Click();
