@@ -57,7 +57,6 @@ namespace OmapStandIn
     unsafe struct TrackRec { [FieldOffset(0)] public fixed byte strName[100]; [FieldOffset(100)] public byte bRealLl; [FieldOffset(102)] public byte bClose; [FieldOffset(108)] public int nMtp; [FieldOffset(112)] public int iShowType; [FieldOffset(116)] public int iLineWidth; [FieldOffset(124)] public uint dwLineClr; }
     [StructLayout(LayoutKind.Explicit, Size = 176)]
     unsafe struct ShapeRec { [FieldOffset(0)] public fixed byte strName[100]; [FieldOffset(100)] public byte bRealLl; [FieldOffset(104)] public int nMtp; [FieldOffset(108)] public int iLineWidth; [FieldOffset(116)] public int iAreaAlpha; [FieldOffset(128)] public uint dwLineClr; [FieldOffset(132)] public uint dwAreaClr; }
-    [StructLayout(LayoutKind.Explicit, Size = 104)] unsafe struct DirRec { [FieldOffset(0)] public fixed byte strName[100]; }
     [StructLayout(LayoutKind.Explicit, Size = 8)] struct ObjChange { [FieldOffset(0)] public int iFlag; [FieldOffset(4)] public int nList; }
     [StructLayout(LayoutKind.Explicit, Size = 536)] unsafe struct GeoDecode { [FieldOffset(0)] public double lat; [FieldOffset(8)] public double lng; [FieldOffset(16)] public byte bReal; [FieldOffset(20)] public int nLevel; [FieldOffset(24)] public fixed byte strArea[8 * 64]; }
     [StructLayout(LayoutKind.Explicit, Size = 16)] struct Progress { [FieldOffset(0)] public double dRate; [FieldOffset(8)] public int iCmd; }
