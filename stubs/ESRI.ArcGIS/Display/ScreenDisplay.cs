@@ -27,7 +27,6 @@ namespace ESRI.ArcGIS.Display
         IEnvelope VisibleBounds { get; set; }
         tagRECT DeviceFrame { get; set; }
         IPoint ToMapPoint(int x, int y);
-        void FromMapPoint(IPoint mapPoint, out int x, out int y);
     }
 
     public partial interface IRubberBand
@@ -85,12 +84,6 @@ namespace ESRI.ArcGIS.Display
             p.PutCoords((VisibleBounds.XMin + VisibleBounds.XMax) / 2 + (x - (DeviceFrame.left + DeviceFrame.right) / 2.0) * Resolution,
                 (VisibleBounds.YMin + VisibleBounds.YMax) / 2 - (y - (DeviceFrame.top + DeviceFrame.bottom) / 2.0) * Resolution);
             return p;
-        }
-
-        public void FromMapPoint(IPoint mapPoint, out int x, out int y)
-        {
-            x = (int)Math.Round((DeviceFrame.left + DeviceFrame.right) / 2.0 + (mapPoint.X - (VisibleBounds.XMin + VisibleBounds.XMax) / 2) / Resolution);
-            y = (int)Math.Round((DeviceFrame.top + DeviceFrame.bottom) / 2.0 - (mapPoint.Y - (VisibleBounds.YMin + VisibleBounds.YMax) / 2) / Resolution);
         }
     }
 
