@@ -42,17 +42,14 @@ namespace ESRI.ArcGIS.Framework
         IExtension FindExtensionByName(string extensionName);
     }
 
-    /// <summary>Status bar: a message per pane and a progress bar (range, step, position, message) that the host program shows.</summary>
+    /// <summary>Status bar: a message per pane (the host program shows pane 0) and a progress bar (end of range, step, position).</summary>
     public partial class StatusBarClass : IStatusBar, IStepProgressor
     {
         private readonly Dictionary<int, string> _messages = new Dictionary<int, string>();
 
-        public int MinRange { get; private set; }
         public int MaxRange { get; private set; }
         public int StepValue { get; private set; }
         public int Position { get; set; }
-        public string ProgressMessage { get; private set; }
-        public bool ProgressVisible { get; private set; }
 
         public string get_Message(int pane)
         {
@@ -65,16 +62,13 @@ namespace ESRI.ArcGIS.Framework
 
         public void ShowProgressBar(string Message, int min, int max, int Step, bool onePanel)
         {
-            ProgressMessage = Message;
-            MinRange = min;
             MaxRange = max;
             StepValue = Step;
             Position = min;
-            ProgressVisible = true;
         }
 
         /// <summary>Moves the position on by the step, no further than the end of the range.</summary>
         public void StepProgressBar() { Position = System.Math.Min(MaxRange, Position + StepValue); }
-        public void HideProgressBar() { ProgressVisible = false; }
+        public void HideProgressBar() { }
     }
 }
