@@ -40,33 +40,28 @@ namespace ESRI.ArcGIS.Display
 
     /// <summary>
     /// The map window's display. The host program sets hDC, the transformation's device frame and visible bounds,
-    /// and LastDrag (the rectangle the user dragged, in map coordinates, or null after a click without a drag);
-    /// it listens to RectangleDrawn and Invalidated to paint.
+    /// and LastDrag (the rectangle the user dragged, in map coordinates, or null after a click without a drag).
     /// </summary>
     public partial class ScreenDisplay : IScreenDisplay
     {
-        private ISymbol m_symbol;
         private bool m_drawing;
 
         public int hDC { get; set; }
         public IDisplayTransformation DisplayTransformation { get; } = new DisplayTransformationClass();
         public IEnvelope LastDrag { get; set; }
-        public event Action<IEnvelope, ISymbol> RectangleDrawn;
-        public event Action<IEnvelope> Invalidated;
 
         public IEnvelope ClipEnvelope => DisplayTransformation.VisibleBounds;
 
         public void StartDrawing(int hDC, short cacheID) => m_drawing = true;
-        public void SetSymbol(ISymbol sym) => m_symbol = sym;
+        public void SetSymbol(ISymbol sym) { }
 
         public void DrawRectangle(IEnvelope rectangle)
         {
             if (!m_drawing) throw new InvalidOperationException("DrawRectangle outside StartDrawing/FinishDrawing.");
-            RectangleDrawn?.Invoke(rectangle, m_symbol);
         }
 
         public void FinishDrawing() => m_drawing = false;
-        public void Invalidate(IEnvelope rect, bool erase, short cacheIndex) => Invalidated?.Invoke(rect);
+        public void Invalidate(IEnvelope rect, bool erase, short cacheIndex) { }
     }
 
     /// <summary>Screen (device pixels, y down) to map: the visible bounds fit the device frame at one scale, centred.</summary>
