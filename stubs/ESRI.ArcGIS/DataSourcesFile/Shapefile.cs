@@ -32,16 +32,7 @@ namespace ESRI.ArcGIS.DataSourcesFile
 
         public IWorkspace Open(IPropertySet ConnectionProperties, int hWnd) { return OpenFromFile((string)ConnectionProperties.GetProperty("DATABASE"), hWnd); }
 
-        public IWorkspace OpenFromFile(string fileName, int hWnd)
-        {
-            string path = Path.GetFullPath(fileName).TrimEnd(Path.DirectorySeparatorChar);
-            if (!Directory.Exists(path))
-                throw new COMException("Not a folder: " + fileName);
-            ShapefileWorkspace workspace;
-            if (!s_open.TryGetValue(path, out workspace))
-                s_open[path] = workspace = new ShapefileWorkspace(path);
-            return workspace;
-        }
+        public IWorkspace OpenFromFile(string fileName, int hWnd) { return MemoryWorkspace.OpenFolder(s_open, fileName, "Not a folder: ", path => new ShapefileWorkspace(path)); }
     }
 
     internal partial class ShapefileWorkspace : MemoryWorkspace

@@ -26,16 +26,7 @@ namespace ESRI.ArcGIS.DataSourcesGDB
 
         public IWorkspace Open(IPropertySet ConnectionProperties, int hWnd) { return OpenFromFile((string)ConnectionProperties.GetProperty("DATABASE"), hWnd); }
 
-        public IWorkspace OpenFromFile(string fileName, int hWnd)
-        {
-            string path = Path.GetFullPath(fileName).TrimEnd(Path.DirectorySeparatorChar);
-            if (!Directory.Exists(path))
-                throw new COMException("No file geodatabase at " + fileName);
-            FileGDBWorkspace workspace;
-            if (!s_open.TryGetValue(path, out workspace))
-                s_open[path] = workspace = new FileGDBWorkspace(path);
-            return workspace;
-        }
+        public IWorkspace OpenFromFile(string fileName, int hWnd) { return MemoryWorkspace.OpenFolder(s_open, fileName, "No file geodatabase at ", path => new FileGDBWorkspace(path)); }
     }
 
     internal partial class FileGDBWorkspace : MemoryWorkspace

@@ -2,6 +2,7 @@
 // selection sets and names, held in memory. Workspace kinds (shapefile folder, file geodatabase) derive from these.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -25,6 +26,18 @@ namespace ESRI.ArcGIS.Geodatabase
         internal event Action<IObject, bool, bool> Edited;
 
         internal MemoryWorkspace(string path) { PathName = path; }
+
+        /// <summary>The workspace of the folder fileName, made by create on its first opening and kept in open for the run of the program.</summary>
+        internal static T OpenFolder<T>(Dictionary<string, T> open, string fileName, string notFound, Func<string, T> create)
+        {
+            string path = Path.GetFullPath(fileName).TrimEnd(Path.DirectorySeparatorChar);
+            if (!Directory.Exists(path))
+                throw new COMException(notFound + fileName);
+            T workspace;
+            if (!open.TryGetValue(path, out workspace))
+                open[path] = workspace = create(path);
+            return workspace;
+        }
 
         public string PathName { get; private set; }
         internal virtual string DataSourceType { get { return "File Geodatabase Feature Class"; } }
