@@ -64,7 +64,6 @@ namespace ESRI.ArcGIS.Carto
         public string OIDFieldName { get { return _class.OIDFieldName; } }
         public int FindField(string Name) { return _class.FindField(Name); }
         public void AddField(IField Field) { _class.AddField(Field); }
-        public void DeleteField(IField Field) { _class.DeleteField(Field); }
         public IRow CreateRow() { return _class.CreateRow(); }
         public IRow GetRow(int OID) { return _class.GetRow(OID); }
         public int RowCount(IQueryFilter QueryFilter) { return _class.RowCount(QueryFilter); }

@@ -118,7 +118,6 @@ namespace ESRI.ArcGIS.Geodatabase
         string OIDFieldName { get; }
         int FindField(string Name);
         void AddField(IField Field);
-        void DeleteField(IField Field);
     }
     public partial interface IObjectClass : IClass
     {

@@ -197,17 +197,6 @@ namespace ESRI.ArcGIS.Geodatabase
             Owner.Changed(this, null, false, false);
         }
 
-        public void DeleteField(IField Field)
-        {
-            int index = FindField(Field.Name);
-            if (index < 0 || Field.Type == esriFieldType.esriFieldTypeOID || index == ShapeIndex)
-                throw new COMException("The field cannot be deleted: " + Field.Name);
-            FieldSet.List.RemoveAt(index);
-            foreach (int oid in Rows.Keys.ToList())
-                Rows[oid] = Rows[oid].Where((v, i) => i != index).ToArray();
-            Owner.Changed(this, null, false, false);
-        }
-
         /// <summary>A new feature with the next object id; it joins the class when stored.</summary>
         public IFeature CreateFeature()
         {
