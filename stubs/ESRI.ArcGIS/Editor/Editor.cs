@@ -25,7 +25,6 @@ namespace ESRI.ArcGIS.Editor
     public delegate void IEditEvents_OnDeleteFeatureEventHandler(IObject obj);
     public delegate void IEditEvents_OnStopEditingEventHandler(bool save);
     public delegate void IEditEvents_OnCurrentTaskChangedEventHandler();
-    public delegate void IEditEvents2_BeforeStopEditingEventHandler(bool save);
 
     public partial interface IEditEvents_Event
     {
@@ -36,11 +35,7 @@ namespace ESRI.ArcGIS.Editor
         event IEditEvents_OnCurrentTaskChangedEventHandler OnCurrentTaskChanged;
     }
 
-    public partial interface IEditEvents2_Event
-    {
-        event IEditEvents2_BeforeStopEditingEventHandler BeforeStopEditing;
-    }
-
+    public partial interface IEditEvents2_Event { }
     public partial interface IEditEvents3_Event { }
     public partial interface IEditEvents4_Event { }
 
@@ -60,7 +55,6 @@ namespace ESRI.ArcGIS.Editor
         public event IEditEvents_OnDeleteFeatureEventHandler OnDeleteFeature;
         public event IEditEvents_OnStopEditingEventHandler OnStopEditing;
         public event IEditEvents_OnCurrentTaskChangedEventHandler OnCurrentTaskChanged;
-        public event IEditEvents2_BeforeStopEditingEventHandler BeforeStopEditing;
 
         public string Name { get { return "ESRI Object Editor"; } }
         public IWorkspace EditWorkspace { get; private set; }
@@ -89,8 +83,6 @@ namespace ESRI.ArcGIS.Editor
         {
             if (EditWorkspace == null)
                 return;
-            if (BeforeStopEditing != null)
-                BeforeStopEditing(saveChanges);
             ((IWorkspaceEdit)EditWorkspace).StopEditing(saveChanges);
             ((MemoryWorkspace)EditWorkspace).Edited -= Edited;
             EditWorkspace = null;
