@@ -46,8 +46,9 @@ namespace ESRI.ArcGIS.Carto
             IGeoDataset data = Layer as IGeoDataset;
             if (data != null && SpatialReference == null)
                 SpatialReference = data.SpatialReference;
-            if (data != null && Extent.IsEmpty && !data.Extent.IsEmpty)
-                Extent = data.Extent;
+            IEnvelope extent = data != null && Extent.IsEmpty ? data.Extent : null;
+            if (extent != null && !extent.IsEmpty)
+                Extent = extent;
             if (ItemAdded != null)
                 ItemAdded(Layer);
         }
