@@ -27,7 +27,6 @@ namespace ESRI.ArcGIS.Display
         IEnvelope VisibleBounds { get; set; }
         tagRECT DeviceFrame { get; set; }
         IPoint ToMapPoint(int x, int y);
-        void FromMapPoint(IPoint mapPoint, out int x, out int y);
     }
 
     public partial interface IRubberBand
@@ -41,33 +40,28 @@ namespace ESRI.ArcGIS.Display
 
     /// <summary>
     /// The map window's display. The host program sets hDC, the transformation's device frame and visible bounds,
-    /// and LastDrag (the rectangle the user dragged, in map coordinates, or null after a click without a drag);
-    /// it listens to RectangleDrawn and Invalidated to paint.
+    /// and LastDrag (the rectangle the user dragged, in map coordinates, or null after a click without a drag).
     /// </summary>
     public partial class ScreenDisplay : IScreenDisplay
     {
-        private ISymbol m_symbol;
         private bool m_drawing;
 
         public int hDC { get; set; }
         public IDisplayTransformation DisplayTransformation { get; } = new DisplayTransformationClass();
         public IEnvelope LastDrag { get; set; }
-        public event Action<IEnvelope, ISymbol> RectangleDrawn;
-        public event Action<IEnvelope> Invalidated;
 
         public IEnvelope ClipEnvelope => DisplayTransformation.VisibleBounds;
 
         public void StartDrawing(int hDC, short cacheID) => m_drawing = true;
-        public void SetSymbol(ISymbol sym) => m_symbol = sym;
+        public void SetSymbol(ISymbol sym) { }
 
         public void DrawRectangle(IEnvelope rectangle)
         {
             if (!m_drawing) throw new InvalidOperationException("DrawRectangle outside StartDrawing/FinishDrawing.");
-            RectangleDrawn?.Invoke(rectangle, m_symbol);
         }
 
         public void FinishDrawing() => m_drawing = false;
-        public void Invalidate(IEnvelope rect, bool erase, short cacheIndex) => Invalidated?.Invoke(rect);
+        public void Invalidate(IEnvelope rect, bool erase, short cacheIndex) { }
     }
 
     /// <summary>Screen (device pixels, y down) to map: the visible bounds fit the device frame at one scale, centred.</summary>
@@ -85,12 +79,6 @@ namespace ESRI.ArcGIS.Display
             p.PutCoords((VisibleBounds.XMin + VisibleBounds.XMax) / 2 + (x - (DeviceFrame.left + DeviceFrame.right) / 2.0) * Resolution,
                 (VisibleBounds.YMin + VisibleBounds.YMax) / 2 - (y - (DeviceFrame.top + DeviceFrame.bottom) / 2.0) * Resolution);
             return p;
-        }
-
-        public void FromMapPoint(IPoint mapPoint, out int x, out int y)
-        {
-            x = (int)Math.Round((DeviceFrame.left + DeviceFrame.right) / 2.0 + (mapPoint.X - (VisibleBounds.XMin + VisibleBounds.XMax) / 2) / Resolution);
-            y = (int)Math.Round((DeviceFrame.top + DeviceFrame.bottom) / 2.0 - (mapPoint.Y - (VisibleBounds.YMin + VisibleBounds.YMax) / 2) / Resolution);
         }
     }
 

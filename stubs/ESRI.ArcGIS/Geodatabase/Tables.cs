@@ -2,6 +2,7 @@
 // selection sets and names, held in memory. Workspace kinds (shapefile folder, file geodatabase) derive from these.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -25,6 +26,18 @@ namespace ESRI.ArcGIS.Geodatabase
         internal event Action<IObject, bool, bool> Edited;
 
         internal MemoryWorkspace(string path) { PathName = path; }
+
+        /// <summary>The workspace of the folder fileName, made by create on its first opening and kept in open for the run of the program.</summary>
+        internal static T OpenFolder<T>(Dictionary<string, T> open, string fileName, string notFound, Func<string, T> create)
+        {
+            string path = Path.GetFullPath(fileName).TrimEnd(Path.DirectorySeparatorChar);
+            if (!Directory.Exists(path))
+                throw new COMException(notFound + fileName);
+            T workspace;
+            if (!open.TryGetValue(path, out workspace))
+                open[path] = workspace = create(path);
+            return workspace;
+        }
 
         public string PathName { get; private set; }
         internal virtual string DataSourceType { get { return "File Geodatabase Feature Class"; } }
@@ -181,17 +194,6 @@ namespace ESRI.ArcGIS.Geodatabase
             object value = ((FieldClass)Field).DefaultValue ?? DBNull.Value;
             foreach (int oid in Rows.Keys.ToList())
                 Rows[oid] = Rows[oid].Concat(new[] { value }).ToArray();
-            Owner.Changed(this, null, false, false);
-        }
-
-        public void DeleteField(IField Field)
-        {
-            int index = FindField(Field.Name);
-            if (index < 0 || Field.Type == esriFieldType.esriFieldTypeOID || index == ShapeIndex)
-                throw new COMException("The field cannot be deleted: " + Field.Name);
-            FieldSet.List.RemoveAt(index);
-            foreach (int oid in Rows.Keys.ToList())
-                Rows[oid] = Rows[oid].Where((v, i) => i != index).ToArray();
             Owner.Changed(this, null, false, false);
         }
 
