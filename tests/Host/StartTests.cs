@@ -1,8 +1,12 @@
 using System;
-using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using System.Xml;
-using ESRI.ArcGIS.Desktop.AddIns;
 using Host;
+using JobTests;
+using OmapStandIn;
 using Xunit;
 
 namespace HostTests
@@ -10,28 +14,29 @@ namespace HostTests
     public class StartTests
     {
         [Fact]
-        public void The_host_creates_every_item_of_the_manifest_and_each_is_enabled()
+        public void The_host_shows_the_manifests_toolbar_and_the_addin_puts_its_button_into_Omap()
         {
-            HostSession session = HostSession.Open(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample"));
-            try
+            OmapProgram.ButtonTip = null;
+            using (HostForm form = new HostForm(Job.Sample()))
             {
-                Assert.Equal(3, session.Map.LayerCount);
-                XmlDocument manifest = new XmlDocument();
-                manifest.Load(HostSession.ManifestPath);
-                XmlNodeList items = manifest.SelectNodes("//Button|//Tool|//MultiItem|//Extension");
-                Assert.Equal(items.Count, session.AddIns.Items.Count);
-                foreach (XmlElement node in items)
+                try
                 {
-                    AddInItem item = session.AddIns.Items[node.GetAttribute("id")];
-                    if (item is AddInButton)
-                        Assert.True(((AddInButton)item).Enabled, item.Id);
-                    if (item is AddInTool)
-                        Assert.True(((AddInTool)item).Enabled, item.Id);
+                    XmlDocument manifest = new XmlDocument();
+                    manifest.Load(HostSession.ManifestPath);
+                    string[] captions = manifest.SelectNodes("//Toolbar/Item").Cast<XmlElement>()
+                        .Select(i => ((XmlElement)manifest.SelectSingleNode("//Commands/*[@id='" + i.GetAttribute("refID") + "']")).GetAttribute("caption")).ToArray();
+                    ToolStrip toolbar = form.Controls.OfType<ToolStrip>().Single(t => !(t is StatusStrip));
+                    Assert.Equal(6, captions.Length);
+                    Assert.Equal(captions, toolbar.Items.Cast<ToolStripItem>().Select(i => i.Text));
+
+                    for (DateTime end = DateTime.Now.AddSeconds(10); OmapProgram.ButtonTip == null && DateTime.Now < end; Thread.Sleep(20))
+                        Application.DoEvents();
+                    Assert.Equal("发送所选对象到ArcMap", OmapProgram.ButtonTip);
                 }
-            }
-            finally
-            {
-                session.AddIns.Dispose();
+                finally
+                {
+                    ((HostSession)typeof(HostForm).GetField("_session", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).AddIns.Dispose();
+                }
             }
         }
     }

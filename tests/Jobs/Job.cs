@@ -17,21 +17,52 @@ namespace JobTests
     /// </summary>
     static class Job
     {
-        /// <summary>Runs the test on a started host; the add-in's items are disposed after it</summary>
+        /// <summary>The answerers of the running test that have not answered yet</summary>
+        static readonly List<Timer> pending = new List<Timer>();
+
+        /// <summary>
+        /// Runs the test on a started host; the add-in's items are disposed after it, with the answerers it left.
+        /// A modal dialog left open for five seconds is closed and fails the test.
+        /// </summary>
         public static void Run(Action<HostSession> test)
         {
-            HostSession session = Start();
+            HostSession session = HostSession.Open(Sample());
+            string unanswered = null;
+            Form open = null;
+            DateTime since = DateTime.Now;
+            Timer watch = new Timer { Interval = 100 };
+            watch.Tick += (s, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                if (form != open)
+                {
+                    open = form;
+                    since = DateTime.Now;
+                }
+                else if (form != null && DateTime.Now - since > TimeSpan.FromSeconds(5))
+                {
+                    unanswered = unanswered ?? form.GetType().Name + " \"" + form.Text + "\"";
+                    form.DialogResult = DialogResult.Cancel;
+                }
+            };
+            watch.Start();
             try
             {
                 test(session);
             }
             finally
             {
+                watch.Dispose();
+                pending.ForEach(t => t.Dispose());
+                pending.Clear();
                 session.AddIns.Dispose();
+                if (unanswered != null)
+                    throw new Xunit.Sdk.XunitException("No answer to the dialog " + unanswered);
             }
         }
 
-        static HostSession Start()
+        /// <summary>A fresh copy of the host's sample folder, with the add-in's per-process state reset</summary>
+        public static string Sample()
         {
             string folder = Path.Combine(Path.GetTempPath(), "VelveNixJob" + Guid.NewGuid().ToString("N").Substring(0, 8), "sample");
             Directory.CreateDirectory(folder);
@@ -41,7 +72,7 @@ namespace JobTests
             Type.GetType("VelveNix.ArcMap, VelveNix").GetField("s_app", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             // The 002 library tests put their own handlers on the one Omap connection; the add-in's are put back.
             Type.GetType("VelveNix.OmapOperation, VelveNix").TypeInitializer.Invoke(null, null);
-            return HostSession.Open(folder);
+            return folder;
         }
 
         /// <summary>Gives the Omap stand-in a system projection: latitude/longitude, or the sample's GK CM 117E.</summary>
@@ -88,12 +119,13 @@ namespace JobTests
         static void When(Func<Form, bool> match, Action<Form> act)
         {
             Timer timer = new Timer { Interval = 50 };
+            pending.Add(timer);
             timer.Tick += (s, e) =>
             {
                 Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal && match(f));
                 if (form == null)
                     return;
-                timer.Stop();
+                pending.Remove(timer);
                 timer.Dispose();
                 act(form);
             };

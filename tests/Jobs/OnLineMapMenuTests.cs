@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Desktop.AddIns;
 using ESRI.ArcGIS.Geometry;
@@ -13,6 +14,7 @@ using VelveNix.Map;
 using VelveNix.Toolbar;
 using VelveNix.Utils;
 using Xunit;
+using Button = System.Windows.Forms.Button;
 
 namespace JobTests
 {
@@ -34,6 +36,7 @@ namespace JobTests
                 OnLineMapMenu.pOmapLayer = null;
                 OmapMapLayer._omapHelper = null;
                 MaplayerDef.googlePixleY = null;
+                MaplayerDef.dOffsetX = MaplayerDef.dOffsetY = 0;
                 foreach (string name in new[] { "_activeView", "_layerSpatialReference" })
                     typeof(OmapTileHelper).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                 if (Directory.Exists(Cache))
@@ -112,6 +115,44 @@ namespace JobTests
                 Menu(session).Click(0);
                 Assert.Equal(3, session.Map.LayerCount);
                 Assert.Null(OnLineMapMenu.pOmapLayer);
+            });
+        }
+
+        /// <summary>The upper-left corner each tile's world file gives (its lines 5 and 6), by tile</summary>
+        static Dictionary<string, double[]> Corners(HostSession session)
+        {
+            return Tiles(session, 16).ToDictionary(t => t, t => File.ReadLines(Path.ChangeExtension(t, ".pgw")).Skip(4).Select(double.Parse).ToArray());
+        }
+
+        [Fact]
+        public void An_offset_set_in_the_settings_moves_the_shown_tiles_by_it()
+        {
+            Run(session =>
+            {
+                ChooseStreetMap(session);
+                Dictionary<string, double[]> before = Corners(session);
+                Job.Answer<DlgSetting>(d =>
+                {
+                    Job.Answer<DlgSetMapOffset>(o =>
+                    {
+                        ((NumericUpDown)o.Controls["numOffsetX"]).Value = 12.5m;
+                        ((NumericUpDown)o.Controls["numOffsetY"]).Value = -30m;
+                        ((Button)o.Controls["btnOK"]).PerformClick();
+                    });
+                    ((Button)d.Controls["btn_SetMapOffset"]).PerformClick();
+                    d.Close();
+                });
+                ((AddInButton)session.AddIns.Items["Welbebex_VelveNix_Setting"]).Click();
+                // The host draws the view again once the dialogs are closed.
+                session.ActiveView.Refresh();
+
+                Dictionary<string, double[]> after = Corners(session);
+                Assert.Equal(49, after.Count);
+                foreach (KeyValuePair<string, double[]> tile in before)
+                {
+                    Assert.Equal(tile.Value[0] + 12.5, after[tile.Key][0], 6);
+                    Assert.Equal(tile.Value[1] - 30, after[tile.Key][1], 6);
+                }
             });
         }
 
