@@ -116,7 +116,11 @@ namespace Host
                 }
             }
             else
+            {
                 ((AddInButton)_commands[command]).Click();
+                // The view is drawn again once the command (and any dialog it opened) is done, as a repaint would.
+                _session.ActiveView.Refresh();
+            }
         }
 
         private static void FillMenu(ToolStripDropDownButton menu, AddInMultiItem multiItem)
