@@ -1,6 +1,5 @@
 // Stand-in for the host's object library: ESRI.ArcGIS.ADF (ComReleaser) and the ADF namespaces the add-in imports
-// (ADF.BaseClasses, ADF.CATIDs, ADF.COMSupport) and ESRI.ArcGIS.Desktop, from which it names no type; one type each makes
-// the namespace exist.
+// (ADF.BaseClasses, ADF.CATIDs, ADF.COMSupport), from which it names no type; one type each makes the namespace exist.
 using System.Runtime.InteropServices;
 
 namespace ESRI.ArcGIS.ADF
@@ -18,4 +17,3 @@ namespace ESRI.ArcGIS.ADF
 namespace ESRI.ArcGIS.ADF.BaseClasses { internal static partial class NamespacePlaceholder { } }
 namespace ESRI.ArcGIS.ADF.CATIDs { internal static partial class NamespacePlaceholder { } }
 namespace ESRI.ArcGIS.ADF.COMSupport { internal static partial class NamespacePlaceholder { } }
-namespace ESRI.ArcGIS.Desktop { internal static partial class NamespacePlaceholder { } }
