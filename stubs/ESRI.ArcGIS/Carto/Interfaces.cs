@@ -62,10 +62,6 @@ namespace ESRI.ArcGIS.Carto
     {
         rstResamplingTypes ResamplingType { get; set; }
     }
-    public partial interface IRasterStretch
-    {
-        esriRasterStretchTypesEnum StretchType { get; set; }
-    }
     public partial interface IRasterLayer : ILayer
     {
         void CreateFromFilePath(string path);

@@ -111,7 +111,7 @@ namespace ESRI.ArcGIS.Carto
         public void Draw(esriDrawPhase drawPhase, IDisplay Display, ITrackCancel trackCancel) { }
     }
 
-    public partial class RasterRGBRendererClass : IRasterRenderer, IRasterStretch
+    public partial class RasterRGBRendererClass : IRasterRenderer
     {
         public rstResamplingTypes ResamplingType { get; set; }
         public esriRasterStretchTypesEnum StretchType { get; set; }
