@@ -141,7 +141,6 @@ namespace ESRI.ArcGIS.Carto
 
     public partial interface IActiveView
     {
-        IMap FocusMap { get; }
         IEnvelope Extent { get; set; }
         IEnvelope FullExtent { get; set; }
         IScreenDisplay ScreenDisplay { get; }

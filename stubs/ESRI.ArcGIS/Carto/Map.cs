@@ -32,7 +32,6 @@ namespace ESRI.ArcGIS.Carto
         public ISpatialReference SpatialReference { get; set; }
         public int LayerCount { get { return _layers.Count; } }
         public ILayer get_Layer(int Index) { return _layers[Index]; }
-        public IMap FocusMap { get { return this; } }
         public IScreenDisplay ScreenDisplay { get { return _display; } }
         public tagRECT ExportFrame { get { return _display.DisplayTransformation.DeviceFrame; } }
 
