@@ -29,11 +29,6 @@ namespace ESRI.ArcGIS.Display
         IPoint ToMapPoint(int x, int y);
     }
 
-    public partial interface IRubberBand
-    {
-        IGeometry TrackNew(IScreenDisplay screenDisplay, ISymbol symbol);
-    }
-
     public partial interface IDisplayFilter { }
     public partial interface ITransparencyDisplayFilter : IDisplayFilter { }
     public partial interface IDisplayAdmin2 { }
@@ -83,7 +78,7 @@ namespace ESRI.ArcGIS.Display
     }
 
     /// <summary>Rectangle rubber band: the envelope of the display's last drag (empty when there was none).</summary>
-    public partial class RubberEnvelopeClass : IRubberBand
+    public partial class RubberEnvelopeClass
     {
         public IGeometry TrackNew(IScreenDisplay screenDisplay, ISymbol symbol)
         {
@@ -99,7 +94,7 @@ namespace ESRI.ArcGIS.Display
     }
 
     /// <summary>Rectangle rubber band giving a polygon: a clockwise ring around the display's last drag.</summary>
-    public partial class RubberRectangularPolygon : IRubberBand
+    public partial class RubberRectangularPolygon
     {
         public IGeometry TrackNew(IScreenDisplay screenDisplay, ISymbol symbol)
         {
