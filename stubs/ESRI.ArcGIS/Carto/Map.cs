@@ -205,6 +205,5 @@ namespace ESRI.ArcGIS.Carto
         internal MapSelection(List<IFeature> features) { _features = features; }
 
         public IFeature Next() { return _next < _features.Count ? _features[_next++] : null; }
-        public void Reset() { _next = 0; }
     }
 }

@@ -98,12 +98,10 @@ namespace ESRI.ArcGIS.Geodatabase
     public partial interface IEnumFeature
     {
         IFeature Next();
-        void Reset();
     }
     public partial interface IEnumIDs
     {
         int Next();
-        void Reset();
     }
     public partial interface ISelectionSet
     {

@@ -358,7 +358,6 @@ namespace ESRI.ArcGIS.Geodatabase
 
         /// <summary>The next id, or -1 after the last.</summary>
         public int Next() { return _next < Ids.Count ? Ids[_next++] : -1; }
-        public void Reset() { _next = 0; }
     }
 
     public partial class WorkspaceNameClass : IWorkspaceName, IName
