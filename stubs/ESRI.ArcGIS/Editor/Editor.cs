@@ -1,7 +1,5 @@
-// Stand-in for the host's object library: ESRI.ArcGIS.Editor editor extension ("ESRI Object Editor"). It edits one
-// workspace at a time and raises the edit events for the features stored or deleted in it, for stopping and for a new
-// current task.
-using System;
+// Stand-in for the host's object library: ESRI.ArcGIS.Editor editor extension ("ESRI Object Editor"). It raises the
+// event for a new current task; nothing starts an edit session through it, so the other edit events are never raised.
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geodatabase;
 
@@ -15,9 +13,6 @@ namespace ESRI.ArcGIS.Editor
     public partial interface IEditor
     {
         IEditTask CurrentTask { get; set; }
-        IWorkspace EditWorkspace { get; }
-        void StartEditing(IWorkspace workspace);
-        void StopEditing(bool saveChanges);
     }
 
     public delegate void IEditEvents_OnCreateFeatureEventHandler(IObject obj);
@@ -57,7 +52,6 @@ namespace ESRI.ArcGIS.Editor
         public event IEditEvents_OnCurrentTaskChangedEventHandler OnCurrentTaskChanged;
 
         public string Name { get { return "ESRI Object Editor"; } }
-        public IWorkspace EditWorkspace { get; private set; }
 
         public IEditTask CurrentTask
         {
@@ -68,33 +62,6 @@ namespace ESRI.ArcGIS.Editor
                 if (OnCurrentTaskChanged != null)
                     OnCurrentTaskChanged();
             }
-        }
-
-        public void StartEditing(IWorkspace workspace)
-        {
-            if (EditWorkspace != null)
-                throw new InvalidOperationException("The editor is already editing.");
-            ((IWorkspaceEdit)workspace).StartEditing(true);
-            ((MemoryWorkspace)workspace).Edited += Edited;
-            EditWorkspace = workspace;
-        }
-
-        public void StopEditing(bool saveChanges)
-        {
-            if (EditWorkspace == null)
-                return;
-            ((IWorkspaceEdit)EditWorkspace).StopEditing(saveChanges);
-            ((MemoryWorkspace)EditWorkspace).Edited -= Edited;
-            EditWorkspace = null;
-            if (OnStopEditing != null)
-                OnStopEditing(saveChanges);
-        }
-
-        private void Edited(IObject row, bool created, bool deleted)
-        {
-            Delegate handler = row == null ? null : created ? (Delegate)OnCreateFeature : deleted ? (Delegate)OnDeleteFeature : OnChangeFeature;
-            if (handler != null)
-                handler.DynamicInvoke(row);
         }
     }
 }

@@ -22,9 +22,6 @@ namespace ESRI.ArcGIS.Geodatabase
         private readonly HashSet<MemoryFeatureClass> _changed = new HashSet<MemoryFeatureClass>();
         private bool _operation;
 
-        /// <summary>A feature stored (created or changed) or deleted; the editor listens.</summary>
-        internal event Action<IObject, bool, bool> Edited;
-
         internal MemoryWorkspace(string path) { PathName = path; }
 
         /// <summary>The workspace of the folder fileName, made by create on its first opening and kept in open for the run of the program.</summary>
@@ -115,14 +112,12 @@ namespace ESRI.ArcGIS.Geodatabase
         /// <summary>Writes a class to its data source; the in-memory geodatabase has none.</summary>
         internal virtual void SaveClass(MemoryFeatureClass cls) { }
 
-        internal void Changed(MemoryFeatureClass cls, IObject row, bool created, bool deleted)
+        internal void Changed(MemoryFeatureClass cls)
         {
             if (Editing)
                 _changed.Add(cls);
             else
                 SaveClass(cls);
-            if (Edited != null)
-                Edited(row, created, deleted);
         }
 
         public string Name { get { return System.IO.Path.GetFileName(PathName.TrimEnd('/', '\\')); } }
@@ -194,7 +189,7 @@ namespace ESRI.ArcGIS.Geodatabase
             object value = ((FieldClass)Field).DefaultValue ?? DBNull.Value;
             foreach (int oid in Rows.Keys.ToList())
                 Rows[oid] = Rows[oid].Concat(new[] { value }).ToArray();
-            Owner.Changed(this, null, false, false);
+            Owner.Changed(this);
         }
 
         /// <summary>A new feature with the next object id; it joins the class when stored.</summary>
@@ -225,13 +220,13 @@ namespace ESRI.ArcGIS.Geodatabase
             if (created)
                 _nextOid = Math.Max(_nextOid, row.OID + 1);
             Rows[row.OID] = (object[])row.Values.Clone();
-            Owner.Changed(this, row, created, false);
+            Owner.Changed(this);
         }
 
         internal void Delete(MemoryRow row)
         {
             if (Rows.Remove(row.OID))
-                Owner.Changed(this, row, false, true);
+                Owner.Changed(this);
         }
 
         /// <summary>Adds a row read from the data source.</summary>
