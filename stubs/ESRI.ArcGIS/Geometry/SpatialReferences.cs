@@ -54,7 +54,6 @@ namespace ESRI.ArcGIS.Geometry
 
     public partial interface ISpheroid
     {
-        string Name { get; }
         double SemiMajorAxis { get; }
         double SemiMinorAxis { get; }
         double Flattening { get; }
@@ -69,7 +68,7 @@ namespace ESRI.ArcGIS.Geometry
         double Value { get; set; }
     }
 
-    public partial interface IUnit { string Name { get; } int FactoryCode { get; } }
+    public partial interface IUnit { string Name { get; } }
     public partial interface ILinearUnit : IUnit { double MetersPerUnit { get; } }
 
     public partial interface ISpatialReferenceFactory
@@ -111,7 +110,7 @@ namespace ESRI.ArcGIS.Geometry
             var projection = new ProjectionClass(p.Projection.ClassName,
                 Enumerable.Range(0, p.Projection.NumParameters).Select(i => p.Projection.GetParameter(i).Name));
             pcs.Define(p.Name, p.Alias, p.Abbreviation, p.Remarks, "", FromProjNet(p.GeographicCoordinateSystem),
-                new LinearUnitClass(p.LinearUnit.Name, p.LinearUnit.MetersPerUnit, Code(p.LinearUnit)), projection,
+                new LinearUnitClass(p.LinearUnit.Name, p.LinearUnit.MetersPerUnit), projection,
                 Enumerable.Range(0, p.Projection.NumParameters)
                     .Select(i => (IParameter)new ParameterClass(p.Projection.GetParameter(i).Name, p.Projection.GetParameter(i).Value)).ToArray());
             pcs.FactoryCode = Code(p);
@@ -258,9 +257,8 @@ namespace ESRI.ArcGIS.Geometry
 
     internal partial class LinearUnitClass : ILinearUnit
     {
-        public LinearUnitClass(string name, double metersPerUnit, int factoryCode) { Name = name; MetersPerUnit = metersPerUnit; FactoryCode = factoryCode; }
+        public LinearUnitClass(string name, double metersPerUnit) { Name = name; MetersPerUnit = metersPerUnit; }
         public string Name { get; }
-        public int FactoryCode { get; }
         public double MetersPerUnit { get; }
     }
 
@@ -284,7 +282,7 @@ namespace ESRI.ArcGIS.Geometry
 
         public IUnit CreateUnit(int unitType)
         {
-            if (unitType == (int)esriSRUnitType.esriSRUnit_Meter) return new LinearUnitClass("Meter", 1, unitType);
+            if (unitType == (int)esriSRUnitType.esriSRUnit_Meter) return new LinearUnitClass("Meter", 1);
             throw new ArgumentException("Unknown unit code " + unitType, nameof(unitType));
         }
 
