@@ -63,7 +63,7 @@ namespace ESRI.ArcGIS.Geometry
     }
 
     /// <summary>A path: a chain of segments; a path built from points alone holds line segments between them.</summary>
-    public partial class PathClass : GeometryBase, IPath, ISegmentCollection, IPointCollection, IPointCollection4
+    public partial class PathClass : GeometryBase, ISegmentCollection, IPointCollection, IPointCollection4
     {
         internal readonly List<SegmentBase> Segs = new List<SegmentBase>();
         private PointClass m_start; // the only vertex while the path has no segment

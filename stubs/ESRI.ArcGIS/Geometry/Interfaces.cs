@@ -85,8 +85,7 @@ namespace ESRI.ArcGIS.Geometry
         void PutCoords(ref IPoint[] controlPoints);
     }
 
-    public partial interface IPath : IGeometry { }
-    public partial interface IRing : IPath { }
+    public partial interface IRing : IGeometry { }
     public partial interface IPolyline : IGeometry { }
     public partial interface IPolygon : IGeometry { }
 
