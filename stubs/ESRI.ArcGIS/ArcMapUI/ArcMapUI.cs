@@ -75,7 +75,7 @@ namespace ESRI.ArcGIS.ArcMapUI
         public IDocument Document { get; private set; }
         public IStatusBar StatusBar { get; } = new StatusBarClass();
         public ICommandItem CurrentTool { get; set; }
-        public int hWnd { get; set; }
+        public int hWnd { get; }
 
         /// <summary>The extension of that name ("ESRI Object Editor" is the editor), or null.</summary>
         public IExtension FindExtensionByName(string extensionName) { return _extensions.FirstOrDefault(e => e.Name == extensionName); }

@@ -45,7 +45,7 @@ namespace ESRI.ArcGIS.Carto
     {
         IFeatureClass FeatureClass { get; set; }
         string DataSourceType { get; }
-        bool Selectable { get; set; }
+        bool Selectable { get; }
         IFeatureCursor Search(IQueryFilter QueryFilter, bool Recycling);
     }
     public partial interface IGeoFeatureLayer : IFeatureLayer
@@ -85,7 +85,7 @@ namespace ESRI.ArcGIS.Carto
     public partial interface ISimpleRenderer
     {
         ISymbol Symbol { get; set; }
-        string Description { get; set; }
+        string Description { get; }
     }
     public partial interface IUniqueValueRenderer
     {
@@ -142,7 +142,7 @@ namespace ESRI.ArcGIS.Carto
     public partial interface IActiveView
     {
         IEnvelope Extent { get; set; }
-        IEnvelope FullExtent { get; set; }
+        IEnvelope FullExtent { get; }
         IScreenDisplay ScreenDisplay { get; }
         tagRECT ExportFrame { get; }
         void Refresh();

@@ -23,7 +23,7 @@ namespace ESRI.ArcGIS.Carto
         public string Name { get; set; }
         public bool Visible { get; set; } = true;
         public bool Valid { get { return _class != null; } }
-        public bool Selectable { get; set; } = true;
+        public bool Selectable { get { return true; } }
         public ISpatialReference SpatialReference { get { return _class.SpatialReference; } }
         public IEnvelope Extent { get { return _class.Extent; } }
         public IFeatureRenderer Renderer { get; set; }
@@ -120,7 +120,7 @@ namespace ESRI.ArcGIS.Carto
     public partial class SimpleRendererClass : ISimpleRenderer, IFeatureRenderer
     {
         public ISymbol Symbol { get; set; }
-        public string Description { get; set; }
+        public string Description { get; }
         public ISymbol get_SymbolByFeature(IFeature Feature) { return Symbol; }
     }
 

@@ -17,7 +17,6 @@ namespace ESRI.ArcGIS.Carto
         private readonly List<ILayer> _layers = new List<ILayer>();
         private readonly List<IElement> _elements = new List<IElement>();
         private readonly ScreenDisplay _display = new ScreenDisplay();
-        private IEnvelope _fullExtent;
 
         public MapClass()
         {
@@ -100,12 +99,12 @@ namespace ESRI.ArcGIS.Carto
 
         public void SelectFeature(ILayer Layer, IFeature Feature) { ((FeatureLayerClass)Layer).Selected.Add(Feature.OID); }
 
-        /// <summary>A new selection: the features of the selectable layers whose shape intersects the given one (the first only with justOne).</summary>
+        /// <summary>A new selection: the features of the feature layers whose shape intersects the given one (the first only with justOne).</summary>
         public void SelectByShape(IGeometry Shape, ISelectionEnvironment env, bool justOne)
         {
             ClearSelection();
             NetTopologySuite.Geometries.Geometry area = NtsGeometry.ToNts(Shape);
-            foreach (FeatureLayerClass layer in FeatureLayers(_layers).Where(l => l.Selectable))
+            foreach (FeatureLayerClass layer in FeatureLayers(_layers))
             {
                 IFeatureCursor cursor = layer.Search(null, false);
                 for (IFeature feature = cursor.NextFeature(); feature != null; feature = cursor.NextFeature())
@@ -131,12 +130,8 @@ namespace ESRI.ArcGIS.Carto
             }
         }
 
-        /// <summary>The extent set last, or else the box around all layers.</summary>
-        public IEnvelope FullExtent
-        {
-            get { return _fullExtent ?? Union(_layers, SpatialReference); }
-            set { _fullExtent = value; }
-        }
+        /// <summary>The box around all layers.</summary>
+        public IEnvelope FullExtent { get { return Union(_layers, SpatialReference); } }
 
         internal static IEnvelope Union(IEnumerable<ILayer> layers, ISpatialReference sr)
         {

@@ -34,14 +34,14 @@ namespace ESRI.ArcGIS.Display
     public partial interface IDisplayAdmin2 { }
 
     /// <summary>
-    /// The map window's display. The host program sets hDC, the transformation's device frame and visible bounds,
+    /// The map window's display. The host program sets the transformation's device frame and visible bounds,
     /// and LastDrag (the rectangle the user dragged, in map coordinates, or null after a click without a drag).
     /// </summary>
     public partial class ScreenDisplay : IScreenDisplay
     {
         private bool m_drawing;
 
-        public int hDC { get; set; }
+        public int hDC { get; }
         public IDisplayTransformation DisplayTransformation { get; } = new DisplayTransformationClass();
         public IEnvelope LastDrag { get; set; }
 

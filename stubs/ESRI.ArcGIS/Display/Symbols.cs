@@ -5,7 +5,7 @@ namespace ESRI.ArcGIS.Display
     public partial interface IColor
     {
         /// <summary>Red + Green * 256 + Blue * 65536.</summary>
-        int RGB { get; set; }
+        int RGB { get; }
         bool NullColor { get; set; }
         byte Transparency { get; set; }
     }
@@ -84,16 +84,7 @@ namespace ESRI.ArcGIS.Display
         public bool NullColor { get; set; }
         public byte Transparency { get; set; } = 255;
 
-        public int RGB
-        {
-            get => Red + Green * 256 + Blue * 65536;
-            set
-            {
-                Red = value & 0xff;
-                Green = (value >> 8) & 0xff;
-                Blue = (value >> 16) & 0xff;
-            }
-        }
+        public int RGB => Red + Green * 256 + Blue * 65536;
     }
 
     public partial class SimpleLineSymbolClass : ISimpleLineSymbol, ISymbol
