@@ -1,5 +1,5 @@
 // Stand-in for the host's object library: ESRI.ArcGIS.DataSourcesRaster raster properties and geometry processing;
-// a raster is its image file and the spatial reference given to it.
+// a raster holds the spatial reference given to it (its image file must exist).
 using System.IO;
 using System.Runtime.InteropServices;
 using ESRI.ArcGIS.Geodatabase;
@@ -23,10 +23,8 @@ namespace ESRI.ArcGIS.DataSourcesRaster
         {
             if (!File.Exists(path))
                 throw new COMException("Raster file not found: " + path);
-            Path = path;
         }
 
-        internal string Path { get; private set; }
         public ISpatialReference SpatialReference { get; set; }
     }
 

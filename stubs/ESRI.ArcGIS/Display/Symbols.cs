@@ -114,7 +114,7 @@ namespace ESRI.ArcGIS.Display
         public IColor OutlineColor { get; set; } = new RgbColorClass();
     }
 
-    /// <summary>Marker drawn from a picture file; the picture is loaded when the symbol is made from the file.</summary>
+    /// <summary>Marker drawn from a picture file; the stand-in does not load the picture.</summary>
     public partial class PictureMarkerSymbolClass : IPictureMarkerSymbol, ISymbol
     {
         public IColor Color { get; set; } = new RgbColorClass();
@@ -122,9 +122,8 @@ namespace ESRI.ArcGIS.Display
         public double XOffset { get; set; }
         public double YOffset { get; set; }
         public IColor BitmapTransparencyColor { get; set; }
-        internal System.Drawing.Image Picture;
 
-        public void CreateMarkerSymbolFromFile(esriIPictureType type, string filename) => Picture = System.Drawing.Image.FromFile(filename);
+        public void CreateMarkerSymbolFromFile(esriIPictureType type, string filename) { }
     }
 
     public partial class TextSymbolClass : ITextSymbol, ISymbol
