@@ -40,8 +40,7 @@ namespace ESRI.ArcGIS.ArcMapUI
     {
         private IStyleGallery _styleGallery;
 
-        public MxDocumentClass() : this(new MapClass()) { }
-        public MxDocumentClass(IMap map) { FocusMap = map; }
+        public MxDocumentClass() { FocusMap = new MapClass(); }
 
         public event IDocumentEvents_OnContextMenuEventHandler OnContextMenu;
 
@@ -69,8 +68,7 @@ namespace ESRI.ArcGIS.ArcMapUI
     {
         private readonly List<IExtension> _extensions = new List<IExtension> { new Editor.EditorClass() };
 
-        public MxApplicationClass() : this(new MxDocumentClass()) { }
-        public MxApplicationClass(MxDocumentClass document) { Document = document; }
+        public MxApplicationClass() { Document = new MxDocumentClass(); }
 
         public IDocument Document { get; private set; }
         public IStatusBar StatusBar { get; } = new StatusBarClass();
