@@ -7,5 +7,5 @@ namespace ESRI.ArcGIS.Display
     public enum esriScreenCache { esriNoScreenCache = -1 }
     public enum esriDrawPhase { esriDPGeography = 1, esriDPSelection = 4 }
     public enum esriIPictureType { esriIPictureBitmap = 1 }
-    public enum esriArrowMarkerStyle { esriAMSPlain = 0 }
+    public enum esriArrowMarkerStyle { }
 }
