@@ -124,7 +124,8 @@ namespace OmapStandIn
 
         /// <summary>
         /// Adds or updates the objects of an object buffer: an item's parent is the buffer item it names, else its
-        /// idParent, else idParent. Answers each item's new id with its idLayer/idGis; returns the count.
+        /// idParent, else idParent. Answers each item with its new id and the rest of its bytes (idLayer/idGis among
+        /// them) as given; returns the count.
         /// </summary>
         public static int omapApi_SetOmapSelObjectTree(byte* pBuf, uint idParent)
         {

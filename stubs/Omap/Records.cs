@@ -10,22 +10,21 @@ namespace OmapStandIn
     [StructLayout(LayoutKind.Explicit, Size = 528)]
     unsafe struct Prj
     {
-        [FieldOffset(4)] public fixed byte strPrjType[32]; [FieldOffset(36)] public fixed byte strPrjName[64];
+        [FieldOffset(4)] public fixed byte strPrjType[32];
         [FieldOffset(100)] public fixed byte strGeogcs[64]; [FieldOffset(164)] public fixed byte strDatum[32]; [FieldOffset(196)] public fixed byte strSpheroid[36];
         [FieldOffset(232)] public double dSemimajorAxis; [FieldOffset(240)] public double dSemiminorAxis; [FieldOffset(248)] public double dInverseFlattening;
         [FieldOffset(296)] public fixed byte strAngularUnit[32]; [FieldOffset(328)] public double dAngularUnit;
-        [FieldOffset(336)] public fixed byte strLinearUnit[32]; [FieldOffset(368)] public double dLinearUnit;
         [FieldOffset(408)] public double dFalseEasting; [FieldOffset(416)] public double dFalseNorthing; [FieldOffset(424)] public double dCentralMeridian;
         [FieldOffset(432)] public double dScaleFactor; [FieldOffset(440)] public double dLatitudeOfOrigin;
         [FieldOffset(520)] public int iPrjType; [FieldOffset(524)] public int iCoordType;
     }
     [StructLayout(LayoutKind.Explicit, Size = 488)] unsafe struct DefMap { [FieldOffset(0)] public int idMap; [FieldOffset(4)] public int iMinLevel; [FieldOffset(8)] public int iMaxLevel; [FieldOffset(12)] public int iCoordType; [FieldOffset(20)] public int iTileSize; [FieldOffset(28)] public fixed byte strName[460]; }
     [StructLayout(LayoutKind.Explicit, Size = 1088)] unsafe struct CustomMap { [FieldOffset(0)] public int idMap; [FieldOffset(20)] public int iMinLevel; [FieldOffset(24)] public int iMaxLevel; [FieldOffset(28)] public int iCoordType; [FieldOffset(36)] public int iTileSize; [FieldOffset(46)] public fixed byte strName[64]; [FieldOffset(178)] public fixed byte strUrl[910]; }
-    [StructLayout(LayoutKind.Explicit, Size = 852)] struct WebSocketConf { [FieldOffset(0)] public int iWssFlag; [FieldOffset(8)] public int wPort; [FieldOffset(844)] public int bHttpTileService; }
+    [StructLayout(LayoutKind.Explicit, Size = 852)] struct WebSocketConf { }
     [StructLayout(LayoutKind.Explicit, Size = 192)]
     struct ReqContour
     {
-        [FieldOffset(0)] public long idMap; [FieldOffset(16)] public double x_lng1; [FieldOffset(24)] public double y_lat1; [FieldOffset(32)] public double x_lng2; [FieldOffset(40)] public double y_lat2;
+        [FieldOffset(16)] public double x_lng1; [FieldOffset(24)] public double y_lat1; [FieldOffset(32)] public double x_lng2; [FieldOffset(40)] public double y_lat2;
         [FieldOffset(48)] public byte bRealLl; [FieldOffset(56)] public int iElevValue; [FieldOffset(64)] public int iCheckResult; [FieldOffset(68)] public int iRet; [FieldOffset(88)] public int nData;
     }
     [StructLayout(LayoutKind.Explicit, Size = 72)] unsafe struct SysCoorInfo { [FieldOffset(40)] public int iCoorType; [FieldOffset(44)] public fixed byte hash[16]; [FieldOffset(64)] public byte* strInfo; }
@@ -39,13 +38,13 @@ namespace OmapStandIn
     unsafe struct SrhReq { [FieldOffset(4)] public int iSrhOpt; [FieldOffset(8)] public int iObjType; [FieldOffset(12)] public uint idParent; [FieldOffset(20)] public byte bNoChild; [FieldOffset(24)] public int iMaxCnt; [FieldOffset(28)] public fixed byte strSrhTxt[100]; [FieldOffset(132)] public byte bNoCase; }
     [StructLayout(LayoutKind.Explicit, Size = 48)] struct SrhRes { [FieldOffset(0)] public uint idObj; [FieldOffset(4)] public int iObjType; }
     [StructLayout(LayoutKind.Explicit, Size = 64)]
-    struct DataItem { [FieldOffset(0)] public int iDataLen; [FieldOffset(4)] public int iObjType; [FieldOffset(8)] public uint idObj; [FieldOffset(12)] public uint idParent; [FieldOffset(16)] public int idGis; [FieldOffset(20)] public int idLayer; [FieldOffset(24)] public int iParentIndex; }
+    struct DataItem { [FieldOffset(0)] public int iDataLen; [FieldOffset(4)] public int iObjType; [FieldOffset(8)] public uint idObj; [FieldOffset(12)] public uint idParent; [FieldOffset(24)] public int iParentIndex; }
     [StructLayout(LayoutKind.Explicit, Size = 8)] struct OptHdr { [FieldOffset(0)] public int nObj; [FieldOffset(4)] public int iDataLen; }
     [StructLayout(LayoutKind.Explicit, Size = 64)] struct GetMap { [FieldOffset(0)] public double x_lng1; [FieldOffset(8)] public double y_lat1; [FieldOffset(16)] public double x_lng2; [FieldOffset(24)] public double y_lat2; [FieldOffset(40)] public long iMaxPixel; [FieldOffset(48)] public int iMaxLevel; [FieldOffset(52)] public uint width; [FieldOffset(56)] public uint height; }
     [StructLayout(LayoutKind.Explicit, Size = 328)]
     unsafe struct GetMapFile
     {
-        [FieldOffset(0)] public int iMapType; [FieldOffset(4)] public int iMapLevel; [FieldOffset(16)] public int iRet; [FieldOffset(20)] public int width; [FieldOffset(24)] public int height;
+        [FieldOffset(0)] public int iMapType; [FieldOffset(16)] public int iRet; [FieldOffset(20)] public int width; [FieldOffset(24)] public int height;
         [FieldOffset(32)] public double x_lng1; [FieldOffset(40)] public double y_lat1; [FieldOffset(48)] public double x_lng2; [FieldOffset(56)] public double y_lat2;
         [FieldOffset(64)] public byte bRealLl; [FieldOffset(65)] public byte bFile; [FieldOffset(66)] public byte bImageType; [FieldOffset(68)] public fixed byte strFile[260];
     }
