@@ -392,7 +392,7 @@ namespace OmapStandIn
         public static int omapApi_GetLatlngByTime(void* pPics, int n)
         {
             PhotoPic[] a = new PhotoPic[n];
-            OmapObj[] timed = OmapProgram.Objs.Values.Where(o => o.iType == OmapObj.SIGN && BitConverter.ToUInt32(o.rec, 0) != 0).OrderBy(o => BitConverter.ToUInt32(o.rec, 0)).ToArray();
+            OmapObj[] timed = OmapProgram.Objs.Values.Where(o => o.iType == OmapObj.SIGN && Time(o) != 0).OrderBy(Time).ToArray();
             int placed = 0;
             for (int i = 0; i < n; i++)
             {
@@ -400,7 +400,7 @@ namespace OmapStandIn
                 a[i].lat = a[i].lng = 0;
                 for (int k = 0; k + 1 < timed.Length; k++)
                 {
-                    uint t0 = BitConverter.ToUInt32(timed[k].rec, 0), t1 = BitConverter.ToUInt32(timed[k + 1].rec, 0);
+                    uint t0 = Time(timed[k]), t1 = Time(timed[k + 1]);
                     if (t0 <= a[i].tmPhoto && a[i].tmPhoto <= t1)
                     {
                         double f = t1 == t0 ? 0 : (double)(a[i].tmPhoto - t0) / (t1 - t0);
@@ -414,6 +414,15 @@ namespace OmapStandIn
             }
             int iRet = OmapProgram.Send(OmapCmd.TIME_TO_LATLNG, a);
             return iRet < 0 ? iRet : placed;
+        }
+
+        /// <summary>The time of a sign (its record's iTime).</summary>
+        private static uint Time(OmapObj sign)
+        {
+            fixed (byte* p = sign.rec)
+            {
+                return ((SignRec*)p)->iTime;
+            }
         }
 
         private static int SendList(int iCmd, IEnumerable<OmapObj> objs)

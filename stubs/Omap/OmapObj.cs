@@ -7,7 +7,7 @@ using System.Text;
 
 namespace OmapStandIn
 {
-    public class OmapObj
+    public unsafe class OmapObj
     {
         public const int GROUP = 30, SIGN = 7, TRACK = 8, DIR = 11, SHAPE = 13;
 
@@ -62,7 +62,10 @@ namespace OmapStandIn
             }
             if (iType == GROUP)
             {
-                BitConverter.GetBytes(children.Count).CopyTo(r, 0);
+                fixed (byte* p = r)
+                {
+                    ((GroupRec*)p)->nChild = children.Count;
+                }
             }
             return r;
         }

@@ -246,7 +246,10 @@ namespace OmapStandIn
                 progress?.Invoke(i + 1);
             }
             byte[] b = ms.ToArray();
-            BitConverter.GetBytes(b.Length - sizeof(OptHdr)).CopyTo(b, 4);
+            fixed (byte* p = b)
+            {
+                ((OptHdr*)p)->iDataLen = b.Length - sizeof(OptHdr);
+            }
             return b;
         }
 
