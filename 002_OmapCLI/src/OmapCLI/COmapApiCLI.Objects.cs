@@ -40,7 +40,7 @@ namespace OmapCLI
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool AddObjTreeToBuf(tagOApiMemBuf* pBuf, tagOApiObjTree pObjTree, uint idParent)
         {
-            return pBuf != null && AddObjNodes(pBuf, pObjTree, idParent, 0);
+            return AddObjNodes(pBuf, pObjTree, idParent, 0);
         }
 
         private unsafe bool AddObjNodes(tagOApiMemBuf* pBuf, tagOApiObjTree node, uint idParent, int iParentIndex)
@@ -359,15 +359,14 @@ namespace OmapCLI
             }
             else if (o is tagOApiMapTrack t)
             {
-                int n = Math.Min(t.nMtp, t.pMtp == null ? 0 : t.pMtp.Length);
-                r = PointRecord(sizeof(tagOApiMapTrackV2), t.pMtp, n, t.pstrComment);
+                r = PointRecord(sizeof(tagOApiMapTrackV2), t.pMtp, t.nMtp, t.pstrComment);
                 fixed (byte* pr = r)
                 {
                     tagOApiMapTrackV2* d = (tagOApiMapTrackV2*)pr;
                     Utf8(d->strName, 100, t.strName);
                     d->bRealLl = t.bRealLl;
                     d->iTrackType = t.iTrackType;
-                    d->nMtp = n;
+                    d->nMtp = t.nMtp;
                     d->iShowType = t.mtd.iShowType;
                     d->iLineWidth = t.mtd.iLineWidth;
                     d->iLineAlpha = t.mtd.iLineAlpha;
@@ -382,15 +381,14 @@ namespace OmapCLI
             }
             else if (o is tagOApiMapShape sh)
             {
-                int n = Math.Min(sh.nMtp, sh.pMtp == null ? 0 : sh.pMtp.Length);
-                r = PointRecord(sizeof(tagOApiMapShapeV2), sh.pMtp, n, sh.pstrComment);
+                r = PointRecord(sizeof(tagOApiMapShapeV2), sh.pMtp, sh.nMtp, sh.pstrComment);
                 fixed (byte* pr = r)
                 {
                     tagOApiMapShapeV2* d = (tagOApiMapShapeV2*)pr;
                     Utf8(d->strName, 100, sh.strName);
                     d->bRealLl = sh.bRealLl;
                     d->iOuterRgnIdx = sh.iOuterRgnIdx;
-                    d->nMtp = n;
+                    d->nMtp = sh.nMtp;
                     d->iLineWidth = sh.iLineWidth;
                     d->iLineAlpha = sh.iLineAlpha;
                     d->iAreaAlpha = sh.iAreaAlpha;
@@ -500,7 +498,7 @@ namespace OmapCLI
             d->fFontRotateAngle = ei.fFontRotateAngle;
             d->bNoHotFontEvent = ei.bNoHotFontEvent;
             d->idExt = ei.idExt;
-            for (int i = 0; i < 10 && i < ei.idExtBak.Length; i++)
+            for (int i = 0; i < 10; i++)
             {
                 d->idExtBak[i] = ei.idExtBak[i];
             }

@@ -140,10 +140,6 @@ namespace OmapCLI
 
         public unsafe int SetSysCoordProj(tagPrj prj)
         {
-            if (prj == null)
-            {
-                return OMAP_API_ERR_ARGV;
-            }
             _tagOApiPrj p = new _tagOApiPrj();
             p.iVersion = prj.iVersion;
             p.iPrjType = prj.iPrjType;
@@ -186,10 +182,6 @@ namespace OmapCLI
 
         public unsafe int SrhOmapObject(tagOApiObjectSrhReqCli req)
         {
-            if (req == null)
-            {
-                return OMAP_API_ERR_ARGV;
-            }
             tagOApiObjectSrhReq r = new tagOApiObjectSrhReq();
             r.iReqVer = req.iReqVer;
             r.iSrhOpt = req.iSrhOpt;
@@ -236,7 +228,7 @@ namespace OmapCLI
 
         public unsafe int SetOmapButton(int iAdd, string strTip, int iTimeoutMs)
         {
-            fixed (byte* p = Encoding.UTF8.GetBytes((strTip ?? "") + "\0"))
+            fixed (byte* p = Encoding.UTF8.GetBytes(strTip + "\0"))
             {
                 return OmapApi.omapApi_SetOmapButton(iAdd, p, iTimeoutMs);
             }
@@ -271,10 +263,6 @@ namespace OmapCLI
         {
             tagOApiObjDataItem it = new tagOApiObjDataItem();
             byte[] rec = ObjRecord(o, ref it);
-            if (rec == null)
-            {
-                return OMAP_API_ERR_ARGV;
-            }
             fixed (byte* p = rec)
             {
                 return OmapApi.omapApi_SetOmapObject(idObj, it.iObjType, p, rec.Length, idParent, iPosition);
@@ -287,10 +275,6 @@ namespace OmapCLI
         /// </summary>
         public unsafe int GetOmapContour(tagOmapReqContourCli req)
         {
-            if (req == null)
-            {
-                return OMAP_API_ERR_ARGV;
-            }
             m_tagConBox.pReq = req;
             m_bBatchGetObjTree = 0;
             tagOmapReqContour r = new tagOmapReqContour();
@@ -315,10 +299,6 @@ namespace OmapCLI
 
         public unsafe int GetOmapMapFile(tagOmapGetMapFileCli[] pReqs)
         {
-            if (pReqs == null)
-            {
-                return OMAP_API_ERR_ARGV;
-            }
             tagOmapGetMapFile[] a = new tagOmapGetMapFile[pReqs.Length];
             for (int i = 0; i < a.Length; i++)
             {
@@ -405,10 +385,6 @@ namespace OmapCLI
 
         public unsafe int SetPicSignList(tagOphotoMapPicCli[] pPics)
         {
-            if (pPics == null)
-            {
-                return OMAP_API_ERR_ARGV;
-            }
             fixed (tagOPhotoMapPic* p = CLI2Dll(pPics))
             {
                 return OmapApi.omapApi_SetPicSignList(p, pPics.Length);
@@ -417,10 +393,6 @@ namespace OmapCLI
 
         public unsafe int GetLatlngByTime(tagOphotoMapPicCli[] pPics)
         {
-            if (pPics == null)
-            {
-                return OMAP_API_ERR_ARGV;
-            }
             fixed (tagOPhotoMapPic* p = CLI2Dll(pPics))
             {
                 return OmapApi.omapApi_GetLatlngByTime(p, pPics.Length);
@@ -439,13 +411,9 @@ namespace OmapCLI
 
         public unsafe int DelOmapObject(uint[] pidList, int nId, bool bNoGroup, bool bForceDel)
         {
-            if (pidList == null)
-            {
-                return OMAP_API_ERR_ARGV;
-            }
             fixed (uint* p = pidList)
             {
-                return OmapApi.omapApi_DelOmapObject(p, Math.Min(nId, pidList.Length), bNoGroup ? 1 : 0, bForceDel ? 1 : 0);
+                return OmapApi.omapApi_DelOmapObject(p, nId, bNoGroup ? 1 : 0, bForceDel ? 1 : 0);
             }
         }
 
@@ -456,10 +424,6 @@ namespace OmapCLI
 
         public unsafe int SetOmapSelectIdList(uint[] pidList)
         {
-            if (pidList == null)
-            {
-                return OMAP_API_ERR_ARGV;
-            }
             fixed (uint* p = pidList)
             {
                 return OmapApi.omapApi_SetOmapSelectIdList(p, pidList.Length);
@@ -488,7 +452,7 @@ namespace OmapCLI
 
         public unsafe void SetSysCoorPoint(int iCoorType, tagOApiRelatePoint[] pPoints)
         {
-            tagOApiRelatePointV1[] a = (pPoints ?? new tagOApiRelatePoint[0]).Select(c => new tagOApiRelatePointV1 { lng = c.lng, lat = c.lat, bReal = c.bReal, x = c.x, y = c.y }).ToArray();
+            tagOApiRelatePointV1[] a = pPoints.Select(c => new tagOApiRelatePointV1 { lng = c.lng, lat = c.lat, bReal = c.bReal, x = c.x, y = c.y }).ToArray();
             fixed (tagOApiRelatePointV1* p = a)
             {
                 OmapApi.omapApi_SetSysCoorPoint(iCoorType, p, a.Length);
