@@ -40,8 +40,7 @@ namespace ESRI.ArcGIS.ArcMapUI
     {
         private IStyleGallery _styleGallery;
 
-        public MxDocumentClass() : this(new MapClass()) { }
-        public MxDocumentClass(IMap map) { FocusMap = map; }
+        public MxDocumentClass() { FocusMap = new MapClass(); }
 
         public event IDocumentEvents_OnContextMenuEventHandler OnContextMenu;
 
@@ -69,13 +68,12 @@ namespace ESRI.ArcGIS.ArcMapUI
     {
         private readonly List<IExtension> _extensions = new List<IExtension> { new Editor.EditorClass() };
 
-        public MxApplicationClass() : this(new MxDocumentClass()) { }
-        public MxApplicationClass(MxDocumentClass document) { Document = document; }
+        public MxApplicationClass() { Document = new MxDocumentClass(); }
 
         public IDocument Document { get; private set; }
         public IStatusBar StatusBar { get; } = new StatusBarClass();
         public ICommandItem CurrentTool { get; set; }
-        public int hWnd { get; set; }
+        public int hWnd { get; }
 
         /// <summary>The extension of that name ("ESRI Object Editor" is the editor), or null.</summary>
         public IExtension FindExtensionByName(string extensionName) { return _extensions.FirstOrDefault(e => e.Name == extensionName); }

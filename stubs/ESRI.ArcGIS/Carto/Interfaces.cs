@@ -45,7 +45,7 @@ namespace ESRI.ArcGIS.Carto
     {
         IFeatureClass FeatureClass { get; set; }
         string DataSourceType { get; }
-        bool Selectable { get; set; }
+        bool Selectable { get; }
         IFeatureCursor Search(IQueryFilter QueryFilter, bool Recycling);
     }
     public partial interface IGeoFeatureLayer : IFeatureLayer
@@ -61,10 +61,6 @@ namespace ESRI.ArcGIS.Carto
     public partial interface IRasterRenderer
     {
         rstResamplingTypes ResamplingType { get; set; }
-    }
-    public partial interface IRasterStretch
-    {
-        esriRasterStretchTypesEnum StretchType { get; set; }
     }
     public partial interface IRasterLayer : ILayer
     {
@@ -89,7 +85,7 @@ namespace ESRI.ArcGIS.Carto
     public partial interface ISimpleRenderer
     {
         ISymbol Symbol { get; set; }
-        string Description { get; set; }
+        string Description { get; }
     }
     public partial interface IUniqueValueRenderer
     {
@@ -145,9 +141,8 @@ namespace ESRI.ArcGIS.Carto
 
     public partial interface IActiveView
     {
-        IMap FocusMap { get; }
         IEnvelope Extent { get; set; }
-        IEnvelope FullExtent { get; set; }
+        IEnvelope FullExtent { get; }
         IScreenDisplay ScreenDisplay { get; }
         tagRECT ExportFrame { get; }
         void Refresh();

@@ -5,7 +5,7 @@ namespace ESRI.ArcGIS.Display
     public partial interface IColor
     {
         /// <summary>Red + Green * 256 + Blue * 65536.</summary>
-        int RGB { get; set; }
+        int RGB { get; }
         bool NullColor { get; set; }
         byte Transparency { get; set; }
     }
@@ -84,16 +84,7 @@ namespace ESRI.ArcGIS.Display
         public bool NullColor { get; set; }
         public byte Transparency { get; set; } = 255;
 
-        public int RGB
-        {
-            get => Red + Green * 256 + Blue * 65536;
-            set
-            {
-                Red = value & 0xff;
-                Green = (value >> 8) & 0xff;
-                Blue = (value >> 16) & 0xff;
-            }
-        }
+        public int RGB => Red + Green * 256 + Blue * 65536;
     }
 
     public partial class SimpleLineSymbolClass : ISimpleLineSymbol, ISymbol
@@ -123,7 +114,7 @@ namespace ESRI.ArcGIS.Display
         public IColor OutlineColor { get; set; } = new RgbColorClass();
     }
 
-    /// <summary>Marker drawn from a picture file; the picture is loaded when the symbol is made from the file.</summary>
+    /// <summary>Marker drawn from a picture file; the stand-in does not load the picture.</summary>
     public partial class PictureMarkerSymbolClass : IPictureMarkerSymbol, ISymbol
     {
         public IColor Color { get; set; } = new RgbColorClass();
@@ -131,9 +122,8 @@ namespace ESRI.ArcGIS.Display
         public double XOffset { get; set; }
         public double YOffset { get; set; }
         public IColor BitmapTransparencyColor { get; set; }
-        internal System.Drawing.Image Picture;
 
-        public void CreateMarkerSymbolFromFile(esriIPictureType type, string filename) => Picture = System.Drawing.Image.FromFile(filename);
+        public void CreateMarkerSymbolFromFile(esriIPictureType type, string filename) { }
     }
 
     public partial class TextSymbolClass : ITextSymbol, ISymbol
