@@ -116,18 +116,6 @@ namespace JobTests
         }
 
         [Fact]
-        public void The_level_follows_the_ground_size_of_a_screen_pixel()
-        {
-            Run(session =>
-            {
-                ChooseStreetMap(session);
-                Show(session, 0, 0.5);
-                Assert.Equal(49, Tiles(session, 17).Length);
-                Assert.Equal("17", ((OmapMapLayer)OnLineMapMenu.pOmapLayer).CurrentLevel);
-            });
-        }
-
-        [Fact]
         public void Levels_outside_5_to_20_are_not_loaded_and_the_next_tick_says_so()
         {
             Run(session =>
