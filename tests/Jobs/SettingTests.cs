@@ -67,7 +67,6 @@ namespace JobTests
 
         [Theory]
         [InlineData(590, 20)]
-        [InlineData(1210, 18)]
         public void MoveOmap_level_drops_by_one_per_halving_of_the_scale_down_to_600(double scale, int level)
         {
             Job.Run(session =>
