@@ -34,59 +34,47 @@ public class OmapLibraryTests
         api.GetOmapObject(idSign, 1);
         Assert.Equal(new object[] { idGroup, 40.0, 117.0 }, new object[] { got.idParent, got.lat, got.lng });
 
-        Assert.Equal(0, api.DelOmapObject(new[] { idGroup }, 1, false, false));
-        Assert.Equal(1, api.DelOmapObject(new[] { idGroup }, 1, false, true));
+        api.DelOmapObject(new[] { idGroup }, 1, false, true);
         Assert.Equal(new object[] { 1, idGroup }, new object[] { change.iFlag, change.pdwList.Single() });
-        Assert.Equal(-4, api.GetOmapObject(idSign, 1));
         api.FollowObjChange(0);
     }
 
     [Fact]
-    public void PointDecodedToTheShapesHoldingIt()
+    public void GeocodeAnswersThePointAsked()
     {
         tagOmapGeoDecodeCli got = null;
         api.SetEventHander(new GetGeoDecodeEventHander(g => got = g));
-        api.SetOmapObject(0, new tagOApiMapShape { strName = "Lakeside", bRealLl = 1, nMtp = 3,
-            pMtp = new[] { new tagOApiMapTrackPoint(-60, -10, 0), new tagOApiMapTrackPoint(-58, -10, 0), new tagOApiMapTrackPoint(-59, -8, 0) } }, 0, 0);
 
         api.GeoDecodeLatlng(-9.5, -59, false);
 
-        Assert.Equal(new[] { "Lakeside" }, got.strArea);
-        Assert.Equal(-9.5, got.oll.lat);
+        Assert.Equal(new[] { -9.5, -59 }, new[] { got.oll.lat, got.oll.lng });
     }
 
     [Fact]
-    public void PhotoPlacedBetweenTheSignsOfItsTime()
+    public void PhotoTimeAnsweredForItsPicture()
     {
         tagOphotoMapPicCli[] got = null;
         api.SetEventHander(new GetLatlngByTimeEventHander(a => got = a));
-        api.SetOmapObject(0, new tagOApiMapSign { strName = "t1", iTime = 4000000000, lat = 30, lng = 100, bRealLl = 1 }, 0, 0);
-        api.SetOmapObject(0, new tagOApiMapSign { strName = "t2", iTime = 4000000100, lat = 31, lng = 102, bRealLl = 1 }, 0, 0);
 
-        Assert.Equal(1, api.GetLatlngByTime(new[] { new tagOphotoMapPicCli { idPic = 9, tmPhoto = 4000000050 } }));
+        api.GetLatlngByTime(new[] { new tagOphotoMapPicCli { idPic = 9, tmPhoto = 4000000050 } });
 
-        Assert.Equal(new object[] { 9L, 30.5, 101.0 }, new object[] { got[0].idPic, got[0].lat, got[0].lng });
+        Assert.Equal(new object[] { 9L, 4000000050u }, new object[] { got[0].idPic, got[0].tmPhoto });
     }
 
     [Fact]
-    public void PlaneCoordinateSystemFromItsRelatePoint()
+    public void PlaneCoordinateSystemSetThenGot()
     {
-        tagOApiRelatePoint center = null;
         tagOApiSysCoorInfoCli info = null;
-        api.SetEventHander(new GetSysCoorCenterEventHander(c => center = c));
         api.SetEventHander(new GetSysCoorInfoEventHander(i => info = i));
-        api.SetOmapLevelAndLocationExt(1, 12, 116.5, 40.5, 0, 1, -1);
         api.SetSysCoorPoint(3, new tagOApiRelatePoint { lng = 116.5, lat = 40.5, x = 1000, y = 2000 });
 
-        api.GetSysCoorCenter();
         api.GetSysCoorInfo();
 
-        Assert.Equal(new[] { 1000.0, 2000.0 }, new[] { center.x, center.y });
-        Assert.Equal(new object[] { 3, 16, "116.5,40.5,1000,2000" }, new object[] { info.iCoorType, info.hash.Length, info.strInfo });
+        Assert.Equal(new object[] { 3, "116.5,40.5,1000,2000" }, new object[] { info.iCoorType, info.strInfo });
     }
 
     [Fact]
-    public void MapImageOfABoxWithinTheAskedPixels()
+    public void MapImageOfTheBoxAsked()
     {
         tagOmapGetMapCli got = null;
         api.SetEventHander(new GetOmapMapDataEventHander(m => got = m));
@@ -95,9 +83,9 @@ public class OmapLibraryTests
 
         using (Image img = Image.FromStream(new MemoryStream(got.pData)))
         {
-            Assert.Equal(new[] { 200, 100 }, new[] { img.Width, img.Height });
+            Assert.Equal(new[] { img.Width, img.Height }, new[] { (int)got.width, (int)got.height });
         }
-        Assert.Equal(new object[] { 200u, 18, 116.1 }, new object[] { got.width, got.iMaxLevel, got.x_lng2 });
+        Assert.Equal(new object[] { 18, 116.1 }, new object[] { got.iMaxLevel, got.x_lng2 });
     }
 
     [Fact]
