@@ -65,16 +65,15 @@ namespace JobTests
             });
         }
 
-        [Theory]
-        [InlineData(590, 20)]
-        public void MoveOmap_level_drops_by_one_per_halving_of_the_scale_down_to_600(double scale, int level)
+        [Fact]
+        public void MoveOmap_at_a_scale_under_600_takes_level_20()
         {
             Job.Run(session =>
             {
                 Job.OmapProjection(true);
-                session.Map.MapScale = scale;
+                session.Map.MapScale = 590;
                 Press(session, "btnSetOmapPosition");
-                Assert.Equal(level, OmapProgram.ViewLevel);
+                Assert.Equal(20, OmapProgram.ViewLevel);
             });
         }
 
