@@ -1,7 +1,5 @@
-using System;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Host;
@@ -29,8 +27,7 @@ namespace HostTests
                     Assert.Equal(6, captions.Length);
                     Assert.Equal(captions, toolbar.Items.Cast<ToolStripItem>().Select(i => i.Text));
 
-                    for (DateTime end = DateTime.Now.AddSeconds(10); OmapProgram.ButtonTip == null && DateTime.Now < end; Thread.Sleep(20))
-                        Application.DoEvents();
+                    Job.WaitForOmapButton();
                     Assert.Equal("发送所选对象到ArcMap", OmapProgram.ButtonTip);
                 }
                 finally

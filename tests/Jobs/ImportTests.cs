@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
@@ -36,8 +35,7 @@ namespace JobTests
         /// </summary>
         static void Press()
         {
-            for (DateTime end = DateTime.Now.AddSeconds(10); OmapProgram.ButtonTip == null && DateTime.Now < end; Thread.Sleep(20))
-                Application.DoEvents();
+            Job.WaitForOmapButton();
             OmapWndCLI.g_omapCli.SetSysCoordProj(new tagPrj { iCoordType = 2 });
             Job.Answer<DlgCoordTips>(d => ((Button)d.Controls.Find("btnOK", true)[0]).PerformClick());
             OmapProgram.ClickButton();

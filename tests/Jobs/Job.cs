@@ -8,6 +8,7 @@ using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
 using Host;
 using OmapCLI;
+using OmapStandIn;
 
 namespace JobTests
 {
@@ -73,6 +74,13 @@ namespace JobTests
             // The 002 library tests put their own handlers on the one Omap connection; the add-in's are put back.
             Type.GetType("VelveNix.OmapOperation, VelveNix").TypeInitializer.Invoke(null, null);
             return folder;
+        }
+
+        /// <summary>Lets the add-in's timer run until Omap holds the add-in's button, for 10 s at most</summary>
+        public static void WaitForOmapButton()
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(10); OmapProgram.ButtonTip == null && DateTime.Now < end; System.Threading.Thread.Sleep(20))
+                Application.DoEvents();
         }
 
         /// <summary>Gives the Omap stand-in a system projection: latitude/longitude, or the sample's GK CM 117E.</summary>

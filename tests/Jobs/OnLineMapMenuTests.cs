@@ -131,18 +131,13 @@ namespace JobTests
             {
                 ChooseStreetMap(session);
                 Dictionary<string, double[]> before = Corners(session);
-                Job.Answer<DlgSetting>(d =>
+                Job.Answer<DlgSetMapOffset>(o =>
                 {
-                    Job.Answer<DlgSetMapOffset>(o =>
-                    {
-                        ((NumericUpDown)o.Controls["numOffsetX"]).Value = 12.5m;
-                        ((NumericUpDown)o.Controls["numOffsetY"]).Value = -30m;
-                        ((Button)o.Controls["btnOK"]).PerformClick();
-                    });
-                    ((Button)d.Controls["btn_SetMapOffset"]).PerformClick();
-                    d.Close();
+                    ((NumericUpDown)o.Controls["numOffsetX"]).Value = 12.5m;
+                    ((NumericUpDown)o.Controls["numOffsetY"]).Value = -30m;
+                    ((Button)o.Controls["btnOK"]).PerformClick();
                 });
-                ((AddInButton)session.AddIns.Items["Welbebex_VelveNix_Setting"]).Click();
+                SettingTests.Press(session, "btn_SetMapOffset");
                 // The host draws the view again once the dialogs are closed.
                 session.ActiveView.Refresh();
 

@@ -12,7 +12,7 @@ namespace JobTests
     public class SettingTests
     {
         /// <summary>Opens the settings dialog and presses one of its buttons; the dialog is closed if it stays open.</summary>
-        static void Press(HostSession session, string button)
+        internal static void Press(HostSession session, string button)
         {
             Job.Answer<DlgSetting>(d =>
             {
