@@ -82,7 +82,7 @@ namespace ESRI.ArcGIS.Desktop.AddIns
             /// <param name="disposing">true if Dispose(); false if from the finalizer.</param>
             protected virtual void Dispose(bool disposing)
             {
-                if (disposing) return;
+                if (!disposing) return;
                 ReleaseBitmap();
             }
 
@@ -130,6 +130,9 @@ namespace ESRI.ArcGIS.Desktop.AddIns
         {
             if (disposing)
             {
+                if (_items != null)
+                    foreach (Item item in _items)
+                        item.ReleaseBitmap();
                 _items = null;
             }
         }
