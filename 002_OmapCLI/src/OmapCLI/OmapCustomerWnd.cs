@@ -148,9 +148,10 @@ namespace OmapCLI
                 // pass a null handle to DestroyWindow.
                 if (_hWnd != (HWND__*)null)
                 {
-                    // The DestroyWindow result is ignored and _hWnd keeps its value, so a second
-                    // Dispose calls DestroyWindow again with the same handle.
+                    // The DestroyWindow result is ignored and _hWnd is cleared, so a second
+                    // Dispose does not call DestroyWindow again with the same handle.
                     DestroyWindow(_hWnd);
+                    _hWnd = null;
                 }
             }
         }
