@@ -105,6 +105,7 @@ namespace VelveNix
             }
             catch (Exception ex)
             {
+                MapUtil.LogMessage("CreateFeatureClass Err:" + ex.ToString(), 2);
                 m_bFolderNameValid = false;
             }
             return featureClass;
@@ -227,6 +228,7 @@ namespace VelveNix
             catch (Exception exc)
             {
                 MapUtil.LogMessage("saveSelectLineFeatureToGDB Err:" + exc.ToString(), 2);
+                throw;
             }
             
             IWorkspaceName outwName = ((IDataset)outFileWorkspace).FullName as IWorkspaceName;
