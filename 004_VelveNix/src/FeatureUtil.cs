@@ -280,7 +280,7 @@ namespace VelveNix
             ISelectionSet selSet = fsel.SelectionSet;
             IPropertySet propertySet = new PropertySetClass();
             // The file geodatabase is opened through its DATABASE path property. A failure to open
-            // it is logged and not rethrown.
+            // it is logged and rethrown.
             propertySet.SetProperty("DATABASE", gdbPath);
 
             IWorkspaceFactory workspaceFactory = new FileGDBWorkspaceFactoryClass();
@@ -293,6 +293,7 @@ namespace VelveNix
             {
                 string strMsg = "saveSelectLineFeatureToGDB Err:" + ex.ToString();
                 MapUtil.LogMessage(strMsg, 2);
+                throw;
             }
             IDataset outDs = (IDataset)workspace;
             IWorkspaceName outWorkspaceName = (IWorkspaceName)outDs.FullName;
