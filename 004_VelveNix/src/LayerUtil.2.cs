@@ -231,6 +231,10 @@ namespace VelveNix
             else if (pLayer is IFeatureLayer)
             {
                 IFeatureCursor pFeatCursor = GetFeatureCursor(pLayer as IFeatureLayer);
+                if (pFeatCursor == null)
+                {
+                    return iTotalFeat;
+                }
                 IFeature pFeat = pFeatCursor.NextFeature();
                 while (pFeat != null)
                 {
@@ -506,9 +510,9 @@ namespace VelveNix
             IFeatureLayer featLayer = layer as IFeatureLayer;
             if (featLayer == null)
                 return 0;
-            string strPath = GetLayerPath(layer);//图层的本地存储路径
             if (featLayer.FeatureClass == null)
                 return 0;
+            string strPath = GetLayerPath(layer);//图层的本地存储路径
 
             int classId = featLayer.FeatureClass.ObjectClassID;
             if (classId != -1)
@@ -580,6 +584,10 @@ namespace VelveNix
                     }
                     else if (strType == "VelveNix.Map.OmapMapLayer")
                     {
+                        if (pMap.get_Layer(j).Name.ToUpper() != sLyrName.ToUpper())
+                        {
+                            continue;
+                        }
                         return pMap.get_Layer(j);
                     }
                     else
