@@ -560,8 +560,8 @@ namespace VelveNix
             ILayer pFLayer = null;
             ICompositeLayer pGropLayer = pGroupLayer as ICompositeLayer;
             // Names compare case-insensitively through ToUpper. The bFindLyr branch comes before
-            // the group branch, so with bFindLyr true a child group is only compared by name and
-            // not searched into. With it false, non-feature children other than groups are
+            // the group branch, so with bFindLyr true a child group is compared by name and then
+            // searched into. With it false, non-feature children other than groups are
             // skipped.
             for (int i = 0; i < pGropLayer.Count; i++)
             {
@@ -578,6 +578,12 @@ namespace VelveNix
                     if (pGropLayer.get_Layer(i).Name.ToUpper() == sLyrName.ToUpper())
                     {
                         return pGropLayer.get_Layer(i);
+                    }
+                    if (pGropLayer.get_Layer(i) is IGroupLayer)
+                    {
+                        pFLayer = GetLayerFromGroupLayer(pGropLayer.get_Layer(i) as IGroupLayer, sLyrName, bFindLyr);
+                        if (pFLayer != null)
+                            return pFLayer;
                     }
                 }
                 else if (pGropLayer.get_Layer(i) is IGroupLayer)
@@ -610,7 +616,8 @@ namespace VelveNix
                     }
                     else if (strType == "VelveNix.Map.OmapMapLayer")
                     {
-                        return pMap.get_Layer(i);
+                        if (pMap.get_Layer(i).Name.ToUpper() == sLyrName.ToUpper())
+                            return pMap.get_Layer(i);
                     }
                     else if (pMap.get_Layer(i) is IGroupLayer)
                     {
