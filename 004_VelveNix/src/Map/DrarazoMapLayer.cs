@@ -261,7 +261,7 @@ namespace VelveNix.Map
             {
                 Name = (string)stream.Read();
                 _visible = (bool)stream.Read();
-                _map = null;
+                _map = MapUtil.GetIMap();
             }
             catch (Exception)
             {
