@@ -215,8 +215,8 @@ namespace VelveNix.Map
                         _sbPath.AppendFormat("{0}\\{1}\\{2}.png", m_mapSet.strPath, m_mapSet.iXOff + x, m_mapSet.iYOff + y);
                         string fileName = _sbPath.ToString();
                         int id = MathUtil.Md5Func(fileName);
-                        // A tile already requested stays in mapGetOmapTile until a successful
-                        // result removes it, so repeated redraws do not request it twice.
+                        // A tile already requested stays in mapGetOmapTile until a result other
+                        // than -102 removes it, so repeated redraws do not request it twice.
                         if (!mapGetOmapTile.ContainsKey(id))
                         {
                             mapGetOmapTile[id] = new CMapOffSet(listMapUnLoad[i].x, listMapUnLoad[i].y);
@@ -373,7 +373,7 @@ namespace VelveNix.Map
         /// Handles one service result. With iRet 1 and bFile set, the world file is written, the
         /// path is registered and the pending request is dropped. If the tile's bounds intersect
         /// the view (factor 1.1), the id is marked and only that area is refreshed. With iRet -102,
-        /// a copy is queued for resending. Any other result changes nothing.
+        /// a copy is queued for resending. Any other result drops the pending request.
         /// </summary>
         public void GetOmapMapFile(tagOmapGetMapFileCli pMapFile)
         {
@@ -436,6 +436,10 @@ namespace VelveNix.Map
                 pNewMapFile.bFile = pMapFile.bFile;
                 pNewMapFile.bImageType = pMapFile.bImageType;
                 pMapFilesReget.Add(pNewMapFile);
+            }
+            else
+            {
+                mapGetOmapTile.Remove(id);
             }
         }
         /// <summary>
