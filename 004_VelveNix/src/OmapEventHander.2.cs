@@ -350,6 +350,8 @@ namespace VelveNix
             System.Drawing.Image pImg =System.Drawing.Image.FromStream(pMem);
             System.Text.StringBuilder pSbMsg = new System.Text.StringBuilder();
             pSbMsg.AppendFormat("获得的图片像素为({0}×{1})\r\n", pImg.Width, pImg.Height);
+            pImg.Dispose();
+            pMem.Dispose();
         }
 
         public static void GetOmapMapFile(tagOmapGetMapFileCli pMapFile)
@@ -444,6 +446,7 @@ namespace VelveNix
             {
                 string showMsg = ex.ToString();
                 MapUtil.LogMessage("WriteOmapIdErr:" + showMsg, 2);
+                StatusBarUtil.HideProgressor();
             }
         }
 
