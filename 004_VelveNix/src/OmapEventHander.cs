@@ -460,13 +460,14 @@ namespace VelveNix
         }
         public static void GetOmapMapData(tagOmapGetMapCli pMapData)
         {
-            MemoryStream ms = new MemoryStream(pMapData.pData);
+            using (MemoryStream ms = new MemoryStream(pMapData.pData))
             // Image.FromStream throws ArgumentException when the bytes are not a supported image
             // format, and nothing here catches it.
-            Image image = Image.FromStream(ms);
-
-            StringBuilder mText = new StringBuilder();
-            mText.AppendFormat("获得的图片像素为({0}×{1})\r\n", image.Width, image.Height);
+            using (Image image = Image.FromStream(ms))
+            {
+                StringBuilder mText = new StringBuilder();
+                mText.AppendFormat("获得的图片像素为({0}×{1})\r\n", image.Width, image.Height);
+            }
         }
 
         public static void GetOmapMapFile(tagOmapGetMapFileCli pMapFile)
@@ -585,6 +586,7 @@ namespace VelveNix
             {
                 string tmp = er.ToString();
                 MapUtil.LogMessage("WriteOmapIdErr:" + tmp, MapLogState.ERROR);
+                StatusBarUtil.HideProgressor();
             }
         }
         #endregion
