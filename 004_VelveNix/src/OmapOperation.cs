@@ -261,10 +261,12 @@ namespace VelveNix
             {
                 RegistryKey runKey;//表示MainFrm键
                 runKey = rootRegKey.OpenSubKey("Software\\Welbebex Software\\omap\\MainFrm");
-
+                using (runKey)
+                {
                 iVersion = 0;
 				iVersion = (int)runKey.GetValue("LastVersion");
                 strAppPath = (string)runKey.GetValue("LastRunPath");
+                }
                 rootRegKey.Close();
             }
             catch
