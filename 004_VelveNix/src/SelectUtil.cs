@@ -27,6 +27,7 @@ namespace VelveNix
         {
             IMap pMap = MapUtil.GetIMap();
             pMap.ClearSelection();
+            ((IActiveView)pMap).PartialRefresh(esriViewDrawPhase.esriViewGeoSelection, null, null);
             return;
         }
     }
