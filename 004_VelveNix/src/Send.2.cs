@@ -255,6 +255,7 @@ namespace VelveNix
 
         protected override void OnClick()
         {
+            DlgLayerSetting dlg = null;
             try
             {
                 // 检查ArcMap坐标系是否为空,是否可用
@@ -303,7 +304,7 @@ namespace VelveNix
 
                 IMap map = MapUtil.GetIMap();
                 
-                DlgLayerSetting dlg = new DlgLayerSetting(map);
+                dlg = new DlgLayerSetting(map);
                 dlg.ShowDialog();
                 if (!dlg.m_bClickedOK)
                 {
@@ -426,6 +427,13 @@ namespace VelveNix
             {
                 MapUtil.LogMessage(e.ToString(), 2);
                 return;
+            }
+            finally
+            {
+                if (dlg != null)
+                {
+                    dlg.Dispose();
+                }
             }
         }
 
