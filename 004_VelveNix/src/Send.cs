@@ -154,10 +154,16 @@ namespace VelveNix
                     iCntProgressor = 100;
                 }
                 StatusBarUtil.InitProgressor("正在发送图层(" + layer.Name + ")", 1, iCntProgressor);
-                GeometryUtil.SendObjectsToOmap(pCursor, ref pObjGroup, pLayerId, ref iFailCnt, icount, nameFields, commFields);
-                // The cursor is released right after the send.
-                ComReleaser.ReleaseCOMObject(pCursor);
-                StatusBarUtil.HideProgressor();
+                try
+                {
+                    GeometryUtil.SendObjectsToOmap(pCursor, ref pObjGroup, pLayerId, ref iFailCnt, icount, nameFields, commFields);
+                }
+                finally
+                {
+                    // The cursor is released right after the send.
+                    ComReleaser.ReleaseCOMObject(pCursor);
+                    StatusBarUtil.HideProgressor();
+                }
                 pObjGroup.pGroup.nChild = iFailCnt;
             }
             catch (Exception ex)
@@ -312,11 +318,17 @@ namespace VelveNix
                 pElement.Geometry = pGeometry;
                 //create a new simple fill symbol and set the color
                 IFillShapeElement pFsElement = pElement as IFillShapeElement;
+                if (pFsElement == null)
+                {
+                    return pElement;
+                }
                 // The fill uses fillColor with a cross hatch, and its outline takes lineColor.
                 ISimpleFillSymbol pFsymbol = new SimpleFillSymbol();
                 pFsymbol.Color = fillColor as IColor;
                 //assign the outline symbol 
-                pFsymbol.Outline.Color = lineColor as IColor;
+                ILineSymbol pOutline = pFsymbol.Outline;
+                pOutline.Color = lineColor as IColor;
+                pFsymbol.Outline = pOutline;
                 pFsymbol.Style = esriSimpleFillStyle.esriSFSCross;
                 if (pFsymbol == null)
                 {
