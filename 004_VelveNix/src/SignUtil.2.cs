@@ -139,6 +139,7 @@ namespace VelveNix
             {
                 try
                 {
+                    pFeaturetemp = null;
                     ILayer pLayerBak = pLayerTemplate;
                     if( IdManager.GetIdManagerInstance(false).DealByOmapId(pPoints[i].idObj,ref pLayerTemplate) == false )
                     {
@@ -238,7 +239,7 @@ namespace VelveNix
 
 
                     pFlayer = pLayerTemplate as IFeatureLayer;
-                    if (pLayerTemplate != pLayerBak)
+                    if (pLayerTemplate != pLayerBak || control == null)
                     {
                         if (control != null)
                         {
