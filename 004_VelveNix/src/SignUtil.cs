@@ -225,6 +225,7 @@ namespace VelveNix
             {
                 try
                 {
+                    pfeature = null;
                     // oldLayer keeps the previous target, so a change of layer can be seen after
                     // DealByOmapId updates pLayer by ref.
                     ILayer oldLayer = pLayer;
@@ -342,8 +343,8 @@ namespace VelveNix
                     pfeeLaye = pLayer as IFeatureLayer;
 
                     // pLayer is reassigned for every sign, so the edit control is replaced only
-                    // when the returned layer differs from the previous one.
-                    if (pLayer != oldLayer)
+                    // when the returned layer differs from the previous one or none is open.
+                    if (pLayer != oldLayer || editControl == null)
                     {
                         if (editControl != null)
                         {
