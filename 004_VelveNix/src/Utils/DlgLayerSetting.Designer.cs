@@ -521,7 +521,7 @@ namespace VelveNix.Utils
                 else
                 {
                     int iIndex = 0;
-                    for (int i = 0; i < listField.Count; i++)
+                    for (int i = 0; i < fields.FieldCount; i++)
                     {
                         string strField = fields.get_Field(i).Name;
                         if (IsFieldValid(strField))
@@ -583,7 +583,7 @@ namespace VelveNix.Utils
                 else
                 {
                     int iIndex = 0;
-                    for (int i = 0; i < listField.Count; i++)
+                    for (int i = 0; i < fields.FieldCount; i++)
                     {
                         string strField = fields.get_Field(i).Name;
                         if (IsFieldValid(strField))
