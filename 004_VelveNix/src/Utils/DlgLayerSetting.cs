@@ -494,7 +494,7 @@ namespace VelveNix.Utils
                     // With equal counts, the stored names are walked in order against the layer's
                     // field names, and the first mismatch forces a rebuild.
                     int j=0;
-                    for (int i = 0; i < nodeFieldsTemp.Count; i++)
+                    for (int i = 0; i < fields.FieldCount; i++)
                     {
                         string strField = fields.get_Field(i).Name;
                         if (IsFieldValid(strField))
@@ -558,8 +558,7 @@ namespace VelveNix.Utils
             // 则删除原先的列表
             if (mapLayerCommentFields.ContainsKey(idLayer))
             {
-                // Same stale check for notes, except that here the field filter is only the O_
-                // prefix rather than IsFieldValid.
+                // Same stale check for notes, using the IsFieldValid filter that builds the list.
                 List<NodeField> nodeFieldsTemp = mapLayerCommentFields[idLayer];
                 bool bRebuild = false;
                 if (nodeFieldsTemp.Count != iFieldEffectCount)
@@ -569,10 +568,10 @@ namespace VelveNix.Utils
                 else
                 {
                     int j=0;
-                    for (int i = 0; i < nodeFieldsTemp.Count; i++)
+                    for (int i = 0; i < fields.FieldCount; i++)
                     {
                         string strField = fields.get_Field(i).Name;
-                        if (!strField.StartsWith("O_"))
+                        if (IsFieldValid(strField))
                         {
                             if (nodeFieldsTemp[j++].strField != strField)
                             {
