@@ -77,9 +77,12 @@ namespace VelveNix.Utils
             frm.ShowDialog();
             if (frm.m_bClickOk)
             {
+                if (m_pCusMaps == null)
+                    m_pCusMaps = new List<CusMapCfg>();
                 m_pCusMaps.Add(frm.m_pMapCfg);
                 UpdateListView();
             }
+            frm.Dispose();
         }
 
         private void btn_Edit_Click(object sender, EventArgs e)
@@ -114,6 +117,7 @@ namespace VelveNix.Utils
                 }
                 UpdateListView();
             }
+            frm.Dispose();
         }
         private void RemoveCusMapsById(int id)
         {
@@ -161,7 +165,8 @@ namespace VelveNix.Utils
         private void btn_OK_Click(object sender, EventArgs e)
         {
             // This is the only place the list is stored, and it writes the whole list at once.
-            IniUtil.SetCusMapLayer(m_pCusMaps.ToArray());
+            if (m_pCusMaps != null)
+                IniUtil.SetCusMapLayer(m_pCusMaps.ToArray());
             Close();
         }
 
