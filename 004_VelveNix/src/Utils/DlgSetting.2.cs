@@ -93,9 +93,10 @@ namespace VelveNix.Utils
             {
                 // The active view's current extent is passed to the offset dialog. An exception
                 // while building or showing it is logged instead of escaping the click.
-                DlgSetMapOffset dlgSetMapOffset = new DlgSetMapOffset(ArcMap.Document.ActivatedView.Extent);
-
-                dlgSetMapOffset.ShowDialog();
+                using (DlgSetMapOffset dlgSetMapOffset = new DlgSetMapOffset(ArcMap.Document.ActivatedView.Extent))
+                {
+                    dlgSetMapOffset.ShowDialog();
+                }
             }
             catch (System.Exception ex)
             {
