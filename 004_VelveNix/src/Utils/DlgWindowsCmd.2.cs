@@ -57,7 +57,7 @@ namespace VelveNix.Utils
 
         public static void StopTimer()
         {
-            if (dlgTimer != null && bRun)
+            if (dlgTimer != null)
             {
                 dlgTimer.timer_Bg.Stop();
                 bRun = false;
