@@ -34,14 +34,17 @@ namespace VelveNix.Utils
         {
             if (IsBeingEdited)
             {
+                bool operationStopped = false;
                 try
                 {
                     workspaceEdit.StopEditOperation();
+                    operationStopped = true;
                     workspaceEdit.StopEditing(true);
                 }
                 catch (Exception e)
                 {
-                    workspaceEdit.StopEditOperation();
+                    if (!operationStopped)
+                        workspaceEdit.StopEditOperation();
                     workspaceEdit.StopEditing(false);
                     MapUtil.LogMessage("StopEditOperation Err:" + e.ToString(), 2);
                 }
