@@ -391,7 +391,8 @@ namespace VelveNix.Utils
                     value = Convert.ToInt32(strValue);
                     break;
                 case esriFieldType.esriFieldTypeSmallInteger:
-                    value = Convert.ToInt16(strValue);
+                    bool bValue;
+                    value = bool.TryParse(strValue, out bValue) ? Convert.ToInt16(bValue) : Convert.ToInt16(strValue);
                     break;
                 case esriFieldType.esriFieldTypeSingle:
                     value = Convert.ToSingle(strValue);
@@ -629,6 +630,7 @@ namespace VelveNix.Utils
                 FieldEditControl eFieldCtrl = new FieldEditControl(layer, false);
                 
                 pClass.AddField(CreateField(OCommonField[0].strName, OCommonField[0].eType, OCommonField[0].FieldLen));
+                eFieldCtrl.BacktoLastEdit();
                
             }
             catch (Exception ex)
