@@ -80,10 +80,16 @@ namespace VelveNix.Utils
                 {
                     // If saving fails, the session is stopped with its edits discarded and the
                     // error is logged at level 2.
-                    workspaceEdit.StopEditOperation();
-                    workspaceEdit.StopEditing(false);
                     string strErr = "StopEditOperation Err:" + e.ToString();
                     MapUtil.LogMessage(strErr, 2);
+                    try
+                    {
+                        workspaceEdit.StopEditOperation();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    workspaceEdit.StopEditing(false);
                 }
             }
         }
