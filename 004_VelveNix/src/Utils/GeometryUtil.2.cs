@@ -182,7 +182,10 @@ namespace VelveNix.Utils
 
                 FieldEditControl fec = new FieldEditControl(featureLayer, true);
 
-                IFeatureCursor featureCursor = LayerUtil.GetFeatureCursor(layer);
+                IFeatureCursor featureCursor = null;
+                try
+                {
+                featureCursor = LayerUtil.GetFeatureCursor(layer);
                 IFeature feature = featureCursor.NextFeature();
 
                 // 如果选中的要素为空则直接退出
@@ -224,10 +227,16 @@ namespace VelveNix.Utils
                     feature.Store();
                     feature = featureCursor.NextFeature();
                 }
-
+                }
+                finally
+                {
                 StatusBarUtil.HideProgressor();
-                ComReleaser.ReleaseCOMObject(featureCursor);
+                if (featureCursor != null)
+                {
+                    ComReleaser.ReleaseCOMObject(featureCursor);
+                }
                 fec.Dispose();
+                }
             }
         }
 
@@ -261,7 +270,7 @@ namespace VelveNix.Utils
                         //esriGeometryTriangleStrip
                         //esriGeometryTriangleFan
                         IPointCollection pPc = geometry as IPointCollection;
-                        for (int iCount2 = 0; iCount2 < pPc.PointCount; ++iCount2)
+                        for (int iCount2 = 0; pPc != null && iCount2 < pPc.PointCount; ++iCount2)
                         {
                         }
                         break;
