@@ -291,7 +291,7 @@ namespace VelveNix.Utils
                         break;
                     default:
                         IPointCollection pPointCollection = geometry as IPointCollection;
-                        for (int j = 0; j < pPointCollection.PointCount; j++)
+                        for (int j = 0; pPointCollection != null && j < pPointCollection.PointCount; j++)
                         {
                         }
                         break;
