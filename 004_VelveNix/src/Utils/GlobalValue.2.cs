@@ -236,9 +236,9 @@ namespace VelveNix.Utils
             {
                 if (OmapPrj != null)
                 {
-                    if (prj.iPrjType > 100 && pPrj.iPrjType > 100)
+                    if (prj.iPrjType > 100 && OmapPrj.iPrjType > 100)
                     {
-                        bEqual = (prj.iPrjType == pPrj.iPrjType);
+                        bEqual = (prj.iPrjType == OmapPrj.iPrjType);
                     }
                     else
                     {
