@@ -144,21 +144,30 @@ namespace VelveNix.Utils
                 return;
             }
 
+            FieldEditControl pFeatureStruct = null;
             try
             {
                 IFeatureLayer pFeatureLayer = pLayer as IFeatureLayer;
                 FieldUtil.CheckOmapIdField(pFeatureLayer);
-                FieldEditControl pFeatureStruct = new FieldEditControl(pFeatureLayer, true);
+                pFeatureStruct = new FieldEditControl(pFeatureLayer, true);
 
                 IFeature pFt = pFeatureLayer.FeatureClass.GetFeature(idGis);
                 FieldUtil.SetFieldValue(pFt, FieldUtil.OCommonField[0].strName, idOmap);
                 pFt.Store();
 
                 pFeatureStruct.Dispose();
+                pFeatureStruct = null;
             }
             catch (System.Exception e)
             {
                 MapUtil.LogMessage(e.ToString());
+            }
+            finally
+            {
+                if (pFeatureStruct != null)
+                {
+                    pFeatureStruct.Dispose();
+                }
             }
         }
 
@@ -222,6 +231,7 @@ namespace VelveNix.Utils
         public void UpdateGisIdByRow()
         {
             FieldEditControl fieldctl = null;
+            ICursor pCursor = null;
             try
             {
                 foreach (int idLayer in mapLayerId.Keys)
@@ -249,7 +259,7 @@ namespace VelveNix.Utils
                     FieldUtil.CheckOmapIdField(pFeatureLayer);
                     fieldctl = new FieldEditControl(pFeatureLayer, true);
 
-                    ICursor pCursor = pTable.Update(null, false);
+                    pCursor = pTable.Update(null, false);
                     IRow pRow = pCursor.NextRow();
                     UInt32 iOmapId = 0;
                     int p = pTable.Fields.FindField(FieldUtil.OCommonField[0].strName);
@@ -277,7 +287,9 @@ namespace VelveNix.Utils
                     }
 
                     fieldctl.Dispose();
+                    fieldctl = null;
                     ComReleaser.ReleaseCOMObject(pCursor);
+                    pCursor = null;
                 }
             }
             catch (System.Exception err)
@@ -286,8 +298,14 @@ namespace VelveNix.Utils
             }
             finally
             {
+                if (pCursor != null)
+                {
+                    ComReleaser.ReleaseCOMObject(pCursor);
+                    pCursor = null;
+                }
                 if (fieldctl != null)
                 {
+                    fieldctl.Dispose();
                     fieldctl = null;
                 }
             }
