@@ -156,6 +156,7 @@ namespace VelveNix.Utils
 					// With i at 0 throughout the loop, each name gains a trailing 0, for example
 					// "Park" becomes "Park0".
 					styleGalleryItem.Name = str + i;
+					pStyleGallery.UpdateItem(styleGalleryItem);
 					var symbolType = styleGalleryItem.Item.GetType();
 					styleGalleryItem = enumIStyleGalleryItem.Next();
 				}

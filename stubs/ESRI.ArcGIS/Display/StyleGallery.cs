@@ -9,6 +9,7 @@ namespace ESRI.ArcGIS.Display
     public partial interface IStyleGallery
     {
         void AddItem(IStyleGalleryItem item);
+        void UpdateItem(IStyleGalleryItem item);
         IEnumStyleGalleryItem get_Items(string className, string styleSet, string category);
     }
 
@@ -57,6 +58,13 @@ namespace ESRI.ArcGIS.Display
             string cls = item.Item is IMarkerSymbol ? "Marker Symbols" : item.Item is ILineSymbol ? "Line Symbols"
                 : item.Item is IFillSymbol ? "Fill Symbols" : item.Item is ITextSymbol ? "Text Symbols" : "Colors";
             Files[TargetFile].Add((cls, item));
+        }
+
+        /// <summary>Writes the item's changes to the target file, adding it there if the file lacks it.</summary>
+        public void UpdateItem(IStyleGalleryItem item)
+        {
+            AddFile(TargetFile);
+            if (!Files[TargetFile].Any(i => i.Item == item)) AddItem(item);
         }
 
         public IEnumStyleGalleryItem get_Items(string className, string styleSet, string category) =>
