@@ -518,7 +518,7 @@ namespace VelveNix.Utils
             {
                 IFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                 formatter.Serialize(ms, obj);
-                return ms.GetBuffer();
+                return ms.ToArray();
             }
         }
 
@@ -589,10 +589,10 @@ namespace VelveNix.Utils
         public static string GetStringJsonstr(string strSource ,ref int indexStart,ref int indexEnd,bool bWelbebexCt=true)
         {
             indexStart = strSource.IndexOf(bWelbebexCt?strCtName:strAttrName);
-            indexStart = indexStart + (bWelbebexCt?iCtNameLen:iAttrNamelen);
+            indexStart = indexStart < 0 ? 0 : indexStart + (bWelbebexCt?iCtNameLen:iAttrNamelen);
             string strJsonStr = strSource.Substring(indexStart);
             indexEnd = strchrskipquote(strJsonStr, '}');	//跳过引号中的内容，防止字符串中包含}         
-            strJsonStr= strJsonStr.Substring(0, indexEnd + 1);
+            strJsonStr= strJsonStr.Substring(0, Math.Min(indexEnd + 1, strJsonStr.Length));
             indexEnd = indexEnd + indexStart;
             return strJsonStr;
         }
