@@ -105,7 +105,7 @@ namespace VelveNix.Utils{
                 angle = 180-angle;
                 if (angle != 0 && angle !=180) {
                     WKSPoint[] tmpArray = new WKSPoint[3] { p,new WKSPoint() { X = x2,Y=y2},new WKSPoint() { X = x3,Y=y3} };
-                    int dir = Get3PClockDirection(tmpArray);
+                    int dir = Get3PClockDirection(tmpArray, isYAxixToUp);
                     if (dir == -1)// 如果是顺时针，　则　angle = 360 - angle
                         angle = 360 - angle;
                 }
@@ -388,7 +388,7 @@ namespace VelveNix.Utils{
                 new BinaryFormatter();
                 //开始序列化，　第一参数为存储介质流，　第二个参数为序列化对象
                 iFormatter.Serialize(ms, obj);
-                return ms.GetBuffer();
+                return ms.ToArray();
             }
         }
         //对象反序列化
