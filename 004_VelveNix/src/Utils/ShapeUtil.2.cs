@@ -148,7 +148,7 @@ namespace VelveNix.Utils
                 if (i == 0) pTempPoints = new List<WKSPoint>();
                 if ((i == pShape.nMtp) || (pShape.pMtp[i].iAltitude == 65536))
                 {
-                    if (pTempPoints[pTempPoints.Count - 1].X != pTempPoints[0].X && pTempPoints[pTempPoints.Count - 1].Y != pTempPoints[0].Y)
+                    if (pTempPoints[pTempPoints.Count - 1].X != pTempPoints[0].X || pTempPoints[pTempPoints.Count - 1].Y != pTempPoints[0].Y)
                     {
                         pTempPoints.Add(new WKSPoint { X = pTempPoints[0].X, Y = pTempPoints[0].Y });
                     }
@@ -244,6 +244,7 @@ namespace VelveNix.Utils
             {
                 try
                 {
+                    pFeature = null;
                     if (pShapes[idx].nMtp == 0) {
                         continue;
                     }
