@@ -380,6 +380,7 @@ namespace VelveNix.Utils
             {
                 try
                 {
+                    pFeature = null;
                     ILayer pLayerTmp = pLayer;
                     // DealByOmapId writes the matching layer into pLayer through ref. pLayerTmp
                     // keeps the previous layer so a layer change can be detected.
@@ -532,6 +533,7 @@ namespace VelveNix.Utils
                 string folderName = null;
                 try
                 {
+                    pFeature = null;
                     ILayer pl = pLayer;
                     folderName = GroupUtil.GetGroupName(pInvalidShape[i].idParent);
                     // Folders already recorded as invalid are skipped without another attempt at
@@ -631,6 +633,12 @@ namespace VelveNix.Utils
                     {
                         fieldCtrl.Dispose();
                         fieldCtrl = null;
+                    }
+
+                    if (pFeature != null)
+                    {
+                        pFeature.Delete();
+                        pFeature = null;
                     }
 
                     // A folder-name problem is recorded and the loop goes on to the next shape.
