@@ -38,6 +38,7 @@ namespace VelveNix.Utils
                 return;
             }
             ArcMap.Application.StatusBar.HideProgressBar();
+            isProgressing = false;
         }
 
     }
