@@ -42,7 +42,7 @@ namespace VelveNix.Utils
                 case esriSimpleFillStyle.esriSFSCross:
                     pSymbolPrty.iFillType = 3;
                     pSymbolPrty.dwFillPattern = 0x2B73FC2F;
-                    pSymbolPrty.fFillRotate = 315;
+                    pSymbolPrty.fFillRotate = 0;
                     break;
                 case esriSimpleFillStyle.esriSFSDiagonalCross:
                     pSymbolPrty.iFillType = 3;
