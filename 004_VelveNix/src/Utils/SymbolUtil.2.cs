@@ -118,6 +118,7 @@ namespace VelveNix.Utils
                 if (pFeature == null)
                     pFeature = pFeatureCursor.NextFeature();
                 ISymbol pSymbol = pGeoFeatureLayer.Renderer.get_SymbolByFeature(pFeature);
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(pFeatureCursor);
                 if (pFeatureClass.ShapeType == esriGeometryType.esriGeometryPolyline)
                 {
                     ILineSymbol pLineSymbol = (ILineSymbol)pSymbol;
