@@ -40,6 +40,17 @@ namespace VelveNix.Utils
         /// Returns null instead of a colour when any component lies outside 0 to 255; for example,
         /// GetRgbColor(0, 0, 256) yields null, so callers must check the result.
         /// </summary>
+        /// <summary>
+        /// The field delimiter of the layer's unique value renderer, which joins the values of
+        /// several fields in its value strings; a comma for any other layer.
+        /// </summary>
+        private static string GetFieldDelimiter(int idLayer)
+        {
+            IGeoFeatureLayer pLayer = LayerUtil.GetLayerById(idLayer) as IGeoFeatureLayer;
+            IUniqueValueRenderer pRender = pLayer == null ? null : pLayer.Renderer as IUniqueValueRenderer;
+            return pRender != null ? pRender.FieldDelimiter : ",";
+        }
+
         public static IRgbColor GetRgbColor(int intR, int intG, int intB)
         {
             IRgbColor pRgbColor = null;
@@ -123,9 +134,9 @@ namespace VelveNix.Utils
                 string key = "";
                 int index = -1;
 
-                // Builds the key by joining the feature's values in renderer field order with
-                // commas. For example, two fields holding "A" and 2 give "A,2", and a single field
-                // holding "A" gives just "A".
+                // Builds the key by joining the feature's values in renderer field order with the
+                // renderer's field delimiter. For example, two fields holding "A" and 2 with a ", "
+                // delimiter give "A, 2", and a single field holding "A" gives just "A".
                 for (int idex = 0; idex < pLayerSymbol.listField.Count; idex++)
                 {
                     index = pLayerSymbol.listFieldIndex[idex];
@@ -139,7 +150,7 @@ namespace VelveNix.Utils
                     key += pFeature.get_Value(index).ToString();
                     if (idex < pLayerSymbol.listField.Count - 1)
                     {
-                        key += ",";
+                        key += GetFieldDelimiter(idLayer);
                     }
                 }
                 // A feature whose key matches no listed renderer value keeps its current field
@@ -223,7 +234,7 @@ namespace VelveNix.Utils
                     key += pFeature.get_Value(index).ToString();
                     if (idex < pLayerSymbol.listField.Count - 1)
                     {
-                        key += ",";
+                        key += GetFieldDelimiter(idLayer);
                     }
                 }
                 if (index != -1 && pLayerSymbol.dicSymbolProperty.ContainsKey(key))
@@ -335,7 +346,7 @@ namespace VelveNix.Utils
                     key += pFeature.get_Value(index).ToString();
                     if (idex < pLayerSymbol.listField.Count - 1)
                     {
-                        key += ",";
+                        key += GetFieldDelimiter(idLayer);
                     }
                 }
                 if (index != -1 && pLayerSymbol.dicSymbolProperty.ContainsKey(key))
@@ -435,7 +446,7 @@ namespace VelveNix.Utils
                     key += pFeature.get_Value(index).ToString();
                     if (idex < pLayerSymbol.listField.Count - 1)
                     {
-                        key += ",";
+                        key += GetFieldDelimiter(idLayer);
                     }
                 }
                 if (index != -1 && pLayerSymbol.dicSymbolProperty.ContainsKey(key))
@@ -595,10 +606,9 @@ namespace VelveNix.Utils
 
         #region Set Symbol From Layer
         /// <summary>
-        /// Returns the cached LayerSymbol for the layer's id, or else caches and returns a new one.
-        /// The entry it caches has neither pSymbolProperty nor dicSymbolProperty set. The Update
-        /// and SetOmap methods later find that entry for the id and write nothing until
-        /// ClearDicSymbol.
+        /// Returns the cached LayerSymbol for the layer's id, or else returns a new one.
+        /// The new one has neither pSymbolProperty nor dicSymbolProperty set, so it is not cached
+        /// and the Update and SetOmap methods still build their own entry for the id.
         /// </summary>
         public static LayerSymbol GetFeatureLayerSymbol(ILayer layer)
         {
@@ -609,6 +619,7 @@ namespace VelveNix.Utils
                 pLayerSymbol = m_dictSymbol[id];
                 return pLayerSymbol;
             }
+            IFeatureCursor pCursor = null;
             try
             {
                 pLayerSymbol = new LayerSymbol();
@@ -616,7 +627,7 @@ namespace VelveNix.Utils
                 IFeatureClass pFC = pGFLayer.FeatureClass;
                 // A recycling cursor is enough here because only the first feature is read and
                 // nothing from it is kept after the symbol lookup.
-                IFeatureCursor pCursor = pFC.Search(null, true);
+                pCursor = pFC.Search(null, true);
                 IFeature pFeature = pCursor.NextFeature();
                 if (pFeature == null)
                 {
@@ -644,15 +655,21 @@ namespace VelveNix.Utils
             catch (Exception ex)
             {
                 // Any failure, such as an invalid cast when the symbol's kind doesn't match the
-                // geometry type, is logged at level 2, and the new entry is still cached below.
+                // geometry type, is logged at level 2, and the new entry is still returned below.
                 string logtext = "GetFeatureLayerSymbol Err" + ex.ToString();
                 MapUtil.LogMessage(logtext, 2);
             }
-            if (pLayerSymbol != null)
+            finally
+            {
+                if (pCursor != null)
+                {
+                    ESRI.ArcGIS.ADF.ComReleaser.ReleaseCOMObject(pCursor);
+                }
+            }
+            if (pLayerSymbol != null && (pLayerSymbol.pSymbolProperty != null || pLayerSymbol.dicSymbolProperty != null))
             {
                 // Assigning through the indexer replaces any existing entry instead of throwing as
-                // Add would. Because pLayerSymbol is created first in the try block, every cache
-                // miss stores an entry here.
+                // Add would. Only an entry holding a symbol property is stored here.
                 m_dictSymbol[id] = pLayerSymbol;
 
             }

@@ -96,6 +96,7 @@ namespace ESRI.ArcGIS.Carto
         int ValueCount { get; }
         string get_Value(int Index);
         ISymbol get_Symbol(string Value);
+        string FieldDelimiter { get; set; }
     }
     public partial interface UniqueValueInfo
     {

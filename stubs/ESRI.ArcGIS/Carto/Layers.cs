@@ -141,11 +141,12 @@ namespace ESRI.ArcGIS.Carto
         public int ValueCount { get { return _values.Count; } }
         public string get_Value(int Index) { return _values[Index].Key; }
         public ISymbol get_Symbol(string Value) { return _values.FirstOrDefault(v => v.Key == Value).Value; }
+        public string FieldDelimiter { get; set; } = ", ";
 
-        /// <summary>The symbol of the feature's field values, joined by ", " when there are several fields.</summary>
+        /// <summary>The symbol of the feature's field values, joined by the field delimiter when there are several fields.</summary>
         public ISymbol get_SymbolByFeature(IFeature Feature)
         {
-            return get_Symbol(string.Join(", ", _fields.Select(f => Convert.ToString(Feature.get_Value(Feature.Fields.FindField(f)), System.Globalization.CultureInfo.InvariantCulture))));
+            return get_Symbol(string.Join(FieldDelimiter, _fields.Select(f => Convert.ToString(Feature.get_Value(Feature.Fields.FindField(f)), System.Globalization.CultureInfo.InvariantCulture))));
         }
 
         public void AddValue(string Value, string Heading, ISymbol Symbol)
