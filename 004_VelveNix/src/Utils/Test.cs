@@ -69,7 +69,7 @@ namespace VelveNix.Utils
                 string iconfile = string.Format("C:\\Code\\Source\\VelveNix\\VelveNix\\Images\\{0:D4}_32.png", (i + 1));
                 try
                 {
-                    msym.CreateMarkerSymbolFromFile(esriIPictureType.esriIPictureBitmap, iconfile);
+                    msym.CreateMarkerSymbolFromFile(esriIPictureType.esriIPicturePNG, iconfile);
                     msym.Size = 16;
 
                     IRgbColor pRGB = new RgbColorClass();

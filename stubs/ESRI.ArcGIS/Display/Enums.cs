@@ -6,6 +6,6 @@ namespace ESRI.ArcGIS.Display
     public enum esriSimpleMarkerStyle { esriSMSCircle = 0 }
     public enum esriScreenCache { esriNoScreenCache = -1 }
     public enum esriDrawPhase { esriDPGeography = 1, esriDPSelection = 4 }
-    public enum esriIPictureType { esriIPictureBitmap = 1 }
+    public enum esriIPictureType { esriIPictureBitmap = 1, esriIPicturePNG = 2 }
     public enum esriArrowMarkerStyle { }
 }
