@@ -227,7 +227,7 @@ namespace VelveNix.Utils
                                 pSeg2.AddSegment(pSeg, ref missing, ref missing);
                             }
                         }
-                        if (bClosed == true)
+                        if (bClosed == true && i == pTrackPoints.Length)
                         {
                             int len = points.Length;
                             pSeg = CreateLine(points[len - 2], points[len - 1]) as ISegment;
@@ -485,6 +485,7 @@ namespace VelveNix.Utils
                 try
                 {
                     ILayer pLayer = mLayer;
+                    pFeature = null;
                     if (!IdManager.GetIdManagerInstance(false).DealByOmapId(pTracks[i].idObj, ref mLayer))
                     {
                         listNew.Add(pTracks[i]);
@@ -558,6 +559,7 @@ namespace VelveNix.Utils
                 try
                 {
                     ILayer pLayer = mLayer;
+                    pFeature = null;
                     strGroupName = GroupUtil.GetGroupName(listNew[i].idParent);
                     //判断当前对象所在的
                     if (FeatureUtil.FindInvalidFolderName(strGroupName))
@@ -854,8 +856,8 @@ namespace VelveNix.Utils
 
             //1点为短轴起点，按顺时针旋转90°
             IPoint ptMinEnd = new PointClass();
-            ptMinEnd.X = ptCenter.X - semiMajorAxisLength * dRatio * Math.Cos(Math.PI - rotation);
-            ptMinEnd.Y = ptCenter.Y + semiMajorAxisLength * dRatio * Math.Sin(Math.PI - rotation);
+            ptMinEnd.X = ptCenter.X + semiMajorAxisLength * dRatio * Math.Sin(rotation);
+            ptMinEnd.Y = ptCenter.Y - semiMajorAxisLength * dRatio * Math.Cos(rotation);
 
             pTrack.pMtp[0] = new tagOApiMapTrackPoint(ptCenter.X, ptCenter.Y, 0);
             pTrack.pMtp[1] = new tagOApiMapTrackPoint(ptMainEnd.X, ptMainEnd.Y, 0);
@@ -999,7 +1001,7 @@ namespace VelveNix.Utils
                                 break;
                             }
                         }
-                        if (bIsCir == true)
+                        if (bIsCir == true && geoColloc.GeometryCount == 1)
                         {
                             setArcsToOmap(pSegColl, ref pTrack);
                             pApiTree.pTrack = pTrack;
@@ -1012,6 +1014,8 @@ namespace VelveNix.Utils
                         for (int j = 0; j < pSegColl.SegmentCount; j++)
                         {
                             ISegment pSeg = pSegColl.get_Segment(j);
+                            if (i > 0 && j == 0 && listPoints.Count > 0 && pSeg.GeometryType != esriGeometryType.esriGeometryLine)
+                                listPoints.Add(new tagOApiMapTrackPoint(pSeg.FromPoint.X, pSeg.FromPoint.Y, 0));
                             switch (pSeg.GeometryType)
                             {
                                 case esriGeometryType.esriGeometryLine:
