@@ -271,10 +271,10 @@ namespace VelveNix.Utils
                             }
                         }
                         //最后要闭合多段线
-                        if (bClosed)
+                        if (bClosed && i == pTrackPoints.Length)
                         {
-                            // The closing line always joins the last two entries of pPts,
-                            // whichever run is being flushed.
+                            // The closing line joins the last two entries of pPts and is added
+                            // only to the last run.
                             int num = pPts.Length;
                             pLine = TrackUtil.CreateLine(pPts[num - 2], pPts[num - 1]);
                             pSeg = (ISegment)pLine;
@@ -564,6 +564,7 @@ namespace VelveNix.Utils
             {
                 try
                 {
+                    pFeature = null;
                     pLayerOld = pLayer;
                     // DealByOmapId reports whether the id is known and fills pLayer through the
                     // ref argument.
@@ -727,6 +728,7 @@ namespace VelveNix.Utils
                     // On failure the control is released and pFeature deleted. A down validity
                     // flag makes the error count as a filtered folder, so the loop goes on;
                     // otherwise it logs and returns false.
+                    pLayer = null;
                     if (pFieldCtrl != null)
                     {
                         pFieldCtrl.Dispose();
@@ -808,7 +810,7 @@ namespace VelveNix.Utils
             // Copies the curve's four control points, indices 0 to 3, into the track with show
             // type 10.
             IBezierCurve pBezierCurve = geometry as IBezierCurve;
-            pTrack.nMtp = 3;
+            pTrack.nMtp = 4;
             pTrack.pMtp = new tagOApiMapTrackPoint[4];
             pTrack.mtd.iShowType = 10;
             for (int i = 0; i < 4; i++)
@@ -1124,7 +1126,7 @@ namespace VelveNix.Utils
                                 IGeometry pGeo = pSegColl.get_Geometry(j);
                                 ISegmentCollection pSeg = pGeo as ISegmentCollection;
                                 // A path counts as all arcs only if every segment is a circular
-                                // arc. Such a path is stored with bulges instead of samples.
+                                // arc. A lone such path is stored with bulges instead of samples.
                                 bool isArcs = true;
                                 for (int k = 0; k < pSeg.SegmentCount; k++)
                                 {
@@ -1134,9 +1136,9 @@ namespace VelveNix.Utils
                                         isArcs = false; break;
                                     }
                                 }
-                                // The method returns at the first all-arc path, using only that
-                                // path. Points gathered from earlier paths are not included.
-                                if (isArcs)
+                                // A polyline whose only path is all arcs returns here with that
+                                // path's bulge form.
+                                if (isArcs && pSegColl.GeometryCount == 1)
                                 {
                                     setArcsToOmap(pSeg, ref pTrack);
                                     pTree.pTrack = pTrack;
@@ -1145,6 +1147,8 @@ namespace VelveNix.Utils
                                 for (int k = 0; k < pSeg.SegmentCount; k++)
                                 {
                                     ISegment pSegm = pSeg.get_Segment(k);
+                                    if (k == 0 && j != 0 && pSegm.GeometryType != esriGeometryType.esriGeometryLine)
+                                        listPoints.Add(new tagOApiMapTrackPoint(pSegm.FromPoint.X, pSegm.FromPoint.Y, 0));
                                     switch (pSegm.GeometryType)
                                     {
                                         case esriGeometryType.esriGeometryLine://直线
