@@ -129,11 +129,12 @@ namespace VelveNix
                         CLSID, CLSEXT, esriFeatureType.esriFTSimple, strShapeName, strConfigKeyword);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Any failure is swallowed here. The method then returns null, because
-                // createFeatureClass was never assigned, and signals the failure only through
+                // Any failure is logged at level 2. The method then returns null, because
+                // createFeatureClass was never assigned, and signals the failure through
                 // m_bFolderNameValid.
+                MapUtil.LogMessage("CreateFeatureClass Err:" + ex.ToString(), 2);
                 m_bFolderNameValid = false;
             }
             return createFeatureClass;
