@@ -533,12 +533,13 @@ namespace VelveNix
         public static int GetLayerId(ILayer layer)
         {
             IFeatureLayer ifeaLayer = layer as IFeatureLayer;
-            if (ifeaLayer == null)
+            if (ifeaLayer == null || ifeaLayer.FeatureClass == null)
                 return 0;
 
             // ObjectClassID is -1 for a class not registered in a geodatabase, such as a
             // shapefile. Those layers get an id that MathUtil.Md5Func hashes from the workspace
-            // path GetLayerPath returns and the class name. Non-feature layers give 0.
+            // path GetLayerPath returns and the class name. Non-feature layers, and feature
+            // layers without a class, give 0.
             int fcId = ifeaLayer.FeatureClass.ObjectClassID;
 
             if (fcId != -1) return fcId;
