@@ -541,7 +541,8 @@ namespace VelveNix.Utils
                     val = System.Convert.ToInt32(strValue);
                     break;
                 case esriFieldType.esriFieldTypeSmallInteger:
-                    val = System.Convert.ToInt16(strValue);
+                    bool bValue;
+                    val = bool.TryParse(strValue, out bValue) ? System.Convert.ToInt16(bValue) : System.Convert.ToInt16(strValue);
                     break;
                 case esriFieldType.esriFieldTypeSingle:
                     val = System.Convert.ToSingle(strValue);
@@ -813,9 +814,10 @@ namespace VelveNix.Utils
             }
             try
             {
-                new FieldEditControl(layer, false);
+                FieldEditControl FEC = new FieldEditControl(layer, false);
                 //空addfield无报错，保存报错
                 pFeaClass.AddField(CreateField(OCommonField[0].strName, OCommonField[0].eType, OCommonField[0].FieldLen));
+                FEC.BacktoLastEdit();
             }
             catch (System.Exception e)
             {
