@@ -216,47 +216,53 @@ namespace VelveNix.Utils
                 // saves.
                 FieldEditControl control = new FieldEditControl(featlayer);
                 IFeatureCursor pFeatureCursor = LayerUtil.GetFeatureCursor(layer);
-                IFeature feature = pFeatureCursor.NextFeature();
-
-
-                while (feature != null)
+                try
                 {
-                    StatusBarUtil.StepProgressor();
+                    IFeature feature = pFeatureCursor.NextFeature();
 
-                    IGeometry geometry = feature.ShapeCopy;
-                    if (geometry == null)
+
+                    while (feature != null)
                     {
+                        StatusBarUtil.StepProgressor();
+
+                        IGeometry geometry = feature.ShapeCopy;
+                        if (geometry == null)
+                        {
+                            feature = pFeatureCursor.NextFeature();
+                            continue;
+                        }
+                        if (geometry.IsEmpty)
+                        {
+                            feature = pFeatureCursor.NextFeature();
+                            continue;
+                        }
+                        switch (geometry.GeometryType)
+                        {
+                            case esriGeometryType.esriGeometryLine:
+                            case esriGeometryType.esriGeometryMultipoint:
+                            case esriGeometryType.esriGeometryPolyline:
+                            case esriGeometryType.esriGeometryEnvelope:
+                            case esriGeometryType.esriGeometryCircularArc:
+                                SymbolUtil.UpdateLineFeatureSymbol(feature, idLayer);
+                                break;
+                            case esriGeometryType.esriGeometryPolygon:
+
+                                SymbolUtil.UpdateShapeFeatureSymbol(feature, idLayer);
+                                break;
+                        }
+                        // Store runs for every feature that has a geometry, including points and other
+                        // types that SymbolUtil did not touch.
+                        feature.Store();
                         feature = pFeatureCursor.NextFeature();
-                        continue;
-                    }
-                    if (geometry.IsEmpty)
-                    {
-                        feature = pFeatureCursor.NextFeature();
-                        continue;
-                    }
-                    switch (geometry.GeometryType)
-                    {
-                        case esriGeometryType.esriGeometryLine:
-                        case esriGeometryType.esriGeometryMultipoint:
-                        case esriGeometryType.esriGeometryPolyline:
-                        case esriGeometryType.esriGeometryEnvelope:
-                        case esriGeometryType.esriGeometryCircularArc:
-                            SymbolUtil.UpdateLineFeatureSymbol(feature, idLayer);
-                            break;
-                        case esriGeometryType.esriGeometryPolygon:
 
-                            SymbolUtil.UpdateShapeFeatureSymbol(feature, idLayer);
-                            break;
                     }
-                    // Store runs for every feature that has a geometry, including points and other
-                    // types that SymbolUtil did not touch.
-                    feature.Store();
-                    feature = pFeatureCursor.NextFeature();
-
                 }
-                StatusBarUtil.HideProgressor();
-                ComReleaser.ReleaseCOMObject((object)pFeatureCursor);
-                control.Dispose();
+                finally
+                {
+                    StatusBarUtil.HideProgressor();
+                    ComReleaser.ReleaseCOMObject((object)pFeatureCursor);
+                    control.Dispose();
+                }
             }
 
         }
