@@ -186,12 +186,13 @@ namespace VelveNix.Utils
             {
                 return;
             }
+            FieldEditControl control = null;
             try
             {
                 IFeatureLayer featureLayer = layer as IFeatureLayer;
 
                 FieldUtil.CheckOmapIdField(featureLayer);
-                FieldEditControl control = new FieldEditControl(featureLayer);
+                control = new FieldEditControl(featureLayer);
                 // Any failure here, such as fetching or storing the feature, is caught and logged
                 // at level 2.
                 IFeature feature = featureLayer.FeatureClass.GetFeature(idGis);
@@ -200,13 +201,19 @@ namespace VelveNix.Utils
                 // Store runs inside the edit session that control opened; Dispose then stops the
                 // session and saves it.
                 feature.Store();
-                control.Dispose();
             }
             catch (Exception e)
             {
                 string errMsg = e.ToString();
 
                 MapUtil.LogMessage(errMsg, 2);
+            }
+            finally
+            {
+                if (control != null)
+                {
+                    control.Dispose();
+                }
             }
 
 
@@ -293,6 +300,7 @@ namespace VelveNix.Utils
         public void UpdateGisIdByRow()
         {
             FieldEditControl control = null;
+            ICursor cursor = null;
             try
             {
                 // Walks the layers that UpdateGisId registered. Any exception is logged and ends
@@ -326,7 +334,7 @@ namespace VelveNix.Utils
 
                     control = new FieldEditControl(featureLayer);
 
-                    ICursor cursor = table.Update(null, false);
+                    cursor = table.Update(null, false);
                     IRow row = cursor.NextRow();
 
                     uint outid = 0;
@@ -367,8 +375,10 @@ namespace VelveNix.Utils
                     // Disposing once per layer stops and saves each layer's edit session before
                     // the next layer starts.
                     control.Dispose();
+                    control = null;
 
                     ComReleaser.ReleaseCOMObject(cursor);
+                    cursor = null;
                 }
             }
             catch (Exception ex)
@@ -378,9 +388,13 @@ namespace VelveNix.Utils
             }
             finally
             {
+                if (cursor != null)
+                {
+                    ComReleaser.ReleaseCOMObject(cursor);
+                }
                 if (control != null)
                 {
-                    control = null;
+                    control.Dispose();
                 }
             }
         }
