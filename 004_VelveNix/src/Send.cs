@@ -351,6 +351,7 @@ namespace VelveNix
         /// </summary>
         protected override void OnClick()
         {
+            DlgLayerSetting dlg = null;
             try
             {
                 ISpatialReference pSpatialRef = MapUtil.GetIMap().SpatialReference;
@@ -396,7 +397,7 @@ namespace VelveNix
                 MapUtil.GetMapTitle();
                 IMap pMap = MapUtil.GetIMap();
 
-                DlgLayerSetting dlg = new DlgLayerSetting(pMap);
+                dlg = new DlgLayerSetting(pMap);
                 dlg.ShowDialog();
                 // Cancelling the dialog ends the send with no change.
                 if (!dlg.m_bClickedOK)
@@ -530,6 +531,13 @@ namespace VelveNix
             catch (Exception ex)
             {
                 MapUtil.LogMessage(ex.ToString(), 2);
+            }
+            finally
+            {
+                if (dlg != null)
+                {
+                    dlg.Dispose();
+                }
             }
         }
         protected override void OnUpdate()
