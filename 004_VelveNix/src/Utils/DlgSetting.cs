@@ -60,8 +60,10 @@ namespace VelveNix.Utils
                 // The offset dialog works on the extent of the active view at the moment of the
                 // click; any failure is logged at level 2 instead of reaching ArcMap.
                 IEnvelope pExtent = ArcMap.Document.ActivatedView.Extent;
-                DlgSetMapOffset dlg = new DlgSetMapOffset(pExtent);
-                dlg.ShowDialog();
+                using (DlgSetMapOffset dlg = new DlgSetMapOffset(pExtent))
+                {
+                    dlg.ShowDialog();
+                }
             }
             catch (Exception ex)
             {
