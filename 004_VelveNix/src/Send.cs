@@ -568,7 +568,7 @@ namespace VelveNix.Utils
             switch (fillStyle)
             {
                 // The hatched styles all use fill type 3; backward and forward diagonal share one
-                // pattern at 45 and 315 degrees, and cross and diagonal cross share another at 315
+                // pattern at 45 and 315 degrees, and cross and diagonal cross share another at 0
                 // and 45.
                 case esriSimpleFillStyle.esriSFSBackwardDiagonal:
                     {
@@ -581,7 +581,7 @@ namespace VelveNix.Utils
                     {
                         pSymbolPrty.iFillType = 3;
                         pSymbolPrty.dwFillPattern = 0x2B73FC2F;
-                        pSymbolPrty.fFillRotate = 315.0f;
+                        pSymbolPrty.fFillRotate = 0.0f;
                     }
                     break;
                 case esriSimpleFillStyle.esriSFSDiagonalCross:
