@@ -659,6 +659,7 @@ namespace VelveNix.Utils
                 folderNameNew = null;
                 try
                 {
+                    pFeature = null;
                     //解决线结构关糸
                     pLayerOld = pLayer;
                     // The folder name is derived from the track's parent id, and tracks in an
@@ -976,11 +977,10 @@ namespace VelveNix.Utils
             p1.X = a * Math.Cos(dRdade) + pIp.X;
             p1.Y = a * Math.Sin(dRdade) + pIp.Y;
             IPoint p2 = new PointClass();//中心点-->短轴顶点
-            // Since cos(π - r) = -cos r and sin(π - r) = sin r, p2 is center + a·b·(cos r, sin r).
-            // CreateEllipse uses only its distance a·b, so with a = 4 and b = 0.5 it gets 2 and a
-            // ratio of 0.5.
-            p2.X = pIp.X - a * b*Math.Cos(Math.PI - dRdade);
-            p2.Y = pIp.Y + a * b *Math.Sin(Math.PI - dRdade);
+            // p2 is the minor-axis vertex, a·b from the center at rotation r - 90°. CreateEllipse
+            // uses only its distance a·b, so with a = 4 and b = 0.5 it gets 2 and a ratio of 0.5.
+            p2.X = pIp.X + a * b * Math.Sin(dRdade);
+            p2.Y = pIp.Y - a * b * Math.Cos(dRdade);
             pTrack.pMtp[1] = new tagOApiMapTrackPoint(p1.X, p1.Y, 0);
             pTrack.pMtp[2] = new tagOApiMapTrackPoint(p2.X, p2.Y, 0);
             if(!pEllipticArc.IsClosed)
