@@ -559,9 +559,9 @@ namespace VelveNix.Utils
                     needNew = false;
                     OmapUniqueRender.AddCurrentClrs(pLayer, (int)pInvalidShape[i].dwAreaClr);
                     pFeatureLayer = pLayer as IFeatureLayer;
-                    // As in the first pass, the field control is replaced only when the created or
-                    // returned layer differs from the previous one.
-                    if (pl != pLayer)
+                    // As in the first pass, the field control is replaced when the created or
+                    // returned layer differs from the previous one, or when none is open.
+                    if (pl != pLayer || fieldCtrl == null)
                     {
                         if (fieldCtrl != null)
                         {
