@@ -434,10 +434,10 @@ namespace VelveNix.Utils{
         }
         public static string GetStringJsonstr(string strSource,ref int indexStart,ref int indexEnd, bool bWelbebexCt = true) {
             indexStart = strSource.IndexOf(bWelbebexCt?strCtName:strAttrName);
-            indexStart = indexStart + (bWelbebexCt?iCtNameLen :iAttrNamelen);
+            indexStart = indexStart < 0 ? 0 : indexStart + (bWelbebexCt?iCtNameLen :iAttrNamelen);
             string strTemp = strSource.Substring(indexStart);
             indexEnd = strchrskipquote(strTemp,'}');
-            strTemp = strTemp.Substring(0, indexEnd+1);
+            strTemp = strTemp.Substring(0, Math.Min(indexEnd+1, strTemp.Length));
             indexEnd = indexEnd + indexStart;
             return strTemp;
         }
