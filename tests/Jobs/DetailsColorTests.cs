@@ -15,7 +15,7 @@ namespace JobTests
 {
     public class DetailsColorTests
     {
-        /// <summary>A file geodatabase layer "Lots" (OBJECTID, SHAPE, NAME and, when asked, O_Blob) holding one parcel, that feature selected.</summary>
+        /// <summary>A file geodatabase layer "Lots" (OBJECTID, SHAPE, NAME, FLAG and, when asked, O_Blob) holding one parcel, that feature selected.</summary>
         static IFeatureLayer AddGdbLayer(HostSession session, bool withBlob)
         {
             string folder = ((IDataset)session.Map.get_Layer(0)).Workspace.PathName;
@@ -24,6 +24,7 @@ namespace JobTests
             IFeatureClass parcels = ((IFeatureLayer)session.Map.get_Layer(2)).FeatureClass;
             IFieldsEdit fields = (IFieldsEdit)new FeatureClassDescriptionClass().RequiredFields;
             fields.AddField(Field("NAME", esriFieldType.esriFieldTypeString));
+            fields.AddField(Field("FLAG", esriFieldType.esriFieldTypeSmallInteger));
             if (withBlob)
                 fields.AddField(Field("O_Blob", esriFieldType.esriFieldTypeBlob));
             IFeatureLayer layer = new FeatureLayerClass();
@@ -104,9 +105,10 @@ namespace JobTests
             Job.Run(session =>
             {
                 IFeatureLayer layer = AddGdbLayer(session, true);
-                EditBlob(session, "<\"gis_Attribute\">{\"NAME\":\"Lot 7\",\"Owner\":\"Li\"}");
+                EditBlob(session, "<\"gis_Attribute\">{\"NAME\":\"Lot 7\",\"FLAG\":true,\"Owner\":\"Li\"}");
                 Assert.Equal("Lot 7", layer.FeatureClass.GetFeature(1).get_Value(layer.FeatureClass.FindField("NAME")));
-                Assert.Equal("<\"gis_Attribute\">{\"NAME\":\"_ExistInTable\",\"Owner\":\"Li\"}", Blob(layer));
+                Assert.Equal((short)1, layer.FeatureClass.GetFeature(1).get_Value(layer.FeatureClass.FindField("FLAG")));
+                Assert.Equal("<\"gis_Attribute\">{\"NAME\":\"_ExistInTable\",\"FLAG\":\"_bool_ExistInTable\",\"Owner\":\"Li\"}", Blob(layer));
                 EditBlob(session, "<?welbebex_ct name=\"welbebex_shp\">{\"NAME\":\"Lot 8\"}");
                 Assert.Equal("Lot 8", layer.FeatureClass.GetFeature(1).get_Value(layer.FeatureClass.FindField("NAME")));
             });
@@ -170,15 +172,19 @@ namespace JobTests
             });
         }
 
-        [Fact]
-        public void Color_takes_a_unique_value_renderer_colour_per_value()
+        [Theory]
+        [InlineData(1)]
+        [InlineData(2)]
+        public void Color_takes_a_unique_value_renderer_colour_per_value(int fieldCount)
         {
             Job.Run(session =>
             {
                 IGeoFeatureLayer parcels = (IGeoFeatureLayer)session.Map.get_Layer(2);
-                UniqueValueRendererClass renderer = new UniqueValueRendererClass { FieldCount = 1 };
-                renderer.set_Field(0, "NAME");
-                string[] names = Enumerable.Range(0, 2).Select(i => (string)Value(parcels, i, "NAME")).ToArray();
+                UniqueValueRendererClass renderer = new UniqueValueRendererClass { FieldCount = fieldCount };
+                for (int f = 0; f < fieldCount; f++)
+                    renderer.set_Field(f, "NAME");
+                // With several fields a renderer value joins the field values by its delimiter.
+                string[] names = Enumerable.Range(0, 2).Select(i => string.Join(renderer.FieldDelimiter, Enumerable.Repeat((string)Value(parcels, i, "NAME"), fieldCount))).ToArray();
                 renderer.AddValue(names[0], "", (ISymbol)new SimpleFillSymbolClass { Color = new RgbColorClass { Red = 10 } });
                 renderer.AddValue(names[1], "", (ISymbol)new SimpleFillSymbolClass { Color = new RgbColorClass { Green = 20 } });
                 parcels.Renderer = renderer;
