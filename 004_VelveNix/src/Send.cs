@@ -124,13 +124,13 @@ namespace VelveNix
         /// <summary>
         /// Sends every feature of one feature layer into the group node pObjGroup. It takes the
         /// layer's cursor and its name and comment field lists and shows a status-bar progressor.
-        /// GeometryUtil.SendObjectsToOmap does the work and counts failures in iFailCnt.
+        /// GeometryUtil.SendObjectsToOmap does the work and counts the objects added in iSentCnt.
         /// </summary>
         private void SetLayerToOmap(ILayer layer, ref tagOApiObjTree pObjGroup)
         {
             try
             {
-                int iFailCnt = 0;
+                int iSentCnt = 0;
                 IFeatureLayer pLayer = layer as IFeatureLayer;
                 string dataSourceType = pLayer.DataSourceType;
                 Type l_Type = pLayer.GetType();
@@ -156,7 +156,7 @@ namespace VelveNix
                 StatusBarUtil.InitProgressor("正在发送图层(" + layer.Name + ")", 1, iCntProgressor);
                 try
                 {
-                    GeometryUtil.SendObjectsToOmap(pCursor, ref pObjGroup, pLayerId, ref iFailCnt, icount, nameFields, commFields);
+                    GeometryUtil.SendObjectsToOmap(pCursor, ref pObjGroup, pLayerId, ref iSentCnt, icount, nameFields, commFields);
                 }
                 finally
                 {
@@ -164,7 +164,7 @@ namespace VelveNix
                     ComReleaser.ReleaseCOMObject(pCursor);
                     StatusBarUtil.HideProgressor();
                 }
-                pObjGroup.pGroup.nChild = iFailCnt;
+                pObjGroup.pGroup.nChild = iSentCnt;
             }
             catch (Exception ex)
             {
