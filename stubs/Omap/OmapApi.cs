@@ -1,4 +1,4 @@
-// Stand-in for Omap's native API DLL (the omapApi_* entry points 002_OmapCLI calls): each entry takes the native
+// Stand-in for Omap's native API DLL (the omapApi_* entry points OmapCLI calls): each entry takes the native
 // records 002 builds, acts on the Omap program's state (OmapProgram) and sends its reply to the registered window
 // before it returns. Results: >= 0 success, -2 no window registered, -4 bad arguments (OmapDef's codes).
 using System;

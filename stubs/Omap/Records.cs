@@ -1,4 +1,4 @@
-// Stand-in for the native record layouts of Omap's API (the C header the native DLL and 002_OmapCLI share):
+// Stand-in for the native record layouts of Omap's API (the C header the native DLL and OmapCLI share):
 // the fields this stand-in reads and writes, at the byte offsets 002's converters use.
 using System;
 using System.Runtime.InteropServices;

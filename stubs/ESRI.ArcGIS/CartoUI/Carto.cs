@@ -1,4 +1,4 @@
-// Stand-in for the host's object library: ESRI.ArcGIS.Carto, the types 003_ESRIArcGISCartoUI names
+// Stand-in for the host's object library: ESRI.ArcGIS.Carto, the types ESRI.ArcGIS.CartoUI names
 // (members only where 003 implements them explicitly).
 namespace ESRI.ArcGIS.Carto
 {

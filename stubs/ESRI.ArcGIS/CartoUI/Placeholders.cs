@@ -1,5 +1,5 @@
 // Stand-in for the host's object library: ESRI.ArcGIS.CatalogUI and ESRI.ArcGIS.GeoDatabaseExtensions.
-// 003_ESRIArcGISCartoUI imports both namespaces but names no type from them; one type each makes the namespace exist.
+// ESRI.ArcGIS.CartoUI imports both namespaces but names no type from them; one type each makes the namespace exist.
 namespace ESRI.ArcGIS.CatalogUI
 {
     internal static class NamespacePlaceholder { }

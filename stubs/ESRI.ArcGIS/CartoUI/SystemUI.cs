@@ -1,4 +1,4 @@
-// Stand-in for the host's object library: ESRI.ArcGIS.SystemUI, the type 003_ESRIArcGISCartoUI names.
+// Stand-in for the host's object library: ESRI.ArcGIS.SystemUI, the type ESRI.ArcGIS.CartoUI names.
 namespace ESRI.ArcGIS.SystemUI
 {
     public partial interface IComPropertySheetEvents { }

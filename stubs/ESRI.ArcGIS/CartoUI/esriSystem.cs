@@ -1,4 +1,4 @@
-// Stand-in for the host's object library: ESRI.ArcGIS.esriSystem, the types 003_ESRIArcGISCartoUI names.
+// Stand-in for the host's object library: ESRI.ArcGIS.esriSystem, the types ESRI.ArcGIS.CartoUI names.
 namespace ESRI.ArcGIS.esriSystem
 {
     public partial interface IArray { }

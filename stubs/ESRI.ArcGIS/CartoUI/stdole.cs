@@ -1,4 +1,4 @@
-// Stand-in for the OLE Automation type library (stdole), the type 003_ESRIArcGISCartoUI names.
+// Stand-in for the OLE Automation type library (stdole), the type ESRI.ArcGIS.CartoUI names.
 namespace stdole
 {
     public partial interface IFontDisp { }
