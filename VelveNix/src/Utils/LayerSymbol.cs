@@ -39,6 +39,9 @@ namespace VelveNix.Utils
 
 		public List<int> listFieldIndex;
 
+		/*唯一值渲染器连接多个字段值的分隔符*/
+		public string strFieldDelimiter;
+
 		/// <summary>
 		/// Leaves every collection null, so callers must create them before adding to them;
 		/// listFieldIndex is not set here but, as a field, also starts null.

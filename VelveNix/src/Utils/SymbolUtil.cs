@@ -40,17 +40,6 @@ namespace VelveNix.Utils
         /// Returns null instead of a colour when any component lies outside 0 to 255; for example,
         /// GetRgbColor(0, 0, 256) yields null, so callers must check the result.
         /// </summary>
-        /// <summary>
-        /// The field delimiter of the layer's unique value renderer, which joins the values of
-        /// several fields in its value strings; a comma for any other layer.
-        /// </summary>
-        private static string GetFieldDelimiter(int idLayer)
-        {
-            IGeoFeatureLayer pLayer = LayerUtil.GetLayerById(idLayer) as IGeoFeatureLayer;
-            IUniqueValueRenderer pRender = pLayer == null ? null : pLayer.Renderer as IUniqueValueRenderer;
-            return pRender != null ? pRender.FieldDelimiter : ",";
-        }
-
         public static IRgbColor GetRgbColor(int intR, int intG, int intB)
         {
             IRgbColor pRgbColor = null;
@@ -111,6 +100,7 @@ namespace VelveNix.Utils
                     if (dic.Count > 0)
                     {
                         pLayerSymbol.listField = new List<string>(pUiqRender.FieldCount);
+                        pLayerSymbol.strFieldDelimiter = pUiqRender.FieldDelimiter;
                         pLayerSymbol.listFieldIndex = new List<int>(pUiqRender.FieldCount);
                         for (int iField = 0; iField < pUiqRender.FieldCount; iField++)
                         {
@@ -150,7 +140,7 @@ namespace VelveNix.Utils
                     key += pFeature.get_Value(index).ToString();
                     if (idex < pLayerSymbol.listField.Count - 1)
                     {
-                        key += GetFieldDelimiter(idLayer);
+                        key += pLayerSymbol.strFieldDelimiter;
                     }
                 }
                 // A feature whose key matches no listed renderer value keeps its current field
@@ -207,6 +197,7 @@ namespace VelveNix.Utils
                     if (dic.Count > 0)
                     {
                         pLayerSymbol.listField = new List<string>(pUiqRender.FieldCount);
+                        pLayerSymbol.strFieldDelimiter = pUiqRender.FieldDelimiter;
                         pLayerSymbol.listFieldIndex = new List<int>(pUiqRender.FieldCount);
                         for (int iField = 0; iField < pUiqRender.FieldCount; iField++)
                         {
@@ -234,7 +225,7 @@ namespace VelveNix.Utils
                     key += pFeature.get_Value(index).ToString();
                     if (idex < pLayerSymbol.listField.Count - 1)
                     {
-                        key += GetFieldDelimiter(idLayer);
+                        key += pLayerSymbol.strFieldDelimiter;
                     }
                 }
                 if (index != -1 && pLayerSymbol.dicSymbolProperty.ContainsKey(key))
@@ -319,6 +310,7 @@ namespace VelveNix.Utils
                     if (dic.Count > 0)
                     {
                         pLayerSymbol.listField = new List<string>(pUiqRender.FieldCount);
+                        pLayerSymbol.strFieldDelimiter = pUiqRender.FieldDelimiter;
                         pLayerSymbol.listFieldIndex = new List<int>(pUiqRender.FieldCount);
                         for (int iField = 0; iField < pUiqRender.FieldCount; iField++)
                         {
@@ -346,7 +338,7 @@ namespace VelveNix.Utils
                     key += pFeature.get_Value(index).ToString();
                     if (idex < pLayerSymbol.listField.Count - 1)
                     {
-                        key += GetFieldDelimiter(idLayer);
+                        key += pLayerSymbol.strFieldDelimiter;
                     }
                 }
                 if (index != -1 && pLayerSymbol.dicSymbolProperty.ContainsKey(key))
@@ -419,6 +411,7 @@ namespace VelveNix.Utils
                     if (dic.Count > 0)
                     {
                         pLayerSymbol.listField = new List<string>(pUiqRender.FieldCount);
+                        pLayerSymbol.strFieldDelimiter = pUiqRender.FieldDelimiter;
                         pLayerSymbol.listFieldIndex = new List<int>(pUiqRender.FieldCount);
                         for (int iField = 0; iField < pUiqRender.FieldCount; iField++)
                         {
@@ -446,7 +439,7 @@ namespace VelveNix.Utils
                     key += pFeature.get_Value(index).ToString();
                     if (idex < pLayerSymbol.listField.Count - 1)
                     {
-                        key += GetFieldDelimiter(idLayer);
+                        key += pLayerSymbol.strFieldDelimiter;
                     }
                 }
                 if (index != -1 && pLayerSymbol.dicSymbolProperty.ContainsKey(key))
