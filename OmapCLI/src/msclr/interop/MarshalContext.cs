@@ -67,9 +67,9 @@ namespace msclr.interop
 
         private unsafe void FreeBuffer()
         {
-            // The pointer is passed to DeleteArray unchanged and never reset, so it is freed each
-            // time this runs.
+            // The pointer is reset after it is freed, so a second call frees nothing.
             NativeMethods.DeleteArray((void*)_ptr);
+            _ptr = null;
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -80,6 +80,7 @@ namespace msclr.interop
             if (disposing)
             {
                 NativeMethods.DeleteArray((void*)_ptr);
+                _ptr = null;
             }
             else
             {
@@ -121,6 +122,7 @@ namespace msclr.interop
             if (_ip != IntPtr.Zero)
             {
                 Marshal.FreeHGlobal(_ip);
+                _ip = IntPtr.Zero;
             }
         }
 
@@ -133,6 +135,7 @@ namespace msclr.interop
                 if (_ip != IntPtr.Zero)
                 {
                     Marshal.FreeHGlobal(_ip);
+                    _ip = IntPtr.Zero;
                 }
             }
             else
