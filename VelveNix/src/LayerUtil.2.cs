@@ -141,7 +141,8 @@ namespace VelveNix
                 pFeatLayer.FeatureClass = pFeatureClass;
                 pFeatLayer.Name = pFeatLayer.FeatureClass.AliasName;
                 IMap map = MapUtil.GetIMap();
-                string gdbPath = @"C:\Users\gisuser\Desktop\CS\chp03\地图操作\data\Mxd文件\HuanbaoGeodatabase.gdb";
+                string gdbPath = filePath + "\\HuanbaoGeodatabase.gdb";
+                MapUtil.GetWorkspace2(gdbPath);
                 FeatureUtil.saveSelectLineFeatureToGDB(map, pFeatLayer, gdbPath, "Otestdb");
 
                 IFeatureLayer pFeatLayer1 = FeatureUtil.GetLayerFromGDBByName(gdbPath, "Otestdb");
@@ -151,7 +152,7 @@ namespace VelveNix
                     map.AddLayer((ILayer)pFeatLayer1);
                 }
 
-                return true;
+                return pFeatLayer1 != null;
             }
             catch (Exception ex)
             {
@@ -519,7 +520,7 @@ namespace VelveNix
             {
                 return classId;
             }
-            return MathUtil.Md5Func(strPath);
+            return MathUtil.Md5Func(strPath + "\\" + ((IDataset)featLayer.FeatureClass).Name);
         }
         public static ILayer GetLayerFromGroupLayer(ILayer pGroupLayer, string sLyrName, bool bFindLyr = false)
         {

@@ -168,11 +168,12 @@ namespace VelveNix
                 IMap pMap = MapUtil.GetIMap();
 
                 //// 将shapefile转为gdb
-                string fileGdb = @"C:\Users\gisuser\Desktop\CS\chp03\地图操作\data\Mxd文件\HuanbaoGeodatabase.gdb";
-                
+                string fileGdb = strFolder + "\\HuanbaoGeodatabase.gdb";
+                MapUtil.GetWorkspace2(fileGdb);
+
                 // The shapefile layer itself is never added to the map. FeatureUtil copies its
-                // features into a file geodatabase class named Otestdb, which is reopened by name
-                // and added instead.
+                // features into a class named Otestdb in HuanbaoGeodatabase.gdb beside the shapefile
+                // (created when missing), which is reopened by name and added instead.
                 FeatureUtil.saveSelectLineFeatureToGDB(pMap, pFeatureLayer, fileGdb, "Otestdb");
            
                 IFeatureLayer flyrsave = FeatureUtil.GetLayerFromGDBByName(fileGdb, "Otestdb");
@@ -183,9 +184,8 @@ namespace VelveNix
                 }
     
 
-                // True is returned even when the reopened layer is null and nothing was added;
-                // only an exception gives false.
-                return true;
+                // False when the reopened layer is null and nothing was added.
+                return flyrsave != null;
             }
             catch (Exception ex)
             {
