@@ -15,7 +15,7 @@ namespace JobTests
 {
     public class DetailsColorTests
     {
-        /// <summary>A file geodatabase layer "Lots" (OBJECTID, SHAPE, NAME, FLAG and, when asked, O_Blob) holding one parcel, that feature selected.</summary>
+        /// <summary>A file geodatabase layer "Lots" (OBJECTID, SHAPE, NAME aliased Label, FLAG and, when asked, O_Blob) holding one parcel, that feature selected.</summary>
         static IFeatureLayer AddGdbLayer(HostSession session, bool withBlob)
         {
             string folder = ((IDataset)session.Map.get_Layer(0)).Workspace.PathName;
@@ -23,7 +23,9 @@ namespace JobTests
             IFeatureWorkspace gdb = (IFeatureWorkspace)new FileGDBWorkspaceFactoryClass().OpenFromFile(Path.Combine(folder, "Test.gdb"), 0);
             IFeatureClass parcels = ((IFeatureLayer)session.Map.get_Layer(2)).FeatureClass;
             IFieldsEdit fields = (IFieldsEdit)new FeatureClassDescriptionClass().RequiredFields;
-            fields.AddField(Field("NAME", esriFieldType.esriFieldTypeString));
+            IFieldEdit name = (IFieldEdit)Field("NAME", esriFieldType.esriFieldTypeString);
+            name.AliasName_2 = "Label";
+            fields.AddField((IField)name);
             fields.AddField(Field("FLAG", esriFieldType.esriFieldTypeSmallInteger));
             if (withBlob)
                 fields.AddField(Field("O_Blob", esriFieldType.esriFieldTypeBlob));
@@ -105,11 +107,11 @@ namespace JobTests
             Job.Run(session =>
             {
                 IFeatureLayer layer = AddGdbLayer(session, true);
-                EditBlob(session, "<\"gis_Attribute\">{\"NAME\":\"Lot 7\",\"FLAG\":true,\"Owner\":\"Li\"}");
+                EditBlob(session, "<\"gis_Attribute\">{\"NAME\":\"Lot 7\",\"FLAG\":true,\"OBJECTID\":\"9\",\"Owner\":\"Li\"}");
                 Assert.Equal("Lot 7", layer.FeatureClass.GetFeature(1).get_Value(layer.FeatureClass.FindField("NAME")));
                 Assert.Equal((short)1, layer.FeatureClass.GetFeature(1).get_Value(layer.FeatureClass.FindField("FLAG")));
-                Assert.Equal("<\"gis_Attribute\">{\"NAME\":\"_ExistInTable\",\"FLAG\":\"_bool_ExistInTable\",\"Owner\":\"Li\"}", Blob(layer));
-                EditBlob(session, "<?welbebex_ct name=\"welbebex_shp\">{\"NAME\":\"Lot 8\"}");
+                Assert.Equal("<\"gis_Attribute\">{\"NAME\":\"_ExistInTable\",\"FLAG\":\"_bool_ExistInTable\",\"OBJECTID\":\"9\",\"Owner\":\"Li\"}", Blob(layer));
+                EditBlob(session, "<?welbebex_ct name=\"welbebex_shp\">{\"Label\":\"Lot 8\"}");
                 Assert.Equal("Lot 8", layer.FeatureClass.GetFeature(1).get_Value(layer.FeatureClass.FindField("NAME")));
             });
         }

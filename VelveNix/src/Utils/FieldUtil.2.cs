@@ -188,15 +188,17 @@ namespace VelveNix.Utils
                                 continue;
                             }
                             // A key that names a column, by name or alias, is written through the
-                            // string overload of SetFieldValue, and its JSON value is swapped for
-                            // a marker so the blob keeps the key but not the value. Example:
+                            // string overload of SetFieldValue. Once written, its JSON value is
+                            // swapped for a marker so the blob keeps the key but not the value;
+                            // a value the column did not take stays in the blob. Example:
                             // {"Owner":"A","Flag":true} on a layer with an Owner column but no
                             // Flag column becomes {"Owner":"_ExistInTable","Flag":true}.
                             if (GetFieldIndex(pFeature, jsonTemp.Key) != -1)
                             {
                                 //修改字段
                                 JTokenType iVarType = jsonTemp.Value.Type;
-                                SetFieldValue(pFeature, jsonTemp.Key, jsonTemp.Value.ToString());
+                                if (!SetFieldValue(pFeature, jsonTemp.Key, jsonTemp.Value.ToString()))
+                                    continue;
                                 // A boolean gets its own marker, so the only type information kept
                                 // for a replaced value is whether it was a boolean.
                                 if (jsonTemp.Value.Type == JTokenType.Boolean)
@@ -256,12 +258,13 @@ namespace VelveNix.Utils
                                 bNeedReplace = true;
                                 continue;
                             }
-                            // As in the shape block, only keys that resolve to a column are copied
-                            // and marked. Every other key keeps its value inside the blob JSON.
+                            // As in the shape block, only keys whose value a column took are marked.
+                            // Every other key keeps its value inside the blob JSON.
                             if (GetFieldIndex(pFeature, jsonTemp.Key) != -1)
                             {
                                 //修改字段
-                                SetFieldValue(pFeature, jsonTemp.Key, jsonTemp.Value.ToString());
+                                if (!SetFieldValue(pFeature, jsonTemp.Key, jsonTemp.Value.ToString()))
+                                    continue;
                                 if (jsonTemp.Value.Type == JTokenType.Boolean)
                                 {
                                     jo[jsonTemp.Key] = "_bool_ExistInTable";
@@ -507,18 +510,19 @@ namespace VelveNix.Utils
         #endregion
         #region 设置字段
         //根据字段类型队捐值转换一遍，转换成功再设置，设置的图层用的要素字段，val要素值
-        public static void SetFieldValue(IFeature pFeature, string strFieldName, string strValue)
+        public static bool SetFieldValue(IFeature pFeature, string strFieldName, string strValue)
         {
-            // The lookup uses the exact name only, and an unknown name returns without any notice.
-            int index = pFeature.Fields.FindField(strFieldName);
+            // The lookup uses the name and then the alias, as GetFieldIndex does. Gives whether the
+            // value was written; an unknown name gives false without any notice.
+            int index = GetFieldIndex(pFeature, strFieldName);
             if (index == -1)
             {
-                return;
+                return false;
             }
             IField field = pFeature.Fields.get_Field(index);
             object val = new object();
             // The text is parsed into the column's type before writing. Types with no case here,
-            // such as OID, geometry, blob or GUID, return without writing. A text that does not
+            // such as OID, geometry, blob or GUID, return false without writing. A text that does not
             // parse, such as 'abc' for a Double column, makes Convert throw outside the try below,
             // so the exception reaches the caller.
             switch (field.Type)
@@ -548,7 +552,7 @@ namespace VelveNix.Utils
                     val = System.Convert.ToSingle(strValue);
                     break;
                 default:
-                    return;
+                    return false;
             }
 
             if (index != -1)
@@ -556,15 +560,17 @@ namespace VelveNix.Utils
                 //存在相应属性才设置
                 try
                 {
-                    // Errors from set_Value are caught and discarded, so a rejected value leaves
-                    // the field as it was and the caller is not told.
+                    // Errors from set_Value are caught and discarded; a rejected value leaves
+                    // the field as it was and gives false.
                     pFeature.set_Value(index, val);
                 }
                 catch (System.Exception e)
                 {
                     e.ToString();
+                    return false;
                 }
             }
+            return true;
         }
 
         /// <summary>
@@ -1121,7 +1127,7 @@ namespace VelveNix.Utils
                 if (nf.bSelect == true)
                 {
                     object objValue = FieldUtil.GetFieldValue(feature, nf.strField);
-                    string strType = objValue.GetType().ToString();
+                    string strType = objValue?.GetType().ToString();
                     string strValue = System.Convert.ToString(objValue);
                     strName += strValue + " ";
                 }
@@ -1161,7 +1167,7 @@ namespace VelveNix.Utils
                 if (nf.bSelect == true)
                 {
                     object objValue = FieldUtil.GetFieldValue(feature, nf.strField);
-                    string strType = objValue.GetType().ToString();
+                    string strType = objValue?.GetType().ToString();
                     string strValue = System.Convert.ToString(objValue);
                     strComment += strValue + ";\n";
                 }
